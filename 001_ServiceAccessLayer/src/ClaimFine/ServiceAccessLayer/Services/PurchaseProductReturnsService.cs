@@ -1,0 +1,166 @@
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataAccessLayer.APPDbContext;
+using DataAccessLayer.Models;
+using ServiceAccessLayer.Interfaces;
+
+namespace ServiceAccessLayer.Services
+{
+    /// <summary>
+    /// Implements <see cref="IPurchaseProductReturnsService"/>.
+    /// </summary>
+    public class PurchaseProductReturnsService : IPurchaseProductReturnsService
+    {
+        private readonly ApplicationDbContext _context;
+
+        public PurchaseProductReturnsService(ApplicationDbContext context)
+        {
+            _context = context;
+        }
+
+        public PurchaseProductReturnVoucher? GetVoucherByNumber(int voucherNo)
+        {
+            return _context.PurchaseProductReturnVoucher
+                .Include(v => v.Details.Where(d => !d.IsDeleted))
+                .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
+        }
+
+        public int GetPreviousVoucherNo(int currentVoucherNo)
+        {
+            return _context.PurchaseProductReturnVoucher
+                .Where(v => !v.IsDeleted && v.VoucherNo < currentVoucherNo)
+                .OrderByDescending(v => v.VoucherNo)
+                .Select(v => v.VoucherNo)
+                .FirstOrDefault();
+        }
+
+        public int GetNextVoucherNo(int currentVoucherNo)
+        {
+            return _context.PurchaseProductReturnVoucher
+                .Where(v => !v.IsDeleted && v.VoucherNo > currentVoucherNo)
+                .OrderBy(v => v.VoucherNo)
+                .Select(v => v.VoucherNo)
+                .FirstOrDefault();
+        }
+
+        public int GenerateNextVoucherNo()
+        {
+            return (_context.PurchaseProductReturnVoucher
+                .Where(v => !v.IsDeleted)
+                .Select(v => (int?)v.VoucherNo)
+                .Max() ?? 0) + 1;
+        }
+
+        public void SaveVoucher(PurchaseProductReturnVoucher voucher, ICollection<PurchaseProductReturnVoucherDetail> details)
+        {
+            using var transaction = _context.Database.BeginTransaction();
+
+            NormalizeAndComputeDetailFields(details);
+            ComputeVoucherTotals(details, out var totalAmt, out var totalFineGold, out var totalFineSilver);
+
+            var existing = _context.PurchaseProductReturnVoucher
+                .Include(v => v.Details)
+                .FirstOrDefault(v => v.VoucherNo == voucher.VoucherNo && !v.IsDeleted);
+
+            if (existing != null)
+            {
+                existing.VoucherDate     = voucher.VoucherDate;
+                existing.AccountId       = voucher.AccountId;
+                existing.Discount        = voucher.Discount;
+                existing.TaxCharges      = voucher.TaxCharges;
+
+                foreach (var d in existing.Details.Where(e => !e.IsDeleted).ToList())
+                    d.IsDeleted = true;
+
+                foreach (var d in details)
+                {
+                    d.VoucherId = existing.Id;
+                    d.IsDeleted = false;
+                    _context.PurchaseProductReturnVoucherDetail.Add(d);
+                }
+
+                existing.TotalAmount     = totalAmt;
+                existing.TotalFineGold   = totalFineGold;
+                existing.TotalFineSilver = totalFineSilver;
+                existing.FinalReturnAmount = CalculateFinalAmount(existing);
+            }
+            else
+            {
+                voucher.TotalAmount     = totalAmt;
+                voucher.TotalFineGold   = totalFineGold;
+                voucher.TotalFineSilver = totalFineSilver;
+                voucher.FinalReturnAmount = CalculateFinalAmount(voucher);
+                voucher.IsDeleted       = false;
+
+                _context.PurchaseProductReturnVoucher.Add(voucher);
+                _context.SaveChanges();
+
+                foreach (var d in details)
+                {
+                    d.VoucherId = voucher.Id;
+                    d.IsDeleted = false;
+                    _context.PurchaseProductReturnVoucherDetail.Add(d);
+                }
+            }
+
+            _context.SaveChanges();
+            transaction.Commit();
+        }
+
+        private void NormalizeAndComputeDetailFields(ICollection<PurchaseProductReturnVoucherDetail> details)
+        {
+            foreach (var d in details)
+            {
+                d.GrossWt   = Math.Round(d.GrossWt   , 3);
+                d.LessWt    = Math.Round(d.LessWt    , 3);
+                d.NetWt     = Math.Round(d.NetWt     , 3);
+                d.Tounch    = Math.Round(d.Tounch    , 2);
+                d.Wastage   = Math.Round(d.Wastage   , 2);
+                d.Rate      = Math.Round(d.Rate      , 2);
+                d.Labor     = d.Labor.HasValue     ? Math.Round(d.Labor.Value, 2)            : (decimal?)null;
+                d.TotalLaborCharge = d.TotalLaborCharge.HasValue ? Math.Round(d.TotalLaborCharge.Value, 2) : (decimal?)null;
+                if (d.FineGold.HasValue)   d.FineGold   = Math.Round(d.FineGold.Value   , 3);
+                if (d.FineSilver.HasValue) d.FineSilver = Math.Round(d.FineSilver.Value , 3);
+
+                if (d.Amount == 0)
+                {
+                    decimal fine = (d.FineGold ?? 0) + (d.FineSilver ?? 0);
+                    decimal labour = d.TotalLaborCharge ?? 0;
+                    d.Amount = Math.Round((fine * d.Rate) + labour, 2);
+                }
+                else
+                {
+                    d.Amount = Math.Round(d.Amount, 2);
+                }
+            }
+        }
+
+        private void ComputeVoucherTotals(
+            ICollection<PurchaseProductReturnVoucherDetail> details,
+            out decimal totalAmt,
+            out decimal totalFineGold,
+            out decimal totalFineSilver)
+        {
+            totalAmt       = details.Where(d => !d.IsDeleted).Sum(d => d.Amount);
+            totalFineGold  = details.Where(d => !d.IsDeleted).Sum(d => d.FineGold   ?? 0);
+            totalFineSilver = details.Where(d => !d.IsDeleted).Sum(d => d.FineSilver ?? 0);
+            totalAmt        = Math.Round(totalAmt, 2);
+            totalFineGold   = Math.Round(totalFineGold,   3);
+            totalFineSilver = Math.Round(totalFineSilver, 3);
+        }
+
+        private decimal CalculateFinalAmount(PurchaseProductReturnVoucher voucher)
+        {
+            decimal total    = voucher.TotalAmount   ?? 0;
+            decimal discount = voucher.Discount      ?? 0;
+            decimal tax      = voucher.TaxCharges    ?? 0;
+
+            decimal afterDiscount = total - (total * discount / 100);
+            decimal finalAmount   = afterDiscount + (afterDiscount * tax / 100);
+
+            return Math.Round(finalAmount, 2);
+        }
+    }
+}

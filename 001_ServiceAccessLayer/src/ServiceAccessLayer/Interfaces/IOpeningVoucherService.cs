@@ -1,0 +1,21 @@
+using DataAccessLayer.Models;
+
+namespace ServiceAccessLayer.Interfaces;
+
+public interface IOpeningVoucherService
+{
+    OpeningVoucher GetVoucherByNumber(int voucherNo);
+
+    int GetPreviousVoucherNo(int currentVoucherNo);
+
+    int GetNextVoucherNo(int currentVoucherNo);
+
+    int GenerateNextVoucherNo();
+
+    void SaveVoucher(OpeningVoucher voucher, ICollection<OpeningVoucherDetail> details);
+
+    (decimal OpeningBalance, decimal PurchaseAmount, decimal SaleAmount)
+        GetTotals();
+
+    List<ProductStockSummary> GetProductStockSummary(DateTime startDate, DateTime endDate, int? targetProductId = null);
+}

@@ -1,0 +1,6 @@
+namespace DataAccessLayer.Models
+{
+    public class SaleProductVoucher 
+    {
+    }
+}
