@@ -1,13 +1,10 @@
-using DataAccessLayer.Helpers;
 using DataAccessLayer.Models;
 using DataAccessLayer.Models.Base;
 using GoldSmith.Helpers;
-using GoldSmith.Helpers.Model;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer;
 using ServiceAccessLayer.Interfaces;
-using ServiceAccessLayer.ServiceImplementation;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing.Printing;

@@ -126,5 +126,35 @@ namespace ServiceAccessLayer.Services
             return true;
         }
 
+        public List<ProductViewModel> GetPagedProducts(int pageNumber, int pageSize, out int totalRecords)
+        {
+            var query = _context.Products.Where(p => !p.IsDeleted);
+            totalRecords = query.Count();
+
+            return query
+                .OrderByDescending(p => p.Id)
+                .Skip((pageNumber - 1) * pageSize)
+                .Take(pageSize)
+                .Select(p => new ProductViewModel
+                {
+                    Id = p.Id,
+                    Name = p.Name,
+                    Description = p.Description,
+                    Grade = p.Grade,
+                    ReturnLoss = p.ReturnLoss,
+                    OpeningStockQty = p.OpeningStockQty ?? 0,
+                    OpeningStockValue = p.OpeningStockValue ?? 0,
+                    ProductGroupName = p.ProductGroups.Name,
+                    UnitName = p.Unit.Unit,
+                    HSNCode = p.HSN != null ? p.HSN.HSN : 0,
+                    TaxRate = p.HSN != null ? p.HSN.TaxRate ?? 0 : 0,
+                    TaxCategory = p.TaxCategory,
+                    SetCriticalLevel = p.SetCriticalLevel,
+                    CriticalQty = p.CriticalQty ?? 0,
+                    PurityStampName = p.PurityStamp != null ? p.PurityStamp.PurityName : null
+                })
+                .ToList();
+        }
+
     }
 }

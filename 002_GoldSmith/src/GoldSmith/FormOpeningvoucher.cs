@@ -1,8 +1,5 @@
 using DataAccessLayer.Models;
 using GoldSmith.Helpers;
-using GoldSmith.Services;
-using GoldSmith.Services.ReportService;
-using GoldSmith.Utilities;
 using Microsoft.Extensions.Configuration;
 using ServiceAccessLayer.Interfaces;
 using System;

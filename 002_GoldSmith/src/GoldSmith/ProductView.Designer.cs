@@ -1,7 +1,6 @@
 using GoldSmith.Helpers;
 using System.Drawing;
 using System.Windows.Forms;
-using GoldSmith.Properties;
 using GoldSmith.Localization;
 
 namespace GoldSmith

@@ -1,4 +1,3 @@
-using DataAccessLayer.APPContext;
 using DataAccessLayer.APPDbContext;
 using GoldSmith.DataSetup;
 using GoldSmith.ExceptionHandler;
@@ -40,7 +39,7 @@ namespace GoldSmith
             services.AddSingleton<IConfiguration>(configuration);
             //inject DB context
             services.AddDbContext<ApplicationDbContext>(options =>
-                 options.UseSqlServer(DbBootstrapper.ConnectionString),
+                 options.UseNpgsql(DbBootstrapper.ConnectionString),
                  ServiceLifetime.Scoped,
                  ServiceLifetime.Scoped);
             //inject other services

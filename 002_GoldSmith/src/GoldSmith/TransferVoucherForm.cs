@@ -1,8 +1,6 @@
 using ClosedXML.Excel;
 using DataAccessLayer.Models;
-using GoldSmith.Core.Helpers;
 using GoldSmith.Helpers;
-using GoldSmith.Service;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer.Interfaces;

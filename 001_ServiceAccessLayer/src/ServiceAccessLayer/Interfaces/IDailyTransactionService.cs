@@ -10,5 +10,5 @@ public interface IDailyTransactionService
 
     List<string> GetInvoiceNumbers();
 
-    (DateTime StartDate, DateTime EndDate) GetTransactionDateRange();
+    (DateTime minDate, DateTime maxDate) GetTransactionDateRange();
 }

@@ -14,7 +14,7 @@ public interface IOpeningVoucherService
 
     void SaveVoucher(OpeningVoucher voucher, ICollection<OpeningVoucherDetail> details);
 
-    (decimal OpeningBalance, decimal PurchaseAmount, decimal SaleAmount)
+    (decimal FineGold, decimal FineSilver, decimal Amount)
         GetTotals();
 
     List<ProductStockSummary> GetProductStockSummary(DateTime startDate, DateTime endDate, int? targetProductId = null);

@@ -92,7 +92,7 @@ namespace ServiceAccessLayer.Services
             .OrderBy(x => x)
             .ToList();
         }
-        public (DateTime MinDate, DateTime MaxDate) GetTransactionDateRange()
+        public (DateTime minDate, DateTime maxDate) GetTransactionDateRange()
         {
             var saleDates = _context.SaleProductVoucher.Where(x => x.VoucherDate > new DateTime(1753, 1, 1)).Select(x => x.VoucherDate);
             var purchaseDates = _context.PurchaseProductVoucher.Where(x => x.VoucherDate > new DateTime(1753, 1, 1)).Select(x => x.VoucherDate);

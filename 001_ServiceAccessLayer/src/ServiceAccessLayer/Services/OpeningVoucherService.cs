@@ -2,7 +2,7 @@ using DataAccessLayer.APPDbContext;
 using DataAccessLayer.Models;
 using DataAccessLayer.Models.Base;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.Data.SqlClient;
+using Npgsql;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -252,21 +252,21 @@ namespace ServiceAccessLayer.Services
         {
             var results = new List<ProductStockSummary>();
 
-            using var connection = new SqlConnection(_context.Database.GetConnectionString());
+            using var connection = new NpgsqlConnection(_context.Database.GetDbConnection().ConnectionString);
             using var command = connection.CreateCommand();
 
             command.CommandText = "dbo.GetProductStockSummary";
             command.CommandType = System.Data.CommandType.StoredProcedure;
 
-            command.Parameters.Add(new SqlParameter("@StartDate", SqlDbType.DateTime)
+            command.Parameters.Add(new NpgsqlParameter("@StartDate", DbType.DateTime)
             {
                 Value = startDate
             });
-            command.Parameters.Add(new SqlParameter("@EndDate", SqlDbType.DateTime)
+            command.Parameters.Add(new NpgsqlParameter("@EndDate", DbType.DateTime)
             {
                 Value = endDate
             });
-            command.Parameters.Add(new SqlParameter("@TargetProductId", SqlDbType.Int)
+            command.Parameters.Add(new NpgsqlParameter("@TargetProductId", DbType.Int32)
             {
                 Value = targetProductId.HasValue
                     ? (object)targetProductId.Value

@@ -1,5 +1,4 @@
 using DataAccessLayer.Models;
-using GoldSmith.Forms.Rendering;
 using GoldSmith.Helpers;
 using GoldSmith.Localization;
 using System;

@@ -357,7 +357,7 @@ namespace GoldSmith {
 
                         headerCell.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
                         headerCell.VerticalAlignment = iTextSharp.text.Element.ALIGN_MIDDLE;
-                        headerCell.BackgroundColor = iTextSharp.text.BaseColor.LIGHT_GRAY;
+                        headerCell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                         headerCell.Padding = 5;
 
                         table.AddCell(headerCell);

@@ -20,18 +20,35 @@ namespace GoldSmith.Helpers
         public static int Px(this Control control, int designPixels)
         {
             if (designPixels == 0) return 0;
-            int dpi = control?.DeviceDpi ?? 96;
+            int dpi = control == null ? 96 : ScreenDpi();
             // 96 DPI is the system default; if invalid, fall back to 96
             if (dpi <= 0) dpi = 96;
             return (int)Math.Round(designPixels * dpi / DesignDpi, MidpointRounding.AwayFromZero);
         }
 
+        /// <summary>The same scaling written the other way round: <c>20.Px(this)</c>.</summary>
+        public static int Px(this int designPixels, Control control) => control.Px(designPixels);
+
+        /// <summary>The size of an MDI parent's client area (the space its child screens share).</summary>
+        public static Size MdiClientArea(this Form mdiParent)
+        {
+            var client = mdiParent.Controls.OfType<MdiClient>().FirstOrDefault();
+            return client?.ClientSize ?? mdiParent.ClientSize;
+        }
+
         /// <summary>Returns the current DPI scale factor (control.DeviceDpi / 120).</summary>
         public static float DpiScale(this Control control)
         {
-            int dpi = control?.DeviceDpi ?? 96;
+            int dpi = control == null ? 96 : ScreenDpi();
             if (dpi <= 0) dpi = 96;
             return dpi / DesignDpi;
+        }
+
+        // Control.DeviceDpi is missing from Mono's Windows Forms; both have Graphics.DpiX.
+        private static int ScreenDpi()
+        {
+            using (var g = Graphics.FromHwnd(IntPtr.Zero))
+                return (int)g.DpiX;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace GoldSmith.ServicesContainer
             services.AddTransient<UserRegisterForm>();
             services.AddTransient<Product>();
             services.AddTransient<ProductUnitType>();
-            services.AddTransient<C>();
+            services.AddTransient<CreateCompany>();
             services.AddTransient<PurityStampForm>();
             services.AddTransient<ProductView>();
             services.AddTransient<AccountsForm>();

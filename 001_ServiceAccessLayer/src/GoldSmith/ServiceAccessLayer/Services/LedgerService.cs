@@ -35,4 +35,9 @@ public class LedgerService : ILedgerService
             .OrderBy(x => x.Name)
             .ToList();
     }
+
+    public List<LedgerReportModel> GetLedgerReport(DateTime fromDate, DateTime toDate, int? ledgerId, string ledgerType)
+    {
+        throw new NotImplementedException(); // TEMP
+    }
 }

@@ -11,7 +11,7 @@ public class Msg91Service : IMsg91Service
     {
         BaseAddress = new Uri("https://control.msg91.com/api/v5/")
     };
-    public async Task<(bool Success, string Message)> SendSmsAsync(
+    public async Task<(bool IsSuccess, string MessageId)> SendSmsAsync(
     string mobileNumberWithCountryCode,
     Dictionary<string, string>? templateVars = null)
     {

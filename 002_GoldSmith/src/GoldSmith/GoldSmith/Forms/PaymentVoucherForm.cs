@@ -2,7 +2,6 @@ using DataAccessLayer.Models;
 using GoldSmith.Helpers;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Configuration;
-using ServiceAccessLayer.Implementations;
 using ServiceAccessLayer.Interfaces;
 using System.Data;
 using System.Drawing.Printing;

@@ -1,0 +1,6 @@
+namespace GoldSmith
+{
+    public class Design_Catalog : BaseForm
+    {
+    }
+}

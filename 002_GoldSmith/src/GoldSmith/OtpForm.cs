@@ -1,0 +1,6 @@
+namespace GoldSmith
+{
+    public class OtpForm : BaseForm
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GoldSmith
+{
+    public class SaleProductForm : BaseForm
+    {
+        public void SetVoucherNo(int voucherNo)
+        {
+        }
+    }
+}
