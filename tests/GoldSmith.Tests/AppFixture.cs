@@ -23,11 +23,11 @@ public sealed class AppFixture : IDisposable
             .AddJsonFile("appsettings.json", optional: false)
             .Build();
 
-        var builder = new NpgsqlConnectionStringBuilder(DbBootstrapper.ConnectionString) { Database = "goldsmith_tests" };
+        var builder = new NpgsqlConnectionStringBuilder(DbBootstrapper.ConnectionString) { Database = Environment.GetEnvironmentVariable("GOLDSMITH_TEST_DB") ?? "goldsmith_tests" };
         using (var admin = new NpgsqlConnection(new NpgsqlConnectionStringBuilder(builder.ConnectionString) { Database = "postgres" }.ConnectionString))
         {
             admin.Open();
-            using var drop = new NpgsqlCommand("DROP DATABASE IF EXISTS goldsmith_tests", admin);
+            using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS \"{builder.Database}\"", admin);
             drop.ExecuteNonQuery();
         }
         NpgsqlConnection.ClearAllPools();

@@ -24,9 +24,14 @@ namespace ServiceAccessLayer.Services
 
         public OpeningVoucher? GetVoucherByNumber(int voucherNo)
         {
-            return _context.OpeningVoucher
-                .Include(v => v.OpeningVoucherDetails.Where(d => !d.IsDeleted))
+            // EF Core 3.1 has no filtered Include: the deleted lines are left out after loading.
+            var voucher = _context.OpeningVoucher
+                .AsNoTracking()
+                .Include(v => v.OpeningVoucherDetails)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
+            if (voucher != null)
+                voucher.OpeningVoucherDetails = voucher.OpeningVoucherDetails.Where(d => !d.IsDeleted).ToList();
+            return voucher;
         }
 
         public int GetPreviousVoucherNo(int currentVoucherNo)

@@ -19,10 +19,15 @@ namespace ServiceAccessLayer.Services
 
         public SaleProductReturnVoucher GetVoucherByNumber(int voucherNo)
         {
-            return _context.SaleProductReturnVoucher
-                .Include(v => v.Details.Where(d => d.IsDeleted == false))
+            // EF Core 3.1 has no filtered Include: the deleted lines are left out after loading.
+            var voucher = _context.SaleProductReturnVoucher
+                .AsNoTracking()
+                .Include(v => v.Details)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo
                                   && v.IsDeleted == false);
+            if (voucher != null)
+                voucher.Details = voucher.Details.Where(d => d.IsDeleted == false).ToList();
+            return voucher;
         }
         public int GetPreviousVoucherNo(int currentVoucherNo)
         {

@@ -22,9 +22,14 @@ namespace ServiceAccessLayer.Services
 
         public PurchaseProductReturnVoucher? GetVoucherByNumber(int voucherNo)
         {
-            return _context.PurchaseProductReturnVoucher
-                .Include(v => v.Details.Where(d => !d.IsDeleted))
+            // EF Core 3.1 has no filtered Include: the deleted lines are left out after loading.
+            var voucher = _context.PurchaseProductReturnVoucher
+                .AsNoTracking()
+                .Include(v => v.Details)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
+            if (voucher != null)
+                voucher.Details = voucher.Details.Where(d => !d.IsDeleted).ToList();
+            return voucher;
         }
 
         public int GetPreviousVoucherNo(int currentVoucherNo)
