@@ -38,6 +38,6 @@ public class LedgerService : ILedgerService
 
     public List<LedgerReportModel> GetLedgerReport(DateTime fromDate, DateTime toDate, int? ledgerId, string ledgerType)
     {
-        throw new NotImplementedException(); // TEMP
+        return new List<LedgerReportModel>(); // TEMP
     }
 }
