@@ -1,5 +1,6 @@
 using DataAccessLayer.Models;
 using GoldSmith.Core;
+using GoldSmith.Localization;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer.Interfaces;
 
@@ -49,5 +50,19 @@ public class DashboardTests
             }
         }
         Assert.True(failures.Count == 0, string.Join("\n\n", failures));
+    }
+
+    [Fact]
+    public void OnlyAdministratorsHaveTheCreateMenu()
+    {
+        using var scope = _app.Scope();
+        string create = LanguageManager.GetString("Menu_Create");
+        using var admin = scope.ServiceProvider.GetRequiredService<Admindashboard>();
+        using var customer = scope.ServiceProvider.GetRequiredService<Customerdashboard>();
+        using var user = scope.ServiceProvider.GetRequiredService<Userdashboard>();
+
+        Assert.Contains(admin.MainMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text == create);
+        Assert.DoesNotContain(customer.MainMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text == create);
+        Assert.DoesNotContain(user.MainMenuStrip.Items.Cast<ToolStripItem>(), i => i.Text == create);
     }
 }
