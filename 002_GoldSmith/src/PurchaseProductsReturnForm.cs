@@ -394,7 +394,7 @@ namespace GoldSmith
             {
                 cmbInvoiceNo.DataSource = vouchers;
                 cmbInvoiceNo.DisplayMember = "VoucherNo";   // shown in dropdown
-                cmbInvoiceNo.ValueMember = "Id";            // stored value
+                cmbInvoiceNo.ValueMember = "VoucherNo";     // stored value
                 cmbInvoiceNo.SelectedIndex = -1;
                 EnableComboAutoSelect(cmbAccount);
                 EnableComboAutoSelect(cmbInvoiceNo);
@@ -908,7 +908,7 @@ namespace GoldSmith
             cmbInvoiceNo.DataSource = null;
             cmbInvoiceNo.DataSource = invoices;
             cmbInvoiceNo.DisplayMember = "VoucherNo";
-            cmbInvoiceNo.ValueMember = "Id";
+            cmbInvoiceNo.ValueMember = "VoucherNo";
             cmbInvoiceNo.SelectedIndex = -1;
 
             cmbInvoiceNo.SelectedIndexChanged += cmbInvoiceNo_SelectedIndexChanged;

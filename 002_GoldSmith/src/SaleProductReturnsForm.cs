@@ -379,7 +379,7 @@ namespace GoldSmith
             {
                 cmbInvoiceNo.DataSource = invoices;
                 cmbInvoiceNo.DisplayMember = "VoucherNo";
-                cmbInvoiceNo.ValueMember = "Id";
+                cmbInvoiceNo.ValueMember = "VoucherNo";
                 cmbInvoiceNo.SelectedIndex = -1;
             }
         }
@@ -603,7 +603,7 @@ namespace GoldSmith
             cmbInvoiceNo.DataSource = null; // Break binding
             cmbInvoiceNo.DataSource = invoices;
             cmbInvoiceNo.DisplayMember = "VoucherNo";
-            cmbInvoiceNo.ValueMember = "Id";
+            cmbInvoiceNo.ValueMember = "VoucherNo";
             cmbInvoiceNo.SelectedIndex = -1;
 
             cmbInvoiceNo.SelectedIndexChanged +=

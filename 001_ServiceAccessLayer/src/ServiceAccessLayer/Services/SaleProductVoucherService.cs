@@ -23,6 +23,7 @@ namespace ServiceAccessLayer.Services
             var voucher = _context.SaleProductVoucher
                 .AsNoTracking()
                 .Include(v => v.Details)
+                .ThenInclude(d => d.Product)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
             if (voucher != null)
                 voucher.Details = voucher.Details.Where(d => !d.IsDeleted).ToList();

@@ -1,0 +1,219 @@
+using DataAccessLayer.Models;
+using Microsoft.Extensions.DependencyInjection;
+using ServiceAccessLayer.Interfaces;
+
+namespace GoldSmith.Tests;
+
+[Collection("app")]
+public class ProductVoucherTests
+{
+    private readonly AppFixture _app;
+
+    public ProductVoucherTests(AppFixture app) => _app = app;
+
+    private sealed class Masters
+    {
+        public int AccountId, GroupId, PurityId, RingId, ChainId;
+    }
+
+    private static Masters MakeMasters(IServiceProvider sp)
+    {
+        string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        var products = sp.GetRequiredService<IProductService>();
+        var account = new Accounts { Name = "Party " + tag, Category = "Sundry Creditors" };
+        sp.GetRequiredService<IAccountService>().AddAccount(account);
+        var group = new ProductGroups { Name = "Gold " + tag, MetalType = "Gold" };
+        sp.GetRequiredService<IProductGroupService>().CreateProductGroup(group);
+        var purity = new PurityStamp { PurityName = "22K " + tag };
+        sp.GetRequiredService<IPurityStampService>().AddPurityStamp(purity, new List<int> { group.Id });
+        int unitId = products.GetUnits().First().Id, hsnId = products.GetHSNDetails().First().Id;
+        Products Product(string name)
+        {
+            var p = new Products { Name = name + " " + tag, Grade = "A", ProductGroupId = group.Id, UnitId = unitId, HSNId = hsnId, PurityStampId = purity.Id };
+            products.AddProduct(p);
+            return p;
+        }
+        return new Masters { AccountId = account.Id, GroupId = group.Id, PurityId = purity.Id, RingId = Product("Ring").Id, ChainId = Product("Chain").Id };
+    }
+
+    // Two gold lines as the screens fill them: net 10 at 91.6 + 1 => fine 9.26; net 5.5 at 75 => fine 4.125.
+    private static List<T> TwoLines<T>(Masters m) where T : new()
+    {
+        T Line(int sn, int productId, decimal gross, decimal less, decimal tounch, decimal wastage, decimal fine, decimal labour, decimal totalLabour)
+        {
+            var d = new T();
+            void Set(string name, object? value) => typeof(T).GetProperty(name)!.SetValue(d, value);
+            Set("SN", sn); Set("ProductId", productId); Set("ProductGroupId", m.GroupId); Set("PurityId", m.PurityId);
+            Set("UnitId", 1); Set("Pc", 2); Set("GrossWt", gross); Set("LessWt", less); Set("NetWt", gross - less);
+            Set("Tounch", tounch); Set("Wastage", wastage); Set("Labor", labour); Set("LaborOn", "Wt.");
+            Set("TotalLaborCharge", totalLabour); Set("Rate", 6000m); Set("FineGold", fine); Set("FineSilver", 0m);
+            return d;
+        }
+        return new List<T>
+        {
+            Line(1, m.RingId, 10.5m, 0.5m, 91.6m, 1m, 9.26m, 100m, 1000m),
+            Line(2, m.ChainId, 5.5m, 0m, 75m, 0m, 4.125m, 50m, 275m),
+        };
+    }
+
+    [Fact]
+    public void OpeningStockVoucherIsSavedWithTotalsAndFoundByNumber()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var service = sp.GetRequiredService<IOpeningVoucherService>();
+        var before = service.GetTotals();
+
+        int no = service.GenerateNextVoucherNo();
+        service.SaveVoucher(new OpeningVoucher { VoucherNo = no, VoucherDate = DateTime.Today }, TwoLines<OpeningVoucherDetail>(m));
+
+        var saved = sp.GetRequiredService<IOpeningVoucherService>().GetVoucherByNumber(no);
+        Assert.Equal(2, saved.OpeningVoucherDetails!.Count);
+        Assert.Equal(13.385m, saved.TotalFineGold);
+        // amount = fine x rate + labour: 9.26 x 6000 + 1000 and 4.125 x 6000 + 275
+        Assert.Equal(new[] { 56560m, 25025m }, saved.OpeningVoucherDetails.OrderBy(d => d.SN).Select(d => d.Amount));
+        Assert.Equal(81585m, saved.TotalAmount);
+        var after = service.GetTotals();
+        Assert.Equal(before.FineGold + 13.385m, after.FineGold);
+        Assert.Equal(before.Amount + 81585m, after.Amount);
+    }
+
+    [Fact]
+    public void ResavedOpeningVoucherKeepsOnlyItsNewLinesAndRebalancesTheChain()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var service = sp.GetRequiredService<IOpeningVoucherService>();
+        int first = service.GenerateNextVoucherNo();
+        service.SaveVoucher(new OpeningVoucher { VoucherNo = first, VoucherDate = DateTime.Today }, TwoLines<OpeningVoucherDetail>(m));
+        service.SaveVoucher(new OpeningVoucher { VoucherNo = first + 1, VoucherDate = DateTime.Today }, TwoLines<OpeningVoucherDetail>(m));
+
+        service.SaveVoucher(new OpeningVoucher { VoucherNo = first, VoucherDate = DateTime.Today }, TwoLines<OpeningVoucherDetail>(m).Take(1).ToList());
+
+        var reread = sp.GetRequiredService<IOpeningVoucherService>();
+        var edited = reread.GetVoucherByNumber(first);
+        Assert.Single(edited.OpeningVoucherDetails!);
+        Assert.Equal(9.26m, edited.TotalFineGold);
+        var next = reread.GetVoucherByNumber(first + 1);
+        Assert.Equal(edited.CurrentBalanceFineGold, next.PreviousBalanceFineGold);
+        Assert.Equal(edited.CurrentBalanceFineGold + 13.385m, next.CurrentBalanceFineGold);
+        Assert.Equal(first, reread.GetPreviousVoucherNo(first + 1));
+        Assert.Equal(first + 2, reread.GenerateNextVoucherNo());
+    }
+
+    [Fact]
+    public void PurchaseVoucherIsSavedWithFinalAmountAndOpenedByNumber()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var service = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int no = service.GenerateNextVoucherNo();
+        service.SaveVoucher(new PurchaseProductVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr", Discount = 10m, TaxCharges = 3m },
+            TwoLines<PurchaseProductVoucherDetail>(m));
+
+        var saved = sp.GetRequiredService<IPurchaseProductVoucherService>().GetVoucherByNumber(no);
+        Assert.Equal(81585m, saved.TotalAmount);
+        Assert.Equal(13.385m, saved.TotalFineGold);
+        // 81585 less 10% = 73426.5, plus 3% tax = 75629.295 -> 75629.30
+        Assert.Equal(75629.30m, saved.FinalAmount);
+        // the return screen's popup lists the lines by product name
+        Assert.Equal(new[] { "Ring", "Chain" }, saved.Details!.OrderBy(d => d.SN).Select(d => d.Product!.Name.Split(' ')[0]));
+        Assert.Contains(saved, service.GetVouchersByAccount(m.AccountId).Select(v => service.GetVoucherByNumber(v.VoucherNo)), new IdComparer());
+
+        service.SaveVoucher(new PurchaseProductVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" },
+            TwoLines<PurchaseProductVoucherDetail>(m).Skip(1).ToList());
+        var edited = sp.GetRequiredService<IPurchaseProductVoucherService>().GetVoucherByNumber(no);
+        Assert.Single(edited.Details!);
+        Assert.Equal(25025m, edited.FinalAmount);
+    }
+
+    private sealed class IdComparer : IEqualityComparer<PurchaseProductVoucher>
+    {
+        public bool Equals(PurchaseProductVoucher? a, PurchaseProductVoucher? b) => a?.Id == b?.Id;
+        public int GetHashCode(PurchaseProductVoucher v) => v.Id;
+    }
+
+    private static (Masters m, int invoiceNo) MakeSale(IServiceProvider sp)
+    {
+        var m = MakeMasters(sp);
+        var sales = sp.GetRequiredService<ISaleProductVoucherService>();
+        // a number apart from the row id, as after a deleted invoice
+        int invoiceNo = sales.GenerateNextVoucherNo() + 7;
+        sales.SaveVoucher(new SaleProductVoucher { VoucherNo = invoiceNo, VoucherDate = DateTime.Today, AccountId = m.AccountId, TransactionType = "Sale" },
+            TwoLines<SaleProductVoucherDetail>(m));
+        return (m, invoiceNo);
+    }
+
+    [Fact]
+    public void SaleReturnTakesBackWhatIsLeftOfItsInvoice()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var (m, invoiceNo) = MakeSale(sp);
+        var returns = sp.GetRequiredService<ISaleProductReturnsService>();
+        Assert.Equal(10m, returns.GetSoldQty(invoiceNo, m.RingId));
+        Assert.Equal(0m, returns.GetAlreadyReturnedQty(invoiceNo, m.RingId));
+
+        int no = returns.GenerateNextVoucherNo();
+        var line = TwoLines<SaleProductReturnVoucherDetail>(m).Take(1).ToList();
+        line[0].GrossWt = 4m; line[0].LessWt = 0m; line[0].NetWt = 4m; line[0].FineGold = 3.704m; line[0].TotalLaborCharge = 400m;
+        returns.SaveVoucher(new SaleProductReturnVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, InvoiceNo = invoiceNo }, line);
+
+        var saved = sp.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no);
+        Assert.Equal(invoiceNo, saved.InvoiceNo);
+        Assert.Equal(22624m, saved.TotalAmount);   // 3.704 x 6000 + 400
+        Assert.Equal(4m, returns.GetAlreadyReturnedQty(invoiceNo, m.RingId));
+        Assert.Equal(0m, returns.GetAlreadyReturnedQty(invoiceNo, m.ChainId));
+    }
+
+    [Fact]
+    public void SaleReturnScreenOffersOnlyTheRemainderOfTheChosenInvoice()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var (m, invoiceNo) = MakeSale(sp);
+        var returns = sp.GetRequiredService<ISaleProductReturnsService>();
+        var chain = TwoLines<SaleProductReturnVoucherDetail>(m).Skip(1).ToList();
+        returns.SaveVoucher(new SaleProductReturnVoucher { VoucherNo = returns.GenerateNextVoucherNo(), VoucherDate = DateTime.Today, AccountId = m.AccountId, InvoiceNo = invoiceNo }, chain);
+
+        using var form = sp.GetRequiredService<SaleProductReturnsForm>();
+        form.Show();
+        Application.DoEvents();
+        Control Find(string name) => form.Controls.Find(name, true).Single();
+        ((ComboBox)Find("cmbAccount")).SelectedValue = m.AccountId;
+        ((ComboBox)Find("cmbInvoiceNo")).SelectedValue = invoiceNo;
+        Application.DoEvents();
+
+        var grid = (DataGridView)Find("dgvSalesVoucher");
+        var row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+        Assert.StartsWith("Ring", (string)row.Cells["Product"].Value);
+        Assert.Equal("10.000", row.Cells["RemainingWt"].Value);
+    }
+
+    [Fact]
+    public void PurchaseReturnIsSavedAgainstItsPurchaseAndFoundByNumber()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var purchases = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int invoiceNo = purchases.GenerateNextVoucherNo();
+        purchases.SaveVoucher(new PurchaseProductVoucher { VoucherNo = invoiceNo, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" },
+            TwoLines<PurchaseProductVoucherDetail>(m));
+
+        var returns = sp.GetRequiredService<IPurchaseProductReturnsService>();
+        int no = returns.GenerateNextVoucherNo();
+        returns.SaveVoucher(new PurchaseProductReturnVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, InvoiceNo = invoiceNo, Discount = 10m },
+            TwoLines<PurchaseProductReturnVoucherDetail>(m));
+
+        var saved = sp.GetRequiredService<IPurchaseProductReturnsService>().GetVoucherByNumber(no);
+        Assert.Equal(2, saved.Details!.Count);
+        Assert.Equal(invoiceNo, saved.InvoiceNo);
+        Assert.Equal(13.385m, saved.TotalFineGold);
+        Assert.Equal(73426.50m, saved.FinalReturnAmount);
+        Assert.Equal(no, returns.GetNextVoucherNo(no - 1));
+    }
+}
