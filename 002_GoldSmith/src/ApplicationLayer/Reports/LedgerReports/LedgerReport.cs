@@ -244,8 +244,9 @@ namespace GoldSmith
 
 			// 🔹 Data cell style
 			dgvLedgerReport.DefaultCellStyle.Font = new Font("Segoe UI", 9F);
+			// Mono draws no text in a cell whose top and bottom padding leave less than a whole line.
 			dgvLedgerReport.DefaultCellStyle.Padding = new Padding(
-				this.Px(8), this.Px(4), this.Px(8), this.Px(4));
+				this.Px(8), 0, this.Px(8), 0);
 
 			dgvLedgerReport.DefaultCellStyle.SelectionBackColor = Color.White;
 			dgvLedgerReport.DefaultCellStyle.SelectionForeColor = Color.Black;
