@@ -35,6 +35,7 @@ namespace GoldSmith.DataSetup
                 using (var context = new ApplicationDbContext(options))
                 {
                     context.Database.EnsureCreated();
+                    context.Database.ExecuteSqlRaw(ProductStockSummarySql);
                     Seed(context);
                 }
                 return true;
@@ -48,6 +49,37 @@ namespace GoldSmith.DataSetup
                 return false;
             }
         }
+
+        /// <summary>The function IOpeningVoucherService.GetProductStockSummary calls: one row per product.</summary>
+        private const string ProductStockSummarySql = @"
+            CREATE SCHEMA IF NOT EXISTS dbo;
+            CREATE OR REPLACE FUNCTION dbo.GetProductStockSummary(""StartDate"" timestamp, ""EndDate"" timestamp, ""TargetProductId"" integer)
+            RETURNS TABLE (""Date"" timestamp, ""ProductName"" text,
+                           ""OpeningNetWt"" numeric, ""OpeningFineSilver"" numeric, ""OpeningFineGold"" numeric,
+                           ""SaleNetWt"" numeric, ""SaleFineSilver"" numeric, ""SaleFineGold"" numeric,
+                           ""NetWtRemaining"" numeric, ""FineSilverRemaining"" numeric, ""FineGoldRemaining"" numeric)
+            LANGUAGE sql AS $$
+                SELECT GREATEST(o.LastDate, s.LastDate), p.""Name"",
+                       COALESCE(o.NetWt, 0), COALESCE(o.FineSilver, 0), COALESCE(o.FineGold, 0),
+                       COALESCE(s.NetWt, 0), COALESCE(s.FineSilver, 0), COALESCE(s.FineGold, 0),
+                       COALESCE(o.NetWt, 0) - COALESCE(s.NetWt, 0),
+                       COALESCE(o.FineSilver, 0) - COALESCE(s.FineSilver, 0),
+                       COALESCE(o.FineGold, 0) - COALESCE(s.FineGold, 0)
+                FROM ""Products"" p
+                LEFT JOIN (SELECT d.""ProductId"", SUM(d.""NetWt"") AS NetWt, SUM(COALESCE(d.""FineSilver"", 0)) AS FineSilver,
+                                  SUM(COALESCE(d.""FineGold"", 0)) AS FineGold, MAX(v.""VoucherDate"") AS LastDate
+                           FROM ""OpeningVoucherDetail"" d JOIN ""OpeningVoucher"" v ON v.""Id"" = d.""VoucherId""
+                           WHERE NOT d.""IsDeleted"" AND NOT v.""IsDeleted"" AND v.""VoucherDate""::date <= ""EndDate""::date
+                           GROUP BY d.""ProductId"") o ON o.""ProductId"" = p.""Id""
+                LEFT JOIN (SELECT d.""ProductId"", SUM(d.""NetWt"") AS NetWt, SUM(COALESCE(d.""FineSilver"", 0)) AS FineSilver,
+                                  SUM(COALESCE(d.""FineGold"", 0)) AS FineGold, MAX(v.""VoucherDate"") AS LastDate
+                           FROM ""SaleProductVoucherDetail"" d JOIN ""SaleProductVoucher"" v ON v.""Id"" = d.""VoucherId""
+                           WHERE NOT d.""IsDeleted"" AND NOT v.""IsDeleted""
+                             AND v.""VoucherDate""::date BETWEEN ""StartDate""::date AND ""EndDate""::date
+                           GROUP BY d.""ProductId"") s ON s.""ProductId"" = p.""Id""
+                WHERE ""TargetProductId"" IS NULL OR p.""Id"" = ""TargetProductId""
+                ORDER BY p.""Name"";
+            $$;";
 
         private static void Seed(ApplicationDbContext context)
         {
