@@ -114,4 +114,41 @@ public class ReportTests
             (row.ProductName, row.OpeningNetWt, row.OpeningFineGold, row.SaleNetWt, row.SaleFineGold, row.NetWtRemaining, row.FineGoldRemaining, row.Date));
         Assert.Contains(opening.GetProductStockSummary(day, day.AddDays(2)), r => r.ProductName == other.Name && r.OpeningNetWt == 0m);
     }
+
+    [Fact]
+    public void DailyTransactionsFilterByDatesTypeCustomerAndInvoice()
+    {
+        AppSession.UserId = 1;
+        using var scope = _app.Scope();
+        var ring = AddProduct(scope);
+        var customer = AddCustomer(scope);
+        var day = DateTime.Today.AddDays(-3);
+        var sale = AddSale(scope, customer, day, ring, 2m, 1.8m);
+        AddSale(scope, customer, day.AddDays(-30), ring, 1m, 0.9m);
+        var purchases = Get<IPurchaseProductVoucherService>(scope);
+        var purchase = new PurchaseProductVoucher { VoucherNo = purchases.GenerateNextVoucherNo(), VoucherDate = day, AccountId = customer.Id, CurrentBalanceType = "Cr" };
+        purchases.SaveVoucher(purchase, new List<PurchaseProductVoucherDetail>
+        {
+            new PurchaseProductVoucherDetail { SN = 1, ProductId = ring.Id, ProductGroupId = ring.ProductGroupId, UnitId = ring.UnitId,
+                                               GrossWt = 5m, NetWt = 5m, Tounch = 91.6m, FineGold = 4.58m, Rate = 6000m }
+        });
+
+        using var screen = Get<DailyTransactionReport>(scope);
+        screen.Show();
+        Application.DoEvents();
+        var shown = (List<DailyTransaction>)((DataGridView)screen.Controls.Find("dgvDailyTransaction", true).Single()).DataSource;
+        Assert.Contains(shown, t => t.CustomerName == customer.Name && t.TransactionType == "Sale");
+
+        var service = Get<IDailyTransactionService>(scope);
+        var ours = service.GetDailyTransactions(day, day, null, customer.Name, null);
+        Assert.Equal(new[] { ("Sale", sale.VoucherNo.ToString(), ring.Name), ("Purchase", purchase.VoucherNo.ToString(), ring.Name) },
+            ours.Select(t => (t.TransactionType, t.InvoiceNumber, t.ItemName)).OrderByDescending(t => t.TransactionType).ToArray());
+        Assert.All(ours, t => Assert.Equal(day, t.Date));
+        Assert.Equal(new[] { "Purchase" }, service.GetDailyTransactions(day, day, "Purchase", customer.Name, null).Select(t => t.TransactionType));
+        Assert.Contains(service.GetDailyTransactions(day, day, "Sale", null, sale.VoucherNo.ToString()), t => t.CustomerName == customer.Name);
+        Assert.Equal(2, service.GetDailyTransactions(day.AddDays(-30), day, "Sale", customer.Name, null).Count);
+        Assert.Contains(customer.Name, service.GetCustomerNames());
+        Assert.Contains(sale.VoucherNo.ToString(), service.GetInvoiceNumbers());
+        Assert.True(service.GetTransactionDateRange().minDate <= day.AddDays(-30));
+    }
 }
