@@ -52,6 +52,16 @@ public class SaleProductTests
 
     private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+    // As a user picks an item from a grid cell's drop-down.
+    private static void Choose(DataGridView grid, DataGridViewRow row, string column, int id)
+    {
+        grid.CurrentCell = row.Cells[column];
+        grid.BeginEdit(true);
+        ((ComboBox)grid.EditingControl).SelectedValue = id;
+        grid.EndEdit();
+        Application.DoEvents();
+    }
+
     [Fact]
     public void SaleIsSavedAndOpensOnTheScreenByNumber()
     {
@@ -102,8 +112,9 @@ public class SaleProductTests
         Assert.Equal("At least one product entry is required.", Refusal());
 
         var row = grid.Rows[0];
-        row.Cells["ProductGroup"].Value = m.Gold.ProductGroupId;   // its only product is chosen, with its unit
+        Choose(grid, row, "ProductGroup", m.Gold.ProductGroupId);   // its only product is chosen, with its unit
         Assert.Equal(m.Gold.Id, row.Cells["Product"].Value);
+        Assert.Equal(m.Gold.Name, row.Cells["Product"].FormattedValue);
         Assert.Equal(m.GramId, row.Cells["Unit"].Value);
         foreach (var (col, val) in new[] { ("GrossWt", "10.5"), ("LessWt", "0.5"), ("Tounch", "91.6"), ("Wastage", "2"), ("LaborCharge", "100"), ("Rate", "60000") })
             row.Cells[col].Value = val;
@@ -119,7 +130,7 @@ public class SaleProductTests
 
         grid.Rows[1].Cells["GrossWt"].Value = "5";
         Assert.Equal("Line 2: Product is required.", Refusal());
-        grid.Rows[1].Cells["ProductGroup"].Value = m.Silver.ProductGroupId;
+        Choose(grid, grid.Rows[1], "ProductGroup", m.Silver.ProductGroupId);
         Assert.Equal("Line 2: Rate must be greater than zero.", Refusal());
     }
 
