@@ -132,6 +132,10 @@ public class SaleProductTests
         Assert.Equal("Line 2: Product is required.", Refusal());
         Choose(grid, grid.Rows[1], "ProductGroup", m.Silver.ProductGroupId);
         Assert.Equal("Line 2: Rate must be greater than zero.", Refusal());
+
+        // A new voucher starts with no account again, so the next sale is not put on the last one's.
+        Find<Button>(form, "btnNewVoucher").PerformClick();
+        Assert.Equal("Please select an Account.", Refusal());
     }
 
     [Fact]

@@ -391,7 +391,7 @@ namespace GoldSmith
                     ProductGroupId = product.ProductGroupId,
                     PurityId = purityId > 0 ? purityId : (int?)null,
                     UnitId = ToInt(row.Cells["Unit"].Value),
-                    Pc = ToInt(row.Cells["Pc"].Value),
+                    Pc = int.TryParse(Convert.ToString(row.Cells["Pc"].Value), out int pc) ? pc : (int?)null,
                     GrossWt = ToDec(row.Cells["GrossWt"].Value),
                     LessWt = ToDec(row.Cells["LessWt"].Value),
                     NetWt = ToDec(row.Cells["NetWt"].Value),
@@ -449,6 +449,8 @@ namespace GoldSmith
             txtDiscount.Text = "0.00";
             txtTaxCharges.Text = "0.00";
             txtFinalAmount.Text = "0.00";
+            // A bound combo box goes to its first item on the first -1: set it twice.
+            cmbAccount.SelectedIndex = -1;
             cmbAccount.SelectedIndex = -1;
             dtpDate.Focus();
         }
