@@ -170,6 +170,7 @@ namespace GoldSmith
 
                 if (groupProducts.Count == 1)
                     row.Cells["Product"].Value = groupProducts[0].Id;
+                UpdateTotals();
                 return;
             }
 
