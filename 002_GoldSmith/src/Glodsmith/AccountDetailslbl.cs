@@ -117,7 +117,7 @@ namespace GoldSmith
 
             accountDataGridView.DefaultCellStyle.Font = new Font("Segoe UI", 9);
             accountDataGridView.DefaultCellStyle.Padding =
-                new Padding(this.Px(8), this.Px(4), this.Px(8), this.Px(4));
+                new Padding(this.Px(8), 0, this.Px(8), 0);
             accountDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;
             accountDataGridView.DefaultCellStyle.SelectionForeColor = Color.Black;
 

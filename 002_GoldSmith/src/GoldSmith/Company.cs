@@ -173,7 +173,7 @@ namespace GoldSmith
             // 👇 Cell styling — same for EVERYONE
             companyDataGrid.DefaultCellStyle.Font = new Font("Segoe UI", 9);
             companyDataGrid.DefaultCellStyle.Padding = new System.Windows.Forms.Padding(
-                8.Px(this), 4.Px(this), 8.Px(this), 4.Px(this)
+                8.Px(this), 0, 8.Px(this), 0
             );
             companyDataGrid.DefaultCellStyle.SelectionBackColor = Color.White;
             companyDataGrid.DefaultCellStyle.SelectionForeColor = Color.Black;

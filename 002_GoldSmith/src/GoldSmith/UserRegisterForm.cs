@@ -198,7 +198,7 @@ namespace GoldSmith
             // Row style
             usersDataGridView.DefaultCellStyle.Font = new Font("Segoe UI", 9F);
             usersDataGridView.DefaultCellStyle.Padding = new Padding(
-            8.Px(this), 4.Px(this), 8.Px(this), 4.Px(this));
+            8.Px(this), 0, 8.Px(this), 0);
             // Make cell selection look same as normal (no highlight)
             usersDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;
             usersDataGridView.DefaultCellStyle.SelectionForeColor = Color.Black;

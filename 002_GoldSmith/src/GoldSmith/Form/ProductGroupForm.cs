@@ -157,9 +157,9 @@ namespace GoldSmith
 
             pdGroupDataGridView.DefaultCellStyle.Padding = new Padding(
                   this.Px(8),
-                  this.Px(4),
+                  0,
                   this.Px(8),
-                  this.Px(4)
+                  0
               );
 
             pdGroupDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;

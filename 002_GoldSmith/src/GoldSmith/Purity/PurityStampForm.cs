@@ -139,7 +139,7 @@ namespace GoldSmith
             purityDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Black;
             purityDataGrid.ColumnHeadersHeight = this.Px(30);
             purityDataGrid.DefaultCellStyle.Font = new Font("Segoe UI", 9);
-            purityDataGrid.DefaultCellStyle.Padding = new Padding(this.Px(8), this.Px(4), this.Px(8), this.Px(4));
+            purityDataGrid.DefaultCellStyle.Padding = new Padding(this.Px(8), 0, this.Px(8), 0);
             purityDataGrid.DefaultCellStyle.SelectionBackColor = Color.White;
             purityDataGrid.DefaultCellStyle.SelectionForeColor = Color.Black;
             purityDataGrid.AlternatingRowsDefaultCellStyle.BackColor = Color.White;

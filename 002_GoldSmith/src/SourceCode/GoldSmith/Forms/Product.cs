@@ -174,7 +174,7 @@ namespace GoldSmith
 
             productDataGridView.DefaultCellStyle.Font = new Font("Segoe UI", 9);
 
-            productDataGridView.DefaultCellStyle.Padding = new Padding(this.Px(8), this.Px(4), this.Px(8), this.Px(4));
+            productDataGridView.DefaultCellStyle.Padding = new Padding(this.Px(8), 0, this.Px(8), 0);
             productDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;
             productDataGridView.DefaultCellStyle.SelectionForeColor = Color.Black;
             productDataGridView.AlternatingRowsDefaultCellStyle.BackColor = Color.White;
