@@ -292,6 +292,8 @@ namespace GoldSmith
                 };
             }).ToList();
 
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            companyDataGrid.CurrentCell = null;
             companyDataGrid.Columns.Clear();
             companyDataGrid.DataSource = displayList;
 

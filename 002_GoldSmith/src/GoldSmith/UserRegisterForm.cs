@@ -284,6 +284,8 @@ namespace GoldSmith
                 Role = u.Role ?? ""
             }).ToList();
 
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            usersDataGridView.CurrentCell = null;
             usersDataGridView.Columns.Clear();
             usersDataGridView.DataSource = displayData;
 

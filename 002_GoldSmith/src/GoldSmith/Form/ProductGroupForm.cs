@@ -264,6 +264,8 @@ namespace GoldSmith
                 
             }).ToList();
 
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            pdGroupDataGridView.CurrentCell = null;
             pdGroupDataGridView.Columns.Clear();          // ⭐ VERY IMPORTANT
             pdGroupDataGridView.DataSource = productGroup;
 

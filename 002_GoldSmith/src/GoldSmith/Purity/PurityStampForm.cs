@@ -319,6 +319,8 @@ namespace GoldSmith
                 .Skip((_currentPage - 1) * _pageSize)
                 .Take(_pageSize)
                 .ToList();
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            purityDataGrid.CurrentCell = null;
             purityDataGrid.Columns.Clear();
             purityDataGrid.DataSource = pagedPurities;
             purityDataGrid.Columns["Id"].Visible = false;
