@@ -35,6 +35,8 @@ namespace ServiceAccessLayer.Services
 
         public void AddProduct(Products product)
         {
+            // The product screen has no HSN field: the product takes its group's default HSN, else the first one (7113).
+            product.HSNId = GetProductGroupById(product.ProductGroupId)?.DefaultHSNId ?? _context.HSNDetails.OrderBy(h => h.Id).First().Id;
             _context.Products.Add(product);
             _context.SaveChanges();
         }
