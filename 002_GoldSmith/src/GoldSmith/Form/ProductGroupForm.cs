@@ -1045,7 +1045,7 @@ namespace GoldSmith
             this.cmbMetalType.Items.AddRange(new object[] {
             "Gold",
             "Silver",
-            "Stone ",
+            "Stone",
             "Other"});
             this.cmbMetalType.Location = new Point(647, 61);
             this.cmbMetalType.Name = "cmbMetalType";
