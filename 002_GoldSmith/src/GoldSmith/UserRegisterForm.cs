@@ -198,7 +198,7 @@ namespace GoldSmith
             // Row style
             usersDataGridView.DefaultCellStyle.Font = new Font("Segoe UI", 9F);
             usersDataGridView.DefaultCellStyle.Padding = new Padding(
-            8.Px(this), 4.Px(this), 8.Px(this), 4.Px(this));
+            8.Px(this), 0, 8.Px(this), 0);
             // Make cell selection look same as normal (no highlight)
             usersDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;
             usersDataGridView.DefaultCellStyle.SelectionForeColor = Color.Black;
@@ -284,6 +284,8 @@ namespace GoldSmith
                 Role = u.Role ?? ""
             }).ToList();
 
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            usersDataGridView.CurrentCell = null;
             usersDataGridView.Columns.Clear();
             usersDataGridView.DataSource = displayData;
 

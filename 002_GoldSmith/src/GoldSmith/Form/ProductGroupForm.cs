@@ -157,9 +157,9 @@ namespace GoldSmith
 
             pdGroupDataGridView.DefaultCellStyle.Padding = new Padding(
                   this.Px(8),
-                  this.Px(4),
+                  0,
                   this.Px(8),
-                  this.Px(4)
+                  0
               );
 
             pdGroupDataGridView.DefaultCellStyle.SelectionBackColor = Color.White;
@@ -264,6 +264,8 @@ namespace GoldSmith
                 
             }).ToList();
 
+            // Mono lets go of a pressed button cell only after its click: leave it before its column goes.
+            pdGroupDataGridView.CurrentCell = null;
             pdGroupDataGridView.Columns.Clear();          // ⭐ VERY IMPORTANT
             pdGroupDataGridView.DataSource = productGroup;
 
@@ -1043,7 +1045,7 @@ namespace GoldSmith
             this.cmbMetalType.Items.AddRange(new object[] {
             "Gold",
             "Silver",
-            "Stone ",
+            "Stone",
             "Other"});
             this.cmbMetalType.Location = new Point(647, 61);
             this.cmbMetalType.Name = "cmbMetalType";
