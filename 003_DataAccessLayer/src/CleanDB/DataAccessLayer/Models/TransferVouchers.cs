@@ -13,7 +13,7 @@ namespace DataAccessLayer.Models
         public decimal TotalCredit { get; set; }
         public string CommonNarration { get; set; }
         public decimal ClosingBalance { get; set; }
-        public string Status { get; set; }
+        public string? Status { get; set; }
         public bool IsDeleted { get; set; }
         public ICollection<TransferVoucherEntries> TransferEntries { get; set; }
     }
