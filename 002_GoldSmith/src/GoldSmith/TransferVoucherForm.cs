@@ -1636,15 +1636,16 @@ namespace GoldSmith
 
             Form targetForm = series switch
             {
-                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "payment" => _serviceProvider.GetRequiredService<PaymentVoucherForm>(),
-                "contra" => _serviceProvider.GetRequiredService<ContraVoucherForm>(),
+                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "payment" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>(),
+                "contra" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>(),
                 "transfer" => null, // Already on TransferVoucherForm
                 _ => null
             };
 
             if (targetForm != null && targetForm.GetType() != this.GetType())
             {
+                targetForm.MdiParent = this.MdiParent;
                 targetForm.Show();
                 this.Close();
             }

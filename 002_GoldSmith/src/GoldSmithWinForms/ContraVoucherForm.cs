@@ -798,15 +798,16 @@ namespace GoldSmith
 
             Form targetForm = selectedSeries switch
             {
-                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "payment" => _serviceProvider.GetRequiredService<PaymentVoucherForm>(),
-                "transfer" => _serviceProvider.GetRequiredService<TransferVoucherForm>(),
+                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "payment" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>(),
+                "transfer" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>(),
                 "contra" => null,
                 _ => null
             };
 
             if (targetForm != null && targetForm.GetType() != this.GetType())
             {
+                targetForm.MdiParent = this.MdiParent;
                 targetForm.Show();
                 this.Close();
             }

@@ -1510,15 +1510,16 @@ namespace GoldSmith
 
             Form? formToOpen = seriseValue switch
             {
-                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "contra" => _serviceProvider.GetRequiredService<ContraVoucherForm>(),
-                "transfer" => _serviceProvider.GetRequiredService<TransferVoucherForm>(),
+                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "contra" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>(),
+                "transfer" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>(),
                 "payment" => null,
                 _ => null
             };
 
             if (formToOpen != null && formToOpen.GetType() != this.GetType())
             {
+                formToOpen.MdiParent = this.MdiParent;
                 formToOpen.Show();
                 this.Close();
             }

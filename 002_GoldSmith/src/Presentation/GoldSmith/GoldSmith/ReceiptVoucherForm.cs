@@ -934,6 +934,7 @@ namespace GoldSmith
                 }
 
                 CalculateTotals();
+                dgvTransferVoucher.RefreshEdit();
             }
             catch (Exception ex)
             {
@@ -1418,13 +1419,13 @@ namespace GoldSmith
             switch (selected)
             {
                 case "payment":
-                    newForm = _serviceProvider.GetRequiredService<PaymentVoucherForm>();
+                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>();
                     break;
                 case "contra":
-                    newForm = _serviceProvider.GetRequiredService<ContraVoucherForm>();
+                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>();
                     break;
                 case "transfer":
-                    newForm = _serviceProvider.GetRequiredService<TransferVoucherForm>();
+                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>();
                     break;
                 default:
                     break;
@@ -1432,6 +1433,7 @@ namespace GoldSmith
 
             if (newForm != null && newForm.GetType() != this.GetType())
             {
+                newForm.MdiParent = this.MdiParent;
                 newForm.Show();
                 this.BeginInvoke(new Action(() =>
                 {
