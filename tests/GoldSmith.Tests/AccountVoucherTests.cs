@@ -1,0 +1,170 @@
+using DataAccessLayer.Models;
+using Microsoft.Extensions.DependencyInjection;
+using ServiceAccessLayer.Interfaces;
+
+namespace GoldSmith.Tests;
+
+[Collection("app")]
+public class AccountVoucherTests
+{
+    private readonly AppFixture _app;
+
+    public AccountVoucherTests(AppFixture app) => _app = app;
+
+    private static T Get<T>(IServiceScope scope) where T : notnull => scope.ServiceProvider.GetRequiredService<T>();
+
+    private static Accounts NewAccount(IServiceScope scope, string category, decimal opening = 0)
+    {
+        var account = new Accounts { Name = category + " " + Guid.NewGuid().ToString("N").Substring(0, 8), Category = category, OpeningBalance = opening, BalanceType = "Debit" };
+        Get<IAccountService>(scope).AddAccount(account);
+        return account;
+    }
+
+    private static Products NewProduct(IServiceScope scope)
+    {
+        var products = Get<IProductService>(scope);
+        var group = new ProductGroups { Name = "Gold " + Guid.NewGuid().ToString("N").Substring(0, 8) };
+        Get<IProductGroupService>(scope).CreateProductGroup(group);
+        var product = new Products { Name = "Ring " + Guid.NewGuid().ToString("N").Substring(0, 8), Grade = "22K", ProductGroupId = group.Id, UnitId = products.GetUnits().First().Id, HSNId = products.GetHSNDetails().First().Id, OpeningStockQty = 100 };
+        products.AddProduct(product);
+        return product;
+    }
+
+    [Fact]
+    public void ReceiptVoucherIsSavedWithoutSeriesFoundAndReplacedOnUpdate()
+    {
+        using var scope = _app.Scope();
+        var service = Get<IVoucherService>(scope);
+        var party = NewAccount(scope, "Sundry Debtors");
+        var cash = NewAccount(scope, "Cash");
+        int no = service.GetNextVoucherNo();
+
+        // The receipt screen leaves Series and Status unset.
+        service.SaveVoucher(new Vouchers { VoucherNo = no, Date = DateTime.Today, CommonNarration = "", TotalDebit = 500, TotalCredit = 500 },
+            new List<VoucherEntries> { new VoucherEntries { Type = "Cr", AccountId = party.Id, Credit = 500 }, new VoucherEntries { Type = "Dr", AccountId = cash.Id, Debit = 500 } });
+        Assert.Equal(no + 1, service.GetNextVoucherNo());
+
+        service.SaveVoucher(new Vouchers { VoucherNo = no, Date = DateTime.Today, CommonNarration = "", TotalDebit = 800, TotalCredit = 800 },
+            new List<VoucherEntries> { new VoucherEntries { Type = "Cr", AccountId = party.Id, Credit = 800 }, new VoucherEntries { Type = "Dr", AccountId = cash.Id, Debit = 800 } });
+
+        using var again = _app.Scope();
+        var found = Get<IVoucherService>(again).GetVoucherByNumber(no);
+        Assert.Equal(800, found.TotalDebit);
+        var live = found.VoucherEntries.Where(e => !e.IsDeleted).ToList();
+        Assert.Equal(2, live.Count);
+        Assert.Equal(800, live.Sum(e => e.Debit));
+        Assert.Equal(800, live.Sum(e => e.Credit));
+        Assert.Equal(2, found.VoucherEntries.Count(e => e.IsDeleted));
+        Assert.Equal(no + 1, Get<IVoucherService>(again).GetNextVoucherNo());
+    }
+
+    [Fact]
+    public void PaymentVoucherSavesUpdatesAndStepsBetweenNumbers()
+    {
+        using var scope = _app.Scope();
+        var service = Get<IPaymentVoucherService>(scope);
+        var supplier = NewAccount(scope, "Sundry Creditors");
+        var cash = NewAccount(scope, "Cash", 1000);
+        int first = service.GetNextVoucherNo();
+        foreach (var (no, amount) in new[] { (first, 100m), (first + 1, 200m), (first, 300m) })
+            service.SaveVoucher(new PaymentVouchers { VoucherNo = no, Date = DateTime.Today, Series = "Payment", TotalDebit = amount, TotalCredit = amount },
+                new List<PaymentVoucherEntries> { new PaymentVoucherEntries { Type = "Dr", AccountId = supplier.Id, Debit = amount }, new PaymentVoucherEntries { Type = "Cr", AccountId = cash.Id, Credit = amount } });
+        Get<IAccountService>(scope).UpdateLastBalance(cash.Id, 700, "Dr");
+
+        using var again = _app.Scope();
+        var payments = Get<IPaymentVoucherService>(again);
+        Assert.Equal(first + 1, payments.GetNextVoucherNo(first));
+        Assert.Equal(first, payments.GetPreviousVoucherNo(first + 1));
+        var found = payments.GetVoucherByNumber(first);
+        Assert.Equal(300, found.TotalCredit);
+        Assert.Equal(new[] { 300m, 300m }, found.PaymentEntries.Where(e => !e.IsDeleted).Select(e => e.Debit + e.Credit));
+        Assert.Equal(700, Get<IAccountService>(again).GetAccountById(cash.Id).LastOpeningBalance);
+    }
+
+    [Fact]
+    public void ContraAndTransferVouchersSaveAndReplaceTheirLines()
+    {
+        using var scope = _app.Scope();
+        var cash = NewAccount(scope, "Cash");
+        var bank = NewAccount(scope, "Bank");
+        var contra = Get<IContraVoucherService>(scope);
+        int c = contra.GetNextVoucherNo();
+        contra.SaveVoucher(new ContraVouchers { VoucherNo = c, Date = DateTime.Today, Series = "Contra", TotalDebit = 50, TotalCredit = 50 },
+            new List<ContraVoucherEntries> { new ContraVoucherEntries { Type = "Dr", AccountId = bank.Id, Narration = "", Debit = 50 }, new ContraVoucherEntries { Type = "Cr", AccountId = cash.Id, Narration = "", Credit = 50 } });
+        contra.SaveVoucher(new ContraVouchers { VoucherNo = c, Date = DateTime.Today, Series = "Contra", TotalDebit = 70, TotalCredit = 70 },
+            new List<ContraVoucherEntries> { new ContraVoucherEntries { Type = "Dr", AccountId = bank.Id, Narration = "", Debit = 70 }, new ContraVoucherEntries { Type = "Cr", AccountId = cash.Id, Narration = "", Credit = 70 } });
+
+        // The transfer screen never sets Status.
+        var transfer = Get<ITransferVoucherService>(scope);
+        int t = transfer.GetNextVoucherNo();
+        transfer.SaveVoucher(new TransferVouchers { VoucherNo = t, Date = DateTime.Today, Series = "Transfer", CommonNarration = "", TotalDebit = 40, TotalCredit = 40 },
+            new List<TransferVoucherEntries> { new TransferVoucherEntries { Type = "Dr", AccountId = bank.Id, SubAccount = "", Debit = 40, ClosingBalance = -40 }, new TransferVoucherEntries { Type = "Cr", AccountId = cash.Id, SubAccount = "", Credit = 40, ClosingBalance = 40 } });
+        transfer.SaveVoucher(new TransferVouchers { VoucherNo = t, Date = DateTime.Today, Series = "Transfer", CommonNarration = "", TotalDebit = 60, TotalCredit = 60 },
+            new List<TransferVoucherEntries> { new TransferVoucherEntries { Type = "Dr", AccountId = bank.Id, SubAccount = "", Debit = 60, ClosingBalance = -60 }, new TransferVoucherEntries { Type = "Cr", AccountId = cash.Id, SubAccount = "", Credit = 60, ClosingBalance = 60 } });
+
+        using var again = _app.Scope();
+        var foundContra = Get<IContraVoucherService>(again).GetVoucherByNumber(c);
+        Assert.Equal(new[] { 70m, 70m }, foundContra.ContrarEntries.Where(e => !e.IsDeleted).Select(e => e.Debit + e.Credit));
+        var transfers = Get<ITransferVoucherService>(again);
+        Assert.Equal(60, transfers.GetVoucherByNumber(t).TotalDebit);
+        Assert.Equal(2, transfers.GetVoucherByNumber(t).TransferEntries.Count(e => !e.IsDeleted));
+        Assert.Equal(-60, transfers.GetMinClosingBalance(bank.Id));
+        Assert.Null(transfers.GetMinClosingBalance(NewAccount(again, "Bank").Id));
+    }
+
+    [Fact]
+    public void SalesAndPurchaseInvoicesKeepTheirProductsAndSundriesAcrossAnUpdate()
+    {
+        using var scope = _app.Scope();
+        var party = NewAccount(scope, "Sundry Debtors");
+        var product = NewProduct(scope);
+        SalesVoucherEntries Line(int sno, decimal qty) => new SalesVoucherEntries { SNo = sno, ProductId = product.Id, Quantity = qty, Rate = 1000, AmountExclTax = qty * 1000, TaxRate = 3, TaxAmount = qty * 30, AmountInclTax = qty * 1030, HSNId = product.HSNId, UnitId = product.UnitId };
+        var sales = Get<ISalesVoucherService>(scope);
+        int s = sales.GetNextVoucherNo();
+        sales.SaveSalesVoucher(new SalesVoucher { Voucher_InvoiceNo = s, Date = DateTime.Today, AccountId = party.Id, Narration = "", TotalAmountInclTax = 3090, FinalTotal = 2990 },
+            new List<SalesVoucherEntries> { Line(1, 2), Line(2, 1) }, new List<SalesVoucherBillSundry> { new SalesVoucherBillSundry { SNo = 1, Particulars = "Discount", Amount = 100 } });
+        sales.SaveSalesVoucher(new SalesVoucher { Voucher_InvoiceNo = s, Date = DateTime.Today, AccountId = party.Id, Narration = "", TotalAmountInclTax = 4120, FinalTotal = 4020 },
+            new List<SalesVoucherEntries> { Line(1, 3), Line(2, 1) }, new List<SalesVoucherBillSundry> { new SalesVoucherBillSundry { SNo = 1, Particulars = "Discount", Amount = 100 } });
+
+        var purchases = Get<IPurchaseVoucherService>(scope);
+        int p = purchases.GetNextVoucherNo();
+        purchases.SavePurchaseVoucher(new PurchaseVoucher { Voucher_InvoiceNo = p, Date = DateTime.Today, AccountId = party.Id, Narration = "", FinalTotal = 1030 },
+            new List<PurchaseVoucherEntries> { new PurchaseVoucherEntries { SNo = 1, ProductId = product.Id, Quantity = 1, AmountInclTax = 1030 } }, new List<PurchaseVoucherBillSundry>());
+        purchases.SavePurchaseVoucher(new PurchaseVoucher { Voucher_InvoiceNo = p, Date = DateTime.Today, AccountId = party.Id, Narration = "", FinalTotal = 2060 },
+            new List<PurchaseVoucherEntries> { new PurchaseVoucherEntries { SNo = 1, ProductId = product.Id, Quantity = 2, AmountInclTax = 2060 } }, new List<PurchaseVoucherBillSundry> { new PurchaseVoucherBillSundry { SNo = 1, Particulars = "Labor", Amount = 50 } });
+
+        using var again = _app.Scope();
+        var sale = Get<ISalesVoucherService>(again).GetSalesVoucherByNo(s);
+        Assert.Equal(4020, sale.FinalTotal);
+        Assert.Equal(4, sale.Entries.Where(e => !e.IsDeleted).Sum(e => e.Quantity));
+        Assert.Single(sale.BillSundries, b => !b.IsDeleted);
+        Assert.Equal(s + 1, Get<ISalesVoucherService>(again).GetNextVoucherNo());
+        var purchase = Get<IPurchaseVoucherService>(again).GetSalesVoucherByNo(p);
+        Assert.Equal(2060, purchase.FinalTotal);
+        Assert.Equal(2, Assert.Single(purchase.Entries, e => !e.IsDeleted).Quantity);
+        Assert.Equal("Labor", Assert.Single(purchase.BillSundries, b => !b.IsDeleted).Particulars);
+    }
+
+    [Fact]
+    public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
+    {
+        using var dashboard = new Form { IsMdiContainer = true };
+        dashboard.Show();
+        var scope = _app.Scope();
+        var receipt = Get<ReceiptVoucherForm>(scope);
+        receipt.FormClosed += (s, e) => scope.Dispose();   // as the dashboard does
+        receipt.MdiParent = dashboard;
+        receipt.Show();
+        Application.DoEvents();
+
+        var series = (ComboBox)receipt.Controls.Find("cmbSerise", true)[0];
+        series.SelectedItem = "Payment";
+        Application.DoEvents();
+
+        var payment = Assert.Single(dashboard.MdiChildren.OfType<PaymentVoucherForm>());
+        Assert.True(receipt.IsDisposed);
+        var service = (IPaymentVoucherService)typeof(PaymentVoucherForm).GetField("_paymentVoucherService", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(payment)!;
+        Assert.True(service.GetNextVoucherNo() > 0);
+        payment.Close();
+    }
+}
