@@ -150,9 +150,7 @@ public class AccountVoucherTests
     {
         using var dashboard = new Form { IsMdiContainer = true };
         dashboard.Show();
-        var scope = _app.Scope();
-        var receipt = Get<ReceiptVoucherForm>(scope);
-        receipt.FormClosed += (s, e) => scope.Dispose();   // as the dashboard does
+        var receipt = _app.Provider.GetRequiredService<ReceiptVoucherForm>();   // as the dashboard does
         receipt.MdiParent = dashboard;
         receipt.Show();
         Application.DoEvents();

@@ -1636,9 +1636,9 @@ namespace GoldSmith
 
             Form targetForm = series switch
             {
-                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "payment" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>(),
-                "contra" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>(),
+                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "payment" => _serviceProvider.GetRequiredService<PaymentVoucherForm>(),
+                "contra" => _serviceProvider.GetRequiredService<ContraVoucherForm>(),
                 "transfer" => null, // Already on TransferVoucherForm
                 _ => null
             };

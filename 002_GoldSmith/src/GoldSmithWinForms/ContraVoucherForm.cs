@@ -798,9 +798,9 @@ namespace GoldSmith
 
             Form targetForm = selectedSeries switch
             {
-                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "payment" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>(),
-                "transfer" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>(),
+                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "payment" => _serviceProvider.GetRequiredService<PaymentVoucherForm>(),
+                "transfer" => _serviceProvider.GetRequiredService<TransferVoucherForm>(),
                 "contra" => null,
                 _ => null
             };

@@ -87,12 +87,10 @@ namespace GoldSmith
             return menu;
         }
 
-        /// <summary>Opens a screen as a child of this window, with services of its own.</summary>
+        /// <summary>Opens a screen as a child of this window.</summary>
         private void Open<T>() where T : Form
         {
-            var scope = _serviceProvider.CreateScope();
-            var form = scope.ServiceProvider.GetRequiredService<T>();
-            form.FormClosed += (s, e) => scope.Dispose();
+            var form = _serviceProvider.GetRequiredService<T>();
             form.MdiParent = this;
             form.Show();
         }

@@ -1510,9 +1510,9 @@ namespace GoldSmith
 
             Form? formToOpen = seriseValue switch
             {
-                "receipt" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ReceiptVoucherForm>(),
-                "contra" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>(),
-                "transfer" => _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>(),
+                "receipt" => _serviceProvider.GetRequiredService<ReceiptVoucherForm>(),
+                "contra" => _serviceProvider.GetRequiredService<ContraVoucherForm>(),
+                "transfer" => _serviceProvider.GetRequiredService<TransferVoucherForm>(),
                 "payment" => null,
                 _ => null
             };

@@ -1419,13 +1419,13 @@ namespace GoldSmith
             switch (selected)
             {
                 case "payment":
-                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<PaymentVoucherForm>();
+                    newForm = _serviceProvider.GetRequiredService<PaymentVoucherForm>();
                     break;
                 case "contra":
-                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<ContraVoucherForm>();
+                    newForm = _serviceProvider.GetRequiredService<ContraVoucherForm>();
                     break;
                 case "transfer":
-                    newForm = _serviceProvider.CreateScope().ServiceProvider.GetRequiredService<TransferVoucherForm>();
+                    newForm = _serviceProvider.GetRequiredService<TransferVoucherForm>();
                     break;
                 default:
                     break;
