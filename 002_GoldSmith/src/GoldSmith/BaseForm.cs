@@ -16,7 +16,10 @@ namespace GoldSmith
         protected override void OnLoad(EventArgs e)
         {
             if (!DesignMode)
+            {
+                GridComboCell.Apply(this);
                 _layout = ResponsiveLayout.Capture(this, ClientSize, ResponsiveLayout.PrepareHeadings(this));
+            }
             base.OnLoad(e);
             _layout?.Apply();
         }
