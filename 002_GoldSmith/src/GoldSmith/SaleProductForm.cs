@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -56,7 +55,6 @@ namespace GoldSmith
 
             dgvSaleProducts.CurrentCellDirtyStateChanged += dgvSaleProducts_CurrentCellDirtyStateChanged;
             dgvSaleProducts.CellValueChanged += dgvSaleProducts_CellValueChanged;
-            dgvSaleProducts.CellFormatting += dgvSaleProducts_CellFormatting;
             dgvSaleProducts.DataError += (s, e) => e.ThrowException = false;
         }
 
@@ -114,29 +112,6 @@ namespace GoldSmith
                 dgvSaleProducts.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
-        // Mono shows a combo cell's value as it is and keeps the chosen item's text as the value:
-        // show the item's text for its Id, and put the Id back in place of the text.
-        private static object? FindComboItem(DataGridViewComboBoxCell cell, string member, object value)
-        {
-            if (cell.DataSource is System.Collections.IList items)
-                foreach (var item in items)
-                    if (Equals(TypeDescriptor.GetProperties(item)[member]?.GetValue(item), value))
-                        return item;
-            return null;
-        }
-
-        private void dgvSaleProducts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-        {
-            if (e.RowIndex < 0 || !(e.Value is int) || !(dgvSaleProducts.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewComboBoxCell cell))
-                return;
-            var item = FindComboItem(cell, cell.ValueMember, e.Value);
-            if (item != null)
-            {
-                e.Value = TypeDescriptor.GetProperties(item)[cell.DisplayMember]?.GetValue(item);
-                e.FormattingApplied = true;
-            }
-        }
-
         private void dgvSaleProducts_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             if (_isLoadingVoucher || e.RowIndex < 0 || e.ColumnIndex < 0)
@@ -144,13 +119,6 @@ namespace GoldSmith
 
             var row = dgvSaleProducts.Rows[e.RowIndex];
             string colName = dgvSaleProducts.Columns[e.ColumnIndex].Name;
-
-            if (row.Cells[e.ColumnIndex] is DataGridViewComboBoxCell combo && combo.Value is string text &&
-                FindComboItem(combo, combo.DisplayMember, text) is object chosen)
-            {
-                combo.Value = TypeDescriptor.GetProperties(chosen)[combo.ValueMember]?.GetValue(chosen);
-                return;
-            }
 
             if (colName == "ProductGroup")
             {
