@@ -16,13 +16,14 @@ public class DesignCatalogService : IDesignCatalogService
 
     public async Task SaveAsync(DesignCatalog designCatalog)
     {
+        // EF Core 3.1's async calls fail under Mono (its DbConnection returns another ValueTask type): sync calls.
         _context.DesignCatalogs.Add(designCatalog);
-        await _context.SaveChangesAsync();
+        _context.SaveChanges();
     }
     public async Task<string> GenerateDesignCodeAsync(int productId)
     {
-        var product = await _context.Products
-            .FirstOrDefaultAsync(x => x.Id == productId);
+        var product = _context.Products
+            .FirstOrDefault(x => x.Id == productId);
 
         if (product == null)
             return "D001"; // fallback (safe)
@@ -31,8 +32,8 @@ public class DesignCatalogService : IDesignCatalogService
         string prefix = product.Name.Substring(0, 1).ToUpper();
 
         // Count existing designs for that product
-        int count = await _context.DesignCatalogs
-             .CountAsync(x => x.ProductId == productId);
+        int count = _context.DesignCatalogs
+             .Count(x => x.ProductId == productId);
 
 
         // Generate next number
