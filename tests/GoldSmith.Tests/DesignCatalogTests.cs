@@ -1,0 +1,45 @@
+using DataAccessLayer.Models;
+using Microsoft.Extensions.DependencyInjection;
+using ServiceAccessLayer.Interfaces;
+
+namespace GoldSmith.Tests;
+
+[Collection("app")]
+public class DesignCatalogTests
+{
+    private readonly AppFixture _app;
+
+    public DesignCatalogTests(AppFixture app) => _app = app;
+
+    [Fact]
+    public async Task DesignsOfOneProductGetConsecutiveCodes()
+    {
+        using var scope = _app.Scope();
+        var products = scope.ServiceProvider.GetRequiredService<IProductService>();
+        var designs = scope.ServiceProvider.GetRequiredService<IDesignCatalogService>();
+        var product = new Products
+        {
+            Name = "ring " + Guid.NewGuid().ToString("N"), Grade = "A", ReturnLoss = 0,
+            ProductGroups = new ProductGroups { Name = "Group " + Guid.NewGuid().ToString("N") },
+            UnitId = products.GetUnits().First().Id, HSNId = products.GetHSNDetails().First().Id
+        };
+        products.AddProduct(product);
+
+        foreach (var expected in new[] { "R001", "R002" })
+        {
+            string code = await designs.GenerateDesignCodeAsync(product.Id);
+            Assert.Equal(expected, code);
+            await designs.SaveAsync(new DesignCatalog { DesignCode = code, ProductId = product.Id, DesignName = "Design " + code, ImagePath = "/images/" + code + ".png", CreatedOn = DateTime.UtcNow, CreatedBy = 1 });
+        }
+        Assert.Equal("R003", await designs.GenerateDesignCodeAsync(product.Id));
+    }
+
+    [Fact]
+    public async Task UnknownProductGetsTheFallbackCode()
+    {
+        using var scope = _app.Scope();
+        var designs = scope.ServiceProvider.GetRequiredService<IDesignCatalogService>();
+
+        Assert.Equal("D001", await designs.GenerateDesignCodeAsync(int.MaxValue));
+    }
+}
