@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using ServiceAccessLayer.Interfaces;
 using System.Net.Http.Headers;
 using System.Text;
@@ -7,10 +8,14 @@ namespace ServiceAccessLayer.Services;
 
 public class Msg91Service : IMsg91Service
 {
-    private static readonly HttpClient Client = new()
+    private static readonly HttpClient Client = new();
+    private readonly Uri _baseAddress;
+
+    public Msg91Service(IConfiguration configuration)
     {
-        BaseAddress = new Uri("https://control.msg91.com/api/v5/")
-    };
+        _baseAddress = new Uri(configuration["Msg91:BaseAddress"] ?? "https://control.msg91.com/api/v5/");
+    }
+
     public async Task<(bool IsSuccess, string MessageId)> SendSmsAsync(
     string mobileNumberWithCountryCode,
     Dictionary<string, string>? templateVars = null)
@@ -22,7 +27,7 @@ public class Msg91Service : IMsg91Service
         var payload = new FlowSendRequest("YOUR_MSG91_TEMPLATE_ID", "talrorex", "0",
                                           new[] { recipient });
 
-        using var request = new HttpRequestMessage(HttpMethod.Post, "flow/")
+        using var request = new HttpRequestMessage(HttpMethod.Post, new Uri(_baseAddress, "flow/"))
         {
             Content = new StringContent(JsonSerializer.Serialize(payload), Encoding.UTF8, "application/json"),
         };
