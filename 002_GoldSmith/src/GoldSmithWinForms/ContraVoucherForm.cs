@@ -274,6 +274,7 @@ namespace GoldSmith
 
             int rowIndex = editingRowIndex != -1 ? editingRowIndex : dgvTransferVoucher.CurrentCell.RowIndex;
 
+            dgvTransferVoucher.EndEdit(); // Mono keeps the typed text in the editor and commits it over the name set below
             dgvTransferVoucher.Rows[rowIndex].Cells["PartyName"].Value = selectedAccount.Name;
             dgvTransferVoucher.Rows[rowIndex].Cells["SubAccount"].Value = selectedAccount.Category;
             dgvTransferVoucher.Rows[rowIndex].Cells["Balance"].Value = selectedAccount.OpeningBalance?.ToString("0.00");
