@@ -1318,6 +1318,7 @@ namespace GoldSmith
 
                         }
                     }
+                    dgvSalesVoucher.RefreshEdit(); // Mono: the first row's S.N. cell went into edit before its value was set
 
 
                     foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
