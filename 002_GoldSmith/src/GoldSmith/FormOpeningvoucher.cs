@@ -495,6 +495,7 @@ namespace GoldSmith
                 row.Cells["SerialNumb"].Style.Font =
                 new Font(dgvSalesVoucher.DefaultCellStyle.Font, FontStyle.Bold);
             }
+            dgvSalesVoucher.RefreshEdit(); // Mono: row 1's S.N. cell went into edit before its value was set
         }
         private void SetupProductSuggestion()
         {
@@ -1555,6 +1556,7 @@ namespace GoldSmith
                     var emptyIndex = dgvSalesVoucher.Rows.Add();
                     dgvSalesVoucher.Rows[emptyIndex].Cells["SerialNumb"].Value = emptyIndex + 1;
                 }
+                dgvSalesVoucher.RefreshEdit();
             }
             finally
             {
