@@ -216,4 +216,17 @@ public class ProductVoucherTests
         Assert.Equal(73426.50m, saved.FinalReturnAmount);
         Assert.Equal(no, returns.GetNextVoucherNo(no - 1));
     }
+
+    [Fact]
+    public void OpeningStockGridLaidOutAgainKeepsRowOnesSerialNumberInItsEdit()
+    {
+        using var scope = _app.Scope();
+        using var form = scope.ServiceProvider.GetRequiredService<ProductOpeningVoucherForm>();
+        form.Show();
+        Application.DoEvents();
+        typeof(ProductOpeningVoucherForm).GetMethod("InitializeSalesVoucherRows", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, null);
+        var grid = (DataGridView)form.Controls.Find("dgvSalesVoucher", true).Single();
+        Assert.Equal("1", Convert.ToString(grid.Rows[0].Cells["SerialNumb"].EditedFormattedValue));
+        Assert.True(grid.EndEdit());
+    }
 }
