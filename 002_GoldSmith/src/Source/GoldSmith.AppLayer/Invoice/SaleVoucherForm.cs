@@ -94,9 +94,11 @@ namespace GoldSmith
             // CELL EDIT EVENTS
             dgvSalesVoucher.EditingControlShowing += dgvSalesVoucher_EditingControlShowing;
             dgvSalesVoucher.CellEndEdit += dgvSalesVoucher_CellEndEdit;
+            dgvSalesVoucher.MouseDown += (s, e) => dgvSalesVoucher.Focus(); // Mono leaves the keys with the button clicked before
 
             // BILL SUNDRY CELL EDIT EVENTS
             dgvBillSundry.CellEndEdit += dgvBillSundry_CellEndEdit;
+            dgvBillSundry.MouseDown += (s, e) => dgvBillSundry.Focus();
 
             //for suggestion
             lstParticularSuggestions = new ListBox();
@@ -341,6 +343,7 @@ namespace GoldSmith
 
                                 // Set the cell value
                                 dgvSalesVoucher.CurrentCell.Value = selectedProductName;
+                                if (txtProductEditBox != null) txtProductEditBox.Text = selectedProductName; // Mono commits the editor's text over the value on EndEdit
 
                                 // Reset the flag
                                 _isProgrammaticChange = false;
@@ -600,6 +603,7 @@ namespace GoldSmith
 
             // Set the cell value and commit the edit
             dgvSalesVoucher.Rows[currentProductRow].Cells["Product"].Value = selectedProductName;
+            if (txtProductEditBox != null) txtProductEditBox.Text = selectedProductName; // Mono commits the editor's text over the value on EndEdit
 
             if (dgvSalesVoucher.IsCurrentCellInEditMode)
             {
