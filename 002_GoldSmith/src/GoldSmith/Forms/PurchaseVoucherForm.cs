@@ -97,6 +97,8 @@ namespace GoldSmith
             dgvSalesVoucher.EditingControlShowing += dgvSalesVoucher_EditingControlShowing;
             dgvSalesVoucher.CellEndEdit += dgvSalesVoucher_CellEndEdit;
             dgvBillSundry.CellEndEdit += dgvBillSundry_CellEndEdit;
+            dgvSalesVoucher.MouseDown += (s, e) => dgvSalesVoucher.Focus(); // Mono leaves the keys with the button clicked before
+            dgvBillSundry.MouseDown += (s, e) => dgvBillSundry.Focus();
 
             // Initialize ListBox for particulars suggestions
             lstParticularSuggestions = new ListBox();
@@ -336,6 +338,7 @@ namespace GoldSmith
                             // Also set a flag so ProductTextChanged is not triggered if local method doesn't detach
                             _isProgrammaticChange = true;
                             dgvSalesVoucher.CurrentCell.Value = productName;
+                            txtProductEditBox.Text = productName; // Mono commits the editor's text over the value on EndEdit
                             _isProgrammaticChange = false;
                             // Re-attach
                             txtProductEditBox.TextChanged += ProductTextChanged;
@@ -536,6 +539,7 @@ namespace GoldSmith
 
             _isProgrammaticChange = true;
             dgvSalesVoucher.Rows[currentProductRow].Cells["Product"].Value = selectedProduct;
+            if (txtProductEditBox != null) txtProductEditBox.Text = selectedProduct; // Mono commits the editor's text over the value on EndEdit
 
             // Explicitly end edit mode to commit the value
             if (dgvSalesVoucher.IsCurrentCellInEditMode)
