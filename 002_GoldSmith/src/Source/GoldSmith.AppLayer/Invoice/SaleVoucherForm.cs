@@ -1326,6 +1326,7 @@ namespace GoldSmith
         {
             txtVoucherNo.Text = _salesVoucherService.GetNextVoucherNo().ToString();
             dtpDate.Value = DateTime.Today;
+            cmbAccount.SelectedIndex = -1; // Mono: a bound combo box goes to its first item on the first -1
             cmbAccount.SelectedIndex = -1;
             txtNarration.Clear();
             txtTotalAmountExclTax.Text = "0.00";
