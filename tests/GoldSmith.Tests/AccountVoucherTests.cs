@@ -165,4 +165,22 @@ public class AccountVoucherTests
         Assert.True(service.GetNextVoucherNo() > 0);
         payment.Close();
     }
+
+    [Fact]
+    public void SalesAndPurchaseVouchersStartANewInvoiceWithNoAccount()
+    {
+        using var scope = _app.Scope();
+        NewAccount(scope, "Sundry Debtors");
+        NewAccount(scope, "Sundry Debtors");
+        foreach (Form form in new Form[] { Get<SaleVoucherForm>(scope), Get<PurchaseVoucherForm>(scope) })
+        {
+            form.Show();
+            Application.DoEvents();
+            var account = (ComboBox)form.Controls.Find("cmbAccount", true)[0];
+            account.SelectedIndex = 1;
+            ((Button)form.Controls.Find("btnNewVoucher", true)[0]).PerformClick();
+            Assert.Equal(-1, account.SelectedIndex); // else the next invoice goes on the first account
+            form.Close();
+        }
+    }
 }
