@@ -97,8 +97,6 @@ namespace GoldSmith
             dgvSalesVoucher.EditingControlShowing += dgvSalesVoucher_EditingControlShowing;
             dgvSalesVoucher.CellEndEdit += dgvSalesVoucher_CellEndEdit;
             dgvBillSundry.CellEndEdit += dgvBillSundry_CellEndEdit;
-            dgvSalesVoucher.MouseDown += (s, e) => dgvSalesVoucher.Focus(); // Mono leaves the keys with the button clicked before
-            dgvBillSundry.MouseDown += (s, e) => dgvBillSundry.Focus();
 
             // Initialize ListBox for particulars suggestions
             lstParticularSuggestions = new ListBox();

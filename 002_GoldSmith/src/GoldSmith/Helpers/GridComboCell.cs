@@ -21,7 +21,10 @@ namespace GoldSmith.Helpers
             value == null ? null : ((list.DataSource as IEnumerable) ?? list.Items).Cast<object>()
                 .FirstOrDefault(item => Equals(Convert.ToString(Member(item, member)), Convert.ToString(value)));
 
-        /// <summary>Turns the old cells of every combo column of the form's grids into GridComboCells.</summary>
+        /// <summary>
+        /// Turns the old cells of every combo column of the form's grids into GridComboCells, and has each grid
+        /// take the keys when it is clicked, as .NET's grid does.
+        /// </summary>
         public static void Apply(Control parent)
         {
             foreach (Control control in parent.Controls)
@@ -29,6 +32,7 @@ namespace GoldSmith.Helpers
                 Apply(control);
                 if (!(control is DataGridView grid))
                     continue;
+                grid.MouseDown += (s, e) => grid.Focus(); // Mono leaves the keys with the button clicked before
                 foreach (var column in grid.Columns.OfType<DataGridViewComboBoxColumn>().Where(c => !(c.CellTemplate is GridComboCell)))
                 {
                     column.CellTemplate = From((DataGridViewComboBoxCell)column.CellTemplate);

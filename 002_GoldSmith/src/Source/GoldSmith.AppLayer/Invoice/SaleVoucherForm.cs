@@ -94,11 +94,9 @@ namespace GoldSmith
             // CELL EDIT EVENTS
             dgvSalesVoucher.EditingControlShowing += dgvSalesVoucher_EditingControlShowing;
             dgvSalesVoucher.CellEndEdit += dgvSalesVoucher_CellEndEdit;
-            dgvSalesVoucher.MouseDown += (s, e) => dgvSalesVoucher.Focus(); // Mono leaves the keys with the button clicked before
 
             // BILL SUNDRY CELL EDIT EVENTS
             dgvBillSundry.CellEndEdit += dgvBillSundry_CellEndEdit;
-            dgvBillSundry.MouseDown += (s, e) => dgvBillSundry.Focus();
 
             //for suggestion
             lstParticularSuggestions = new ListBox();
