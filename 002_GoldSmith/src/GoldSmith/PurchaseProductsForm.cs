@@ -303,6 +303,7 @@ namespace GoldSmith
                 newRow.Cells["SerialNumb"].Value = (i + 1).ToString();
                 newRow.Cells["Transaction"].Value = "Purchase";
             }
+            dgvPurchaseProducts.RefreshEdit(); // Mono: row 1's S.N. cell went into edit before its value was set
         }
 
         private void SetupProductSuggestion()
@@ -1690,6 +1691,7 @@ namespace GoldSmith
                         dgvPurchaseProducts.DefaultCellStyle.Font,
                         System.Drawing.FontStyle.Bold);
                 }
+                dgvPurchaseProducts.RefreshEdit();
 
                 lstProductSuggestions.Visible = false;
             }
