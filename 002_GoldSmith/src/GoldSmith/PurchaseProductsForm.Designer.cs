@@ -301,7 +301,6 @@ namespace GoldSmith
             Tounch.HeaderText = "Tounch%";
             Tounch.MinimumWidth = 6;
             Tounch.Name = "Tounch";
-            Tounch.ReadOnly = true;
             Tounch.Width = 86;
             // 
             // Wastage            
