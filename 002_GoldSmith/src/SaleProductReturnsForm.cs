@@ -554,6 +554,7 @@ namespace GoldSmith
                     row.Cells["FineSilver"].Value = entry.FineSilver?.ToString("0.000");
                     row.Cells["Amount"].Value = entry.Amount.ToString("0.00");
                 }
+                dgvSalesVoucher.RefreshEdit(); // Mono: row 1's S.N. cell went into edit before its value was set
 
                 foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
                 {
