@@ -229,4 +229,17 @@ public class ProductVoucherTests
         Assert.Equal("1", Convert.ToString(grid.Rows[0].Cells["SerialNumb"].EditedFormattedValue));
         Assert.True(grid.EndEdit());
     }
+
+    [Fact]
+    public void PurchaseProductsGridLaidOutAgainKeepsRowOnesSerialNumberInItsEdit()
+    {
+        using var scope = _app.Scope();
+        using var form = scope.ServiceProvider.GetRequiredService<PurchaseProductsForm>();
+        form.Show();
+        Application.DoEvents();
+        typeof(PurchaseProductsForm).GetMethod("InitializeSalesVoucherRows", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, null);
+        var grid = (DataGridView)form.Controls.Find("dgvPurchaseProducts", true).Single();
+        Assert.Equal("1", Convert.ToString(grid.Rows[0].Cells["SerialNumb"].EditedFormattedValue));
+        Assert.True(grid.EndEdit());
+    }
 }
