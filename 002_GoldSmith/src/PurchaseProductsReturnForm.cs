@@ -1360,6 +1360,7 @@ namespace GoldSmith
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
                 if (row.IsNewRow) continue;
+                if (!Convert.ToBoolean(row.Cells["Select"].Value)) continue; // only the lines ticked for return
                 if (row.Cells["Product"].Value == null ||
                     string.IsNullOrWhiteSpace(row.Cells["Product"].Value.ToString()))
                     break;

@@ -1101,6 +1101,7 @@ namespace GoldSmith
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
                 if (row.IsNewRow) continue;
+                if (!Convert.ToBoolean(row.Cells["Select"].Value)) continue; // only the lines ticked for return
                 if (row.Cells["Product"].Value == null || string.IsNullOrWhiteSpace(row.Cells["Product"].Value.ToString())) break;
                 string productName = Convert.ToString(row.Cells["Product"].Value);
                 var product = _products.FirstOrDefault(p => p.Name.Equals(productName, StringComparison.OrdinalIgnoreCase));
