@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs Mono, libgdiplus, Xvfb and PostgreSQL where missing, starts PostgreSQL and makes
+# Installs Mono, libgdiplus, Xvfb, PostgreSQL and an emoji font where missing, starts PostgreSQL and makes
 # the role that appsettings.json names (goldsmith / goldsmith, allowed to create its database).
 set -euo pipefail
 
@@ -8,6 +8,8 @@ command -v mono >/dev/null || need+=(mono-complete)
 [ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || need+=(libgdiplus)
 command -v xvfb-run >/dev/null || need+=(xvfb xauth)
 command -v pg_ctlcluster >/dev/null || need+=(postgresql)
+# The screens' button captions begin with emoji, which Debian's default fonts lack.
+dpkg -s fonts-symbola >/dev/null 2>&1 || need+=(fonts-symbola)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"

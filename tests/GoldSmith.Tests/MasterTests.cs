@@ -153,6 +153,22 @@ public class MasterTests
     }
 
     [Fact]
+    public void ASaveTheDatabaseRefusesLeavesLaterSavesOfTheSameContextWorking()
+    {
+        using var scope = _app.Scope();
+        var groups = Get<IProductGroupService>(scope);
+        var name = Unique("Gold");
+        Assert.ThrowsAny<Exception>(() => groups.CreateProductGroup(new ProductGroups { Name = name, MetalType = "Gold", DefaultUnitId = 0 }));
+
+        var group = new ProductGroups { Name = name, MetalType = "Gold", DefaultUnitId = Get<IProductService>(scope).GetUnits().First().Id };
+        groups.CreateProductGroup(group);
+        Get<IUsersService>(scope).Register(new Users { FirstName = "Asha", Username = Unique("asha"), Password = "hash", Role = "Customer" });
+        Get<IPurityStampService>(scope).AddPurityStamp(new PurityStamp { PurityName = Unique("916") }, new List<int> { group.Id });
+        using (var other = _app.Scope())
+            Assert.Equal(group.Id, Get<IProductGroupService>(other).GetByGroupName(name).Id);
+    }
+
+    [Fact]
     public void TakenNamesAreFoundOnlyAmongLiveRecords()
     {
         using var scope = _app.Scope();

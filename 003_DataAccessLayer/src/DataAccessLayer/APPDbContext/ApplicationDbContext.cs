@@ -95,7 +95,17 @@ namespace DataAccessLayer.APPDbContext
                 }
             }
 
-            return base.SaveChanges();
+            try
+            {
+                return base.SaveChanges();
+            }
+            catch
+            {
+                // The program keeps one context: a refused row left queued would be tried again by every later save.
+                foreach (var entry in ChangeTracker.Entries().Where(e => e.State != EntityState.Unchanged).ToList())
+                    entry.State = EntityState.Detached;
+                throw;
+            }
         }
     }
 }
