@@ -79,6 +79,7 @@ namespace GoldSmith
             this.AutoScroll = true;
             lblAccountGroup.Text = "Account Group";
             lblAccountGroup.AutoSize = true;
+            lblAccountGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left;   // the designer's None drifted it off its box on resize
             lblAccountGroup.Location = new Point(cmbCategory.Left - this.Px(125), cmbCategory.Top + this.Px(5));
             Label lblStar = new Label();
             lblStar.Text = "*";

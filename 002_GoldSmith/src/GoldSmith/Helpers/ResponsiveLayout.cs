@@ -169,6 +169,7 @@ namespace GoldSmith.Helpers
             if (c.Anchor != (AnchorStyles.Top | AnchorStyles.Left)) return false;
             if (c is ListBox && !c.Visible) return false;
             if (c.Name != null && c.Name.IndexOf("Suggestion", StringComparison.OrdinalIgnoreCase) >= 0) return false;
+            if (c.Name != null && c.Name.StartsWith("asterisk_")) return false;   // follows its label (UtilityHelper)
 
             // Everything else is tracked, including single-line labels and text
             // boxes: they all have a fixed size in the designer.

@@ -8,17 +8,27 @@ namespace GoldSmith.Helpers
     /// <summary>Shared checks and small UI helpers of the screens.</summary>
     public static class UtilityHelper
     {
-        /// <summary>Marks a required field: a red asterisk just right of its label.</summary>
+        /// <summary>Marks a required field: a red asterisk just right of its label's text, in the label's own parent.</summary>
         public static void AddAsteriskToLabel(Control parent, Label label)
         {
+            parent = label.Parent ?? parent;
             string name = "asterisk_" + label.Name;
             var star = parent.Controls[name] as Label;
             if (star == null)
             {
                 star = new Label { Name = name, Text = "*", ForeColor = Color.Red, AutoSize = true, BackColor = Color.Transparent };
                 parent.Controls.Add(star);
+                // The layout and Mono's fonts move and size the (auto-sized) label after this: the star follows it.
+                var follower = star;
+                label.LocationChanged += (s, e) => PlaceAsterisk(follower, label);
+                label.SizeChanged += (s, e) => PlaceAsterisk(follower, label);
             }
-            star.Location = new Point(label.Right + 2, label.Top);
+            PlaceAsterisk(star, label);
+        }
+
+        private static void PlaceAsterisk(Label star, Label label)
+        {
+            star.Location = new Point(label.Right, label.Top);
             star.BringToFront();
         }
 
