@@ -1,3 +1,4 @@
+using System.Reflection;
 using DataAccessLayer.APPDbContext;
 using DataAccessLayer.Models;
 using GoldSmith.Core;
@@ -223,6 +224,26 @@ public class MasterTests
         users.Register(mine);
         Assert.Equal(mine.Id, Assert.Single(users.GetPagedUsers(1, 10, out int adminTotal)).Id);
         Assert.Equal(1, adminTotal);
+    }
+
+    [Fact]
+    public void UsersScreenReachesTheEleventhUserOnItsSecondPage()
+    {
+        using var scope = _app.Scope();
+        var users = Get<IUsersService>(scope);
+        users.GetPagedUsers(1, 10, out int before);
+        for (int i = before; i < 11; i++)
+            users.Register(new Users { FirstName = "User", Username = Unique("user"), Password = "hash", Role = "Customer" });
+        var secondPage = users.GetPagedUsers(2, 10, out _).Select(u => u.Id).ToList();
+
+        using var form = Get<UserRegisterForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        ((Button)typeof(UserRegisterForm).GetField("btnNext", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(form)!).PerformClick();
+
+        var grid = (DataGridView)form.Controls.Find("usersDataGridView", true).Single();
+        Assert.NotEmpty(secondPage);
+        Assert.Equal(secondPage, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["Id"].Value));
     }
 
     [Fact]

@@ -23,6 +23,9 @@ namespace GoldSmith
         private int _currentPage = 1;
         private int _pageSize = 10;
         private int _totalPages = 0;
+        private Button btnPrevious;
+        private Button btnNext;
+        private Label lblPageInfo;
         private TextBox txtPassword;
         private TextBox txtConfirmPass;
         private int? _selectedUserId = null;
@@ -129,6 +132,7 @@ namespace GoldSmith
             cmbrole.Enter += ComboBox_Enter_Open;
 
             SetLanguageText();
+            InitializePaginationControls();
 
             #region Grid Events
             usersDataGridView.Paint += usersDataGridView_Paint;
@@ -172,7 +176,6 @@ namespace GoldSmith
             cmbrole.DropDownStyle = ComboBoxStyle.DropDown;
 
             LoadUsersGrid();
-            InitializePaginationControls();
 
             // Make sure selection always shows like normal
             usersDataGridView.DefaultCellStyle.SelectionBackColor = usersDataGridView.DefaultCellStyle.BackColor;
@@ -262,6 +265,52 @@ namespace GoldSmith
 
         private void InitializePaginationControls()
         {
+            btnPrevious = new Button
+            {
+                ForeColor = Color.Black,
+                Text = LanguageManager.GetString("Previous"),
+                Size = new Size(75.Px(this), 30.Px(this)),
+                BackColor = ColorTranslator.FromHtml("#F1F3F5"),
+                Font = new Font("Segoe UI", 8, FontStyle.Bold),
+            };
+            btnNext = new Button
+            {
+                ForeColor = Color.Black,
+                Text = LanguageManager.GetString("Next"),
+                Size = new Size(75.Px(this), 30.Px(this)),
+                BackColor = ColorTranslator.FromHtml("#F1F3F5"),
+                Font = new Font("Segoe UI", 8, FontStyle.Bold),
+            };
+            lblPageInfo = new Label
+            {
+                ForeColor = Color.Black,
+                Name = "lblPageInfo",
+                AutoSize = true,
+                Font = new Font("Segoe UI", 8, FontStyle.Bold),
+            };
+            Controls.Add(btnPrevious);
+            Controls.Add(btnNext);
+            Controls.Add(lblPageInfo);
+            btnPrevious.Click += BtnPrevious_Click;
+            btnNext.Click += BtnNext_Click;
+        }
+
+        private void BtnPrevious_Click(object? sender, EventArgs e)
+        {
+            if (_currentPage > 1)
+            {
+                _currentPage--;
+                LoadUsersGrid();
+            }
+        }
+
+        private void BtnNext_Click(object? sender, EventArgs e)
+        {
+            if (_currentPage < _totalPages)
+            {
+                _currentPage++;
+                LoadUsersGrid();
+            }
         }
 
         /// <summary>
@@ -271,6 +320,9 @@ namespace GoldSmith
         {
             var pagedUsers = _usersService.GetPagedUsers(_currentPage, _pageSize, out _totalRecords);
             _totalPages = (int)Math.Ceiling((double)_totalRecords / _pageSize);
+            lblPageInfo.Text = $"Page {_currentPage} of {_totalPages}";
+            btnPrevious.Enabled = _currentPage > 1;
+            btnNext.Enabled = _currentPage < _totalPages;
 
             var displayData = pagedUsers.Select(u => new
             {
@@ -728,12 +780,15 @@ namespace GoldSmith
         }
 
         /// <summary>
-        /// Placeholder for positioning controls below the DataGridView; currently no controls are moved.
+        /// Positions the page buttons and page info below the DataGridView.
         /// </summary>
         private void PositionControlsBelowGrid()
         {
             int gridBottom = usersDataGridView.Bottom;
             int gap = 10.Px(this);
+            btnPrevious.Location = new Point(20.Px(this), gridBottom + gap);
+            btnNext.Location = new Point(110.Px(this), gridBottom + gap);
+            lblPageInfo.Location = new Point(200.Px(this), gridBottom + gap + 5.Px(this));
         }
 
         /// <summary>
