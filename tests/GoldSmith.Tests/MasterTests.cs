@@ -247,6 +247,39 @@ public class MasterTests
     }
 
     [Fact]
+    public void ProductDetailsEditOpensThatProductOnTheProductScreen()
+    {
+        using var scope = _app.Scope();
+        var group = NewGroup(scope);
+        var product = NewProduct(scope, group);
+        using var view = Get<ProductView>(scope);
+        view.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)view.Controls.Find("productDataGridView", true).Single();
+        int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["Id"].Value == product.Id).Index;
+
+        string? name = null;
+        object? groupId = null;
+        using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>   // the Product screen opens as a dialog: read it, then close it
+        {
+            timer.Stop();
+            foreach (var screen in Application.OpenForms.OfType<Product>().ToList())
+            {
+                name = screen.Controls.Find("txtName", true).Single().Text;
+                groupId = ((ComboBox)screen.Controls.Find("cmbProductGroup", true).Single()).SelectedValue;
+                screen.Close();
+            }
+        };
+        timer.Start();
+        typeof(ProductView).GetMethod("productDataGridView_CellClick", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(view, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["Edit"].Index, row) });
+
+        Assert.Equal(product.Name, name, ignoreCase: true);   // the name box capitalises each word
+        Assert.Equal(group.Id, groupId);
+    }
+
+    [Fact]
     public void ProductTakesItsGroupsHsnAndThePagesCountOnlyProducts()
     {
         using var scope = _app.Scope();

@@ -249,6 +249,10 @@ namespace GoldSmith
 
             if (productDataGridView.Columns[e.ColumnIndex].Name == "Edit")
             {
+                using (var form = new Product(_productService, _purityStampService, productId))
+                {
+                    form.ShowDialog();
+                }
                 LoadGrid();
             }
             else if (productDataGridView.Columns[e.ColumnIndex].Name == "Delete")

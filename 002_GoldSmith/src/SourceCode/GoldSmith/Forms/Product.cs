@@ -23,9 +23,10 @@ namespace GoldSmith
         Button btnPrevious;
         Button btnNext;
 
-        public Product(IProductService productService, IPurityStampService purityStampService)
+        public Product(IProductService productService, IPurityStampService purityStampService, int? productId = null)
         {
             InitializeComponent();
+            _selectedProductId = productId;
             this.KeyPreview = true;
             productDataGridView.TabStop = true; // ensure it's focusable
             productDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
@@ -189,6 +190,8 @@ namespace GoldSmith
             }
             PositionControlsBelowGrid();
             SetHeader();
+            if (_selectedProductId.HasValue) // EDIT MODE, opened from Product Details
+                LoadProductForEdit(_selectedProductId.Value);
         }
 
         private void Button_KeyDown_MoveNext(object sender, KeyEventArgs e)
@@ -762,32 +765,7 @@ namespace GoldSmith
 
             if (productDataGridView.Columns[e.ColumnIndex].Name == "Edit")
             {
-                var product = _productService.GetProductById(productId);
-                if (product == null) return;
-
-                txtName.ReadOnly = true;
-                _selectedProductId = product.Id;
-                txtName.Text = product.Name;
-                txtAlias.Text = product.Alias;
-                txtDescription.Text = product.Description;
-                cmbProductGroup.SelectedValue = product.ProductGroupId;
-                cmbUnit.SelectedValue = product.UnitId;
-                txtTaxCategory.Text = product.TaxCategory.ToString();
-                txtPieceQty.Text = product.PieceQty?.ToString() ?? "0";
-                cmbGrade.SelectedItem = product.Grade;
-                cmbPurity.SelectedValue = product.PurityStampId ?? -1;
-
-                if (product.SetCriticalLevel)
-                {
-                    rdoCriticalYes.Checked = true;
-                    txtCriticalQty.Text = product.CriticalQty?.ToString("0.##") ?? "";
-                }
-                else
-                {
-                    rdoCriticalNo.Checked = true;
-                }
-
-                LoadGrid();
+                LoadProductForEdit(productId);
             }
             else if (productDataGridView.Columns[e.ColumnIndex].Name == "Delete")
             {
@@ -806,6 +784,35 @@ namespace GoldSmith
                         LoadGrid();
                 }
             }
+        }
+        private void LoadProductForEdit(int productId)
+        {
+            var product = _productService.GetProductById(productId);
+            if (product == null) return;
+
+            txtName.ReadOnly = true;
+            _selectedProductId = product.Id;
+            txtName.Text = product.Name;
+            txtAlias.Text = product.Alias;
+            txtDescription.Text = product.Description;
+            cmbProductGroup.SelectedValue = product.ProductGroupId;
+            cmbUnit.SelectedValue = product.UnitId;
+            txtTaxCategory.Text = product.TaxCategory.ToString();
+            txtPieceQty.Text = product.PieceQty?.ToString() ?? "0";
+            cmbGrade.SelectedItem = product.Grade;
+            cmbPurity.SelectedValue = product.PurityStampId ?? -1;
+
+            if (product.SetCriticalLevel)
+            {
+                rdoCriticalYes.Checked = true;
+                txtCriticalQty.Text = product.CriticalQty?.ToString("0.##") ?? "";
+            }
+            else
+            {
+                rdoCriticalNo.Checked = true;
+            }
+
+            LoadGrid();
         }
         private void productDataGridView_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
