@@ -1,3 +1,4 @@
+using System.Reflection;
 using DataAccessLayer.Models;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer.Interfaces;
@@ -32,6 +33,23 @@ public class DesignCatalogTests
             await designs.SaveAsync(new DesignCatalog { DesignCode = code, ProductId = product.Id, DesignName = "Design " + code, ImagePath = "/images/" + code + ".png", CreatedOn = DateTime.UtcNow, CreatedBy = 1 });
         }
         Assert.Equal("R003", await designs.GenerateDesignCodeAsync(product.Id));
+    }
+
+    [Fact]
+    public void AFileThatIsNotAnImageIsRefusedAndItsPathNotKeptForTheSave()
+    {
+        using var scope = _app.Scope();
+        using var form = scope.ServiceProvider.GetRequiredService<Design_Catalog>();
+        form.Show();
+        Application.DoEvents();
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "not an image");
+
+        var refused = Assert.Throws<TargetInvocationException>(() =>
+            typeof(Design_Catalog).GetMethod("ShowImage", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, new object[] { path }));
+        Assert.IsType<OutOfMemoryException>(refused.InnerException);   // what the browse button tells the user of
+        Assert.Null(typeof(Design_Catalog).GetField("_imagePath", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(form));
+        File.Delete(path);
     }
 
     [Fact]

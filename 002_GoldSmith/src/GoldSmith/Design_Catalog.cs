@@ -77,12 +77,19 @@ namespace GoldSmith
             if (dialog.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            ShowImage(dialog.FileName);
+            try
+            {
+                ShowImage(dialog.FileName);
+            }
+            catch (OutOfMemoryException)   // what Image.FromFile throws for a file that is not an image
+            {
+                ShowImage(null);
+                MessageBox.Show("The chosen file is not an image.", LanguageManager.GetString("Validation_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         private void ShowImage(string? path)
         {
-            _imagePath = path;
             picDesign.Image?.Dispose();
             picDesign.Image = null;
             if (path != null)
@@ -90,6 +97,7 @@ namespace GoldSmith
                 using var image = Image.FromFile(path);
                 picDesign.Image = new Bitmap(image);   // a copy, so the file is not kept open
             }
+            _imagePath = path;
             lblImagePath.Text = path ?? "";
         }
 
