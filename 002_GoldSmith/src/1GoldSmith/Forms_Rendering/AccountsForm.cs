@@ -864,6 +864,13 @@ namespace GoldSmith
               var activeControl = this.ActiveControl as ComboBox;
                 if (activeControl != null && activeControl.DroppedDown)
                 {
+                    if (keyData == Keys.Enter) // Mono: Enter's key press drops an item picked with the arrow keys; take it as a click does
+                    {
+                        activeControl.DroppedDown = false;
+                        if (activeControl == cmbCategory)
+                            cmbCategory_SelectionChangeCommitted(cmbCategory, EventArgs.Empty);
+                        return true;
+                    }
                     return base.ProcessDialogKey(keyData);
                 }
                 this.SelectNextControl(this.ActiveControl, true, true, true, true);
