@@ -1,3 +1,4 @@
+using System.Reflection;
 using DataAccessLayer.APPDbContext;
 using DataAccessLayer.Models;
 using GoldSmith.Core;
@@ -223,6 +224,59 @@ public class MasterTests
         users.Register(mine);
         Assert.Equal(mine.Id, Assert.Single(users.GetPagedUsers(1, 10, out int adminTotal)).Id);
         Assert.Equal(1, adminTotal);
+    }
+
+    [Fact]
+    public void UsersScreenReachesTheEleventhUserOnItsSecondPage()
+    {
+        using var scope = _app.Scope();
+        var users = Get<IUsersService>(scope);
+        users.GetPagedUsers(1, 10, out int before);
+        for (int i = before; i < 11; i++)
+            users.Register(new Users { FirstName = "User", Username = Unique("user"), Password = "hash", Role = "Customer" });
+        var secondPage = users.GetPagedUsers(2, 10, out _).Select(u => u.Id).ToList();
+
+        using var form = Get<UserRegisterForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        ((Button)typeof(UserRegisterForm).GetField("btnNext", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(form)!).PerformClick();
+
+        var grid = (DataGridView)form.Controls.Find("usersDataGridView", true).Single();
+        Assert.NotEmpty(secondPage);
+        Assert.Equal(secondPage, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["Id"].Value));
+    }
+
+    [Fact]
+    public void ProductDetailsEditOpensThatProductOnTheProductScreen()
+    {
+        using var scope = _app.Scope();
+        var group = NewGroup(scope);
+        var product = NewProduct(scope, group);
+        using var view = Get<ProductView>(scope);
+        view.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)view.Controls.Find("productDataGridView", true).Single();
+        int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["Id"].Value == product.Id).Index;
+
+        string? name = null;
+        object? groupId = null;
+        using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>   // the Product screen opens as a dialog: read it, then close it
+        {
+            timer.Stop();
+            foreach (var screen in Application.OpenForms.OfType<Product>().ToList())
+            {
+                name = screen.Controls.Find("txtName", true).Single().Text;
+                groupId = ((ComboBox)screen.Controls.Find("cmbProductGroup", true).Single()).SelectedValue;
+                screen.Close();
+            }
+        };
+        timer.Start();
+        typeof(ProductView).GetMethod("productDataGridView_CellClick", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(view, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["Edit"].Index, row) });
+
+        Assert.Equal(product.Name, name, ignoreCase: true);   // the name box capitalises each word
+        Assert.Equal(group.Id, groupId);
     }
 
     [Fact]
