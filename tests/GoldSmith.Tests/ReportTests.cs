@@ -151,4 +151,36 @@ public class ReportTests
         Assert.Contains(sale.VoucherNo.ToString(), service.GetInvoiceNumbers());
         Assert.True(service.GetTransactionDateRange().minDate <= day.AddDays(-30));
     }
+
+    [Fact]
+    public void DailyTransactionsShowEachLineOfAnInvoiceWithItsOwnFiguresAndLeaveOutDeletedVouchers()
+    {
+        AppSession.UserId = 1;
+        using var scope = _app.Scope();
+        var ring = AddProduct(scope);
+        var anklet = AddProduct(scope);
+        var customer = AddCustomer(scope);
+        var day = DateTime.Today.AddDays(-2);
+        var sales = Get<ISaleProductVoucherService>(scope);
+        sales.SaveVoucher(new SaleProductVoucher { VoucherNo = sales.GenerateNextVoucherNo(), VoucherDate = day, AccountId = customer.Id, TransactionType = "Sale" },
+            new List<SaleProductVoucherDetail>
+            {
+                new SaleProductVoucherDetail { SN = 1, ProductId = ring.Id, ProductGroupId = ring.ProductGroupId, UnitId = ring.UnitId,
+                                               GrossWt = 10m, NetWt = 10m, Tounch = 91.6m, FineGold = 9.16m, Rate = 6000m },
+                new SaleProductVoucherDetail { SN = 2, ProductId = anklet.Id, ProductGroupId = anklet.ProductGroupId, UnitId = anklet.UnitId,
+                                               GrossWt = 50m, NetWt = 50m, Tounch = 80m, FineSilver = 40m, Rate = 90m }
+            });
+        sales.DeleteVoucher(AddSale(scope, customer, day, ring, 5m, 4.58m).Id);
+
+        using var screen = Get<DailyTransactionReport>(scope);
+        screen.Show();
+        Application.DoEvents();
+        ((ComboBox)screen.Controls.Find("cmbbxCustomerName", true).Single()).Text = customer.Name;
+        ((Button)screen.Controls.Find("btnSearch", true).Single()).PerformClick();
+
+        var shown = (List<DailyTransaction>)((DataGridView)screen.Controls.Find("dgvDailyTransaction", true).Single()).DataSource;
+        Assert.Equal(new[] { (ring.Name, 54960m, 9.16m, 0m), (anklet.Name, 3600m, 0m, 40m) },
+            shown.Select(t => (t.ItemName, t.Amount ?? -1, t.FineGold ?? -1, t.FineSilver ?? -1)).OrderByDescending(t => t.Item2).ToArray());
+        Assert.Equal($"Total Amount: {58560m:N2}", screen.Controls.Find("lblTotalAmount", true).Single().Text);
+    }
 }

@@ -28,14 +28,15 @@ namespace ServiceAccessLayer.Services
             var salesQuery = from v in _context.SaleProductVoucher
                              join d in _context.SaleProductVoucherDetail on v.Id equals d.VoucherId
                              join a in _context.Accounts on v.AccountId equals a.Id
+                             where !v.IsDeleted && !d.IsDeleted
                              select new DailyTransaction
                              {
                                  InvoiceNumber = v.VoucherNo.ToString(),
                                  Date = v.VoucherDate,
                                  CustomerName = a.Name,
-                                 Amount = v.TotalAmount ?? 0,
-                                 FineGold = v.TotalFineGold ?? 0,
-                                 FineSilver = v.TotalFineSilver ?? 0,
+                                 Amount = d.Amount,
+                                 FineGold = d.FineGold ?? 0,
+                                 FineSilver = d.FineSilver ?? 0,
                                  ItemName = d.Product != null ? d.Product.Name : "",
                                  TransactionType = "Sale"
                              };
@@ -43,19 +44,20 @@ namespace ServiceAccessLayer.Services
             var purchasesQuery = from v in _context.PurchaseProductVoucher
                                  join d in _context.PurchaseProductVoucherDetail on v.Id equals d.VoucherId
                                  join a in _context.Accounts on v.AccountId equals a.Id
+                                 where !v.IsDeleted && !d.IsDeleted
                                  select new DailyTransaction
                                  {
                                      InvoiceNumber = v.VoucherNo.ToString(),
                                      Date = v.VoucherDate,
                                      CustomerName = a.Name,
-                                     Amount = v.TotalAmount ?? 0,
-                                     FineGold = v.TotalFineGold ?? 0,
-                                     FineSilver = v.TotalFineSilver ?? 0,
+                                     Amount = d.Amount,
+                                     FineGold = d.FineGold ?? 0,
+                                     FineSilver = d.FineSilver ?? 0,
                                      ItemName = d.Product != null ? d.Product.Name : "",
                                      TransactionType = "Purchase"
                                  };
 
-            var transactions = salesQuery.Union(purchasesQuery);
+            var transactions = salesQuery.Concat(purchasesQuery);
 
             // Date filter
             transactions = transactions.Where(x => x.Date >= startDate && x.Date < endDate.AddDays(1));
