@@ -605,9 +605,10 @@ namespace GoldSmith {
         private void ComboBox_KeyUp_Common(object? sender, KeyEventArgs e) {
             ComboBox? cmb = sender as ComboBox;
             if (cmb == null) return;
+            // Shift let go after a capital letter: its KeyUp took the whole match as typed and put the caret at its end.
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
                 e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-                e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab) {
+                e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.ShiftKey) {
                 return;
             }
             string typed = cmb.Text;

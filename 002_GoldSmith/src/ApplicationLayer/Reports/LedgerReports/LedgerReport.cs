@@ -526,9 +526,10 @@ namespace GoldSmith
 		{
 			ComboBox cmb = sender as ComboBox;
 
+			// Shift let go after a capital letter: its KeyUp took the whole match as typed and put the caret at its end.
 			if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
 				e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-				e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
+				e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.ShiftKey)
 			{
 				return;
 			}
