@@ -169,10 +169,10 @@ namespace GoldSmith {
             // 
             btnPrint.BackColor = Color.White;
             btnPrint.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            btnPrint.ForeColor = SystemColors.ActiveCaptionText;
+            btnPrint.ForeColor = Color.Black;
             btnPrint.Location = new Point(492, 855);
             btnPrint.Name = "btnPrint";
-            btnPrint.Size = new Size(94, 29);
+            btnPrint.Size = new Size(94, 34);
             btnPrint.TabIndex = 8;
             btnPrint.Text = "🖨 Print";
             btnPrint.UseVisualStyleBackColor = false;
@@ -182,10 +182,10 @@ namespace GoldSmith {
             // 
             btrnExportPdf.BackColor = Color.White;
             btrnExportPdf.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            btrnExportPdf.ForeColor = SystemColors.ActiveCaptionText;
+            btrnExportPdf.ForeColor = Color.Black;
             btrnExportPdf.Location = new Point(351, 855);
             btrnExportPdf.Name = "btrnExportPdf";
-            btrnExportPdf.Size = new Size(124, 29);
+            btrnExportPdf.Size = new Size(124, 34);
             btrnExportPdf.TabIndex = 10;
             btrnExportPdf.Text = "📄 Export Pdf";
             btrnExportPdf.UseVisualStyleBackColor = false;
@@ -198,7 +198,7 @@ namespace GoldSmith {
             btnExportExcel.ForeColor = Color.Black;
             btnExportExcel.Location = new Point(199, 855);
             btnExportExcel.Name = "btnExportExcel";
-            btnExportExcel.Size = new Size(134, 29);
+            btnExportExcel.Size = new Size(134, 34);
             btnExportExcel.TabIndex = 9;
             btnExportExcel.Text = "📊Export Excel";
             btnExportExcel.UseVisualStyleBackColor = false;
@@ -208,7 +208,7 @@ namespace GoldSmith {
             // 
             label1.AutoSize = true;
             label1.Font = new Font("Segoe UI", 12F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            label1.ForeColor = SystemColors.ActiveCaptionText;
+            label1.ForeColor = Color.Black;
             label1.Location = new Point(793, 9);
             label1.Name = "label1";
             label1.Size = new Size(247, 28);

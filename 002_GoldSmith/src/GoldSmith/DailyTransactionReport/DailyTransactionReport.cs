@@ -119,10 +119,10 @@ namespace GoldSmith {
             this.ClientSize.Width - this.Px(40),
             this.Px(600)
             );
+            // Not anchored right: BaseForm's layout already widens the grid with the form, and both ran it off the screen.
             dgvDailyTransaction.Anchor =
             AnchorStyles.Top |
-            AnchorStyles.Left |
-            AnchorStyles.Right;
+            AnchorStyles.Left;
             dgvDailyTransaction.RowPostPaint +=
                 new DataGridViewRowPostPaintEventHandler(
                     dgvDailyTransaction_RowPostPaint);
