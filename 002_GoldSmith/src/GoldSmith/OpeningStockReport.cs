@@ -60,6 +60,13 @@ namespace GoldSmith
 
             dgvOpeningStock.Columns["Date"].DefaultCellStyle.Format = "dd-MM-yyyy";
             dgvOpeningStock.Columns["ProductName"].DisplayIndex = 0;
+            foreach (DataGridViewColumn column in dgvOpeningStock.Columns)
+            {
+                // OpeningNetWt → "Opening Net Wt"; weights with three decimals.
+                column.HeaderText = System.Text.RegularExpressions.Regex.Replace(column.Name, "\\B([A-Z])", " $1");
+                if (column.ValueType == typeof(decimal))
+                    column.DefaultCellStyle.Format = "0.000";
+            }
         }
 
         private void btnSearch_Click(object sender, EventArgs e)
