@@ -1,3 +1,4 @@
+using System.Reflection;
 using DataAccessLayer.Models;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer.Interfaces;
@@ -143,6 +144,20 @@ public class AccountVoucherTests
         Assert.Equal(2060, purchase.FinalTotal);
         Assert.Equal(2, Assert.Single(purchase.Entries, e => !e.IsDeleted).Quantity);
         Assert.Equal("Labor", Assert.Single(purchase.BillSundries, b => !b.IsDeleted).Particulars);
+    }
+
+    [Fact]
+    public void ReceiptClearedAfterASaveKeepsTheNextCustomersLineCr()
+    {
+        using var scope = _app.Scope();
+        using var form = Get<ReceiptVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        typeof(ReceiptVoucherForm).GetMethod("ClearForm", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, null); // as the save does
+        var grid = (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single();
+        Assert.True(grid.EndEdit()); // the first click on the next receipt
+        Assert.Equal("Cr", grid.Rows[0].Cells["Type"].Value);
+        Assert.False(grid.Rows[0].Cells["Credit"].ReadOnly);
     }
 
     [Fact]

@@ -800,6 +800,7 @@ namespace GoldSmith
 
             dgvTransferVoucher.Rows.Clear();
             InitializeTransferVoucherRows();
+            dgvTransferVoucher.RefreshEdit(); // Mono: row 1's Type cell went into edit before its value was set
         }
         private bool ValidateVoucherInput()
         {
