@@ -942,7 +942,7 @@ namespace GoldSmith
                     Date = dtpDate.Value.Date,
                     Series = cmbSerise.SelectedItem?.ToString(),
                     CommonNarration = txtCommonNarration.Text,
-                    ClosingBalance = decimal.TryParse(txtClosingBalance.Text, out var cb)
+                    ClosingBalance = decimal.TryParse(txtClosingBalance.Text.Split(' ')[0], out var cb)
                                      ? cb
                                      : 0,
                     TotalDebit = decimal.TryParse(txtTotalDebit.Text, out var td) ? td : 0,
@@ -975,7 +975,7 @@ namespace GoldSmith
                     // BALANCE
                     // -------------------------------------------------
                     decimal balance = decimal.TryParse(
-                        Convert.ToString(row.Cells["Balance"].Value),
+                        Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0],
                         out var bal) ? bal : 0;
 
                     // -------------------------------------------------

@@ -739,7 +739,7 @@ namespace GoldSmith
                     Date = dtpDate.Value.Date,
                     Series = cmbSerise.SelectedItem?.ToString(),
                     CommonNarration = txtCommonNarration.Text,
-                    ClosingBalance = decimal.TryParse(txtClosingBalance.Text, out decimal cb) ? cb : 0,
+                    ClosingBalance = decimal.TryParse(txtClosingBalance.Text.Split(' ')[0], out decimal cb) ? cb : 0,
                     TotalDebit = decimal.TryParse(txtTotalDebit.Text, out decimal td) ? td : 0,
                     TotalCredit = decimal.TryParse(txtTotalCredit.Text, out decimal tc) ? tc : 0,
                     IsDeleted = false,
