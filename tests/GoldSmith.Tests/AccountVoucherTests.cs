@@ -161,6 +161,45 @@ public class AccountVoucherTests
     }
 
     [Fact]
+    public void PaymentEditedTakesItsEarlierLinesOffTheLastBalances()
+    {
+        using var scope = _app.Scope();
+        var (mehta, ravi, cash, bank) = (NewAccount(scope, "Customer"), NewAccount(scope, "Supplier"), NewAccount(scope, "Cash"), NewAccount(scope, "Bank"));
+        using var form = Get<PaymentVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single();
+        var payments = Get<IPaymentVoucherService>(scope);
+        void Call(string method, params object[] args) => typeof(PaymentVoucherForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
+
+        // Save's pieces, without its message: the lines on the grid, the voucher, then the accounts' last balances.
+        void Save(int no, params (Accounts account, string column, decimal amount)[] lines)
+        {
+            for (int i = 0; i < lines.Length; i++)
+            {
+                grid.Rows[i].Cells["PartyName"].Value = lines[i].account.Name;
+                grid.Rows[i].Cells[lines[i].column].Value = lines[i].amount.ToString();
+            }
+            var entries = lines.Select(l => new PaymentVoucherEntries { Type = l.column == "Debit" ? "Dr" : "Cr", AccountId = l.account.Id, Debit = l.column == "Debit" ? l.amount : 0, Credit = l.column == "Credit" ? l.amount : 0 }).ToList();
+            var earlier = payments.GetVoucherByNumber(no)?.PaymentEntries.Where(e => !e.IsDeleted).ToList() ?? new List<PaymentVoucherEntries>();
+            payments.SaveVoucher(new PaymentVouchers { VoucherNo = no, Date = DateTime.Today, Series = "Payment" }, entries);
+            Call("UpdateAccountsClosingBalance", entries, earlier);
+            Call("ClearForm");
+        }
+
+        int first = payments.GetNextVoucherNo();
+        Save(first, (mehta, "Debit", 2000), (cash, "Credit", 1500), (bank, "Credit", 500));
+        Save(first + 1, (ravi, "Debit", 100), (cash, "Credit", 100));
+        Call("LoadVoucherByNumber", first);
+        Save(first, (mehta, "Debit", 2500), (cash, "Credit", 2000), (bank, "Credit", 500));
+
+        using var again = _app.Scope();
+        var accounts = Get<IAccountService>(again);
+        Assert.Equal(new[] { (2100m, "Cr"), (500m, "Cr"), (100m, "Dr"), (2500m, "Dr") },
+            new[] { cash, bank, ravi, mehta }.Select(a => accounts.GetAccountById(a.Id)).Select(a => (a.LastOpeningBalance!.Value, a.LastBalanceType)));
+    }
+
+    [Fact]
     public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
     {
         using var dashboard = new Form { IsMdiContainer = true };

@@ -859,8 +859,9 @@ namespace GoldSmith
                     return;
                 }
 
+                var earlier = _paymentVoucherService.GetVoucherByNumber(voucherNo)?.PaymentEntries.Where(e => !e.IsDeleted).ToList() ?? new List<PaymentVoucherEntries>();
                 _paymentVoucherService.SaveVoucher(voucher, entries);
-                UpdateAccountsClosingBalance(entries);
+                UpdateAccountsClosingBalance(entries, earlier);
                 txtVoucherNo.Text = voucherNo.ToString();
 
                 MessageBox.Show("Voucher saved!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -873,9 +874,9 @@ namespace GoldSmith
             }
         }
 
-        private void UpdateAccountsClosingBalance(List<PaymentVoucherEntries> entries)
+        private void UpdateAccountsClosingBalance(List<PaymentVoucherEntries> entries, List<PaymentVoucherEntries> earlier)
         {
-            var accountEntries = entries.GroupBy(e => e.AccountId);
+            var accountEntries = entries.Concat(earlier).GroupBy(e => e.AccountId);
 
             foreach (var group in accountEntries)
             {
@@ -884,6 +885,9 @@ namespace GoldSmith
                 {
                     // Calculate closing from the grid rows of this account
                     var closing = CalculateClosingBalanceForParty(account.Name);
+                    // take off what an edited voucher held before
+                    decimal net = (closing.drCr == "Dr" ? closing.amount : -closing.amount) - earlier.Where(e => e.AccountId == account.Id).Sum(e => e.Debit - e.Credit);
+                    closing = (Math.Abs(net), net >= 0 ? "Dr" : "Cr");
                     _accountService.UpdateLastBalance(account.Id, closing.amount, closing.drCr);
 
                     // 🔥 IMPORTANT: update in-memory accounts list also
