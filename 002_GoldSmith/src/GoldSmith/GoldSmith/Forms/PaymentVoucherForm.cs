@@ -417,6 +417,8 @@ namespace GoldSmith
 
                     partyCombo.KeyDown -= GridComboBox_KeyDown;
                     partyCombo.KeyDown += GridComboBox_KeyDown;
+                    partyCombo.SelectedIndexChanged -= PartyCombo_SelectedIndexChanged;
+                    partyCombo.SelectedIndexChanged += PartyCombo_SelectedIndexChanged;
 
                     // thoda delay taake dropdown stable ho jaye
                     BeginInvoke(new Action(() =>
