@@ -161,6 +161,49 @@ public class AccountVoucherTests
     }
 
     [Fact]
+    public void ReceiptAndTransferStoreTheClosingBalancesTheyShow()
+    {
+        using var scope = _app.Scope();
+        var party = NewAccount(scope, "Customer", 1000);
+        var cash = NewAccount(scope, "Cash");
+        static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
+
+        using var receipt = Get<ReceiptVoucherForm>(scope);
+        receipt.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)receipt.Controls.Find("dgvTransferVoucher", true).Single();
+        foreach (var (row, type, account, column) in new[] { (0, "Cr", party, "Credit"), (1, "Dr", cash, "Debit") })
+        {
+            grid.CurrentCell = grid.Rows[row].Cells["Narration"];   // the line being entered
+            (grid.Rows[row].Cells["Type"].Value, grid.Rows[row].Cells["PartyName"].Value, grid.Rows[row].Cells[column].Value) = (type, account.Name, "500.50");
+        }
+        Call(receipt, "UpdateClosingBalanceForParty", party.Name);
+        string shown = receipt.Controls.Find("txtClosingBalance", true).Single().Text;
+        int no = int.Parse(receipt.Controls.Find("txtVoucherNo", true).Single().Text);
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(receipt, "btnSave_Click", receipt, EventArgs.Empty)));
+        Assert.Equal(shown.Split(' ')[0], Get<IVoucherService>(_app.Scope()).GetVoucherByNumber(no).ClosingBalance.ToString("0.00"));
+
+        using var transfer = Get<TransferVoucherForm>(scope);
+        transfer.Show();
+        Application.DoEvents();
+        grid = (DataGridView)transfer.Controls.Find("dgvTransferVoucher", true).Single();
+        foreach (var (row, account, column) in new[] { (0, party, "Debit"), (1, cash, "Credit") })
+        {
+            grid.CurrentCell = grid.Rows[row].Cells["Narration"];
+            Call(transfer, "FillPartyDetails", account.Name);   // as a party is picked: its balance, with its Dr/Cr
+            grid.Rows[row].Cells[column].Value = "300";
+        }
+        Call(transfer, "UpdateClosingBalanceForParty", party.Name);
+        shown = transfer.Controls.Find("txtClosingBalance", true).Single().Text;
+        var balance = Convert.ToString(grid.Rows[0].Cells["Balance"].Value);
+        no = int.Parse(transfer.Controls.Find("txtVoucherNo", true).Single().Text);
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(transfer, "btnSave_Click", transfer, EventArgs.Empty)));
+        var saved = Get<ITransferVoucherService>(_app.Scope()).GetVoucherByNumber(no);
+        Assert.Equal(shown.Split(' ')[0], saved.ClosingBalance.ToString("0.00"));
+        Assert.Equal(balance.Split(' ')[0], saved.TransferEntries.Single(e => e.AccountId == party.Id && !e.IsDeleted).Balance.ToString("0.00"));
+    }
+
+    [Fact]
     public void PaymentEditedTakesItsEarlierLinesOffTheLastBalances()
     {
         using var scope = _app.Scope();
@@ -172,26 +215,21 @@ public class AccountVoucherTests
         var payments = Get<IPaymentVoucherService>(scope);
         void Call(string method, params object[] args) => typeof(PaymentVoucherForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
 
-        // Save's pieces, without its message: the lines on the grid, the voucher, then the accounts' last balances.
-        void Save(int no, params (Accounts account, string column, decimal amount)[] lines)
+        void Save(params (Accounts account, string column, decimal amount)[] lines)
         {
             for (int i = 0; i < lines.Length; i++)
             {
-                grid.Rows[i].Cells["PartyName"].Value = lines[i].account.Name;
-                grid.Rows[i].Cells[lines[i].column].Value = lines[i].amount.ToString();
+                grid.CurrentCell = grid.Rows[i].Cells["Narration"];   // the line being entered
+                (grid.Rows[i].Cells["Type"].Value, grid.Rows[i].Cells["PartyName"].Value, grid.Rows[i].Cells[lines[i].column].Value) = (lines[i].column == "Debit" ? "Dr" : "Cr", lines[i].account.Name, lines[i].amount.ToString());
             }
-            var entries = lines.Select(l => new PaymentVoucherEntries { Type = l.column == "Debit" ? "Dr" : "Cr", AccountId = l.account.Id, Debit = l.column == "Debit" ? l.amount : 0, Credit = l.column == "Credit" ? l.amount : 0 }).ToList();
-            var earlier = payments.GetVoucherByNumber(no)?.PaymentEntries.Where(e => !e.IsDeleted).ToList() ?? new List<PaymentVoucherEntries>();
-            payments.SaveVoucher(new PaymentVouchers { VoucherNo = no, Date = DateTime.Today, Series = "Payment" }, entries);
-            Call("UpdateAccountsClosingBalance", entries, earlier);
-            Call("ClearForm");
+            Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call("btnSave_Click", form, EventArgs.Empty)));
         }
 
         int first = payments.GetNextVoucherNo();
-        Save(first, (mehta, "Debit", 2000), (cash, "Credit", 1500), (bank, "Credit", 500));
-        Save(first + 1, (ravi, "Debit", 100), (cash, "Credit", 100));
+        Save((mehta, "Debit", 2000), (cash, "Credit", 1500), (bank, "Credit", 500));
+        Save((ravi, "Debit", 100), (cash, "Credit", 100));
         Call("LoadVoucherByNumber", first);
-        Save(first, (mehta, "Debit", 2500), (cash, "Credit", 2000), (bank, "Credit", 500));
+        Save((mehta, "Debit", 2500), (cash, "Credit", 2000), (bank, "Credit", 500));
 
         using var again = _app.Scope();
         var accounts = Get<IAccountService>(again);

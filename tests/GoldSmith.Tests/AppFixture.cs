@@ -50,6 +50,24 @@ public sealed class AppFixture : IDisposable
     public IServiceScope Scope() => Provider.CreateScope();
 
     public void Dispose() => Provider.Dispose();
+
+    /// <summary>Runs a screen's step that shows message boxes (Mono's MessageBoxForm), closing each as a user's OK does; returns their texts.</summary>
+    public static List<string> AnsweringMessages(Action step)
+    {
+        var texts = new List<string>();
+        using var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+            {
+                texts.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(box));
+                box.Close();
+            }
+        };
+        timer.Start();
+        step();
+        return texts;
+    }
 }
 
 [CollectionDefinition("app")]
