@@ -518,12 +518,6 @@ namespace GoldSmith
                 dtpDate.Value = voucher.VoucherDate;
                 cmbAccount.SelectedValue = voucher.AccountId;
                 cmbInvoiceNo.SelectedValue = voucher.InvoiceNo;
-                txtTotalAmount.Text = voucher.TotalAmount?.ToString("N2");
-                txtTotalFineGold.Text = voucher.TotalFineGold?.ToString("N3");
-                txtTotalFineSilver.Text = voucher.TotalFineSilver?.ToString("N3");
-                txtDiscount.Text = voucher.Discount?.ToString("N2");
-                txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
-                txtFinalAmount.Text = voucher.FinalReturnAmount?.ToString("N3");
 
                 foreach (var entry in voucher.Details.Where(e => !e.IsDeleted))
                 {
@@ -555,6 +549,12 @@ namespace GoldSmith
                     row.Cells["Amount"].Value = entry.Amount.ToString("0.00");
                 }
                 dgvSalesVoucher.RefreshEdit(); // Mono: row 1's S.N. cell went into edit before its value was set
+                txtTotalAmount.Text = voucher.TotalAmount?.ToString("N2");
+                txtTotalFineGold.Text = voucher.TotalFineGold?.ToString("N3");
+                txtTotalFineSilver.Text = voucher.TotalFineSilver?.ToString("N3");
+                txtDiscount.Text = voucher.Discount?.ToString("N2");
+                txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
+                txtFinalAmount.Text = voucher.FinalReturnAmount?.ToString("N3");
 
                 foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
                 {
@@ -764,10 +764,7 @@ namespace GoldSmith
                         }
                     }
 
-                    int productId;
-                    int.TryParse(Convert.ToString(row.Cells["Product"].Value), out productId);
-
-                    string metalType = _products.FirstOrDefault(p => p.Id == productId)?.ProductGroups?.MetalType ?? "";
+                    string metalType = _products.FirstOrDefault(p => p.Name == Convert.ToString(row.Cells["Product"].Value))?.ProductGroups?.MetalType ?? "";
 
                     decimal convertedRate = originalRate;
 
@@ -808,9 +805,9 @@ namespace GoldSmith
 
                 if (!string.IsNullOrEmpty(laborOn))
                 {
-                    if (laborOn == "Weight")
+                    if (laborOn == "Wt.")
                         calcLabor = net * laborRate;
-                    else if (laborOn == "Count")
+                    else if (laborOn == "Pc")
                         calcLabor = pc * laborRate;
                 }
 
@@ -865,7 +862,7 @@ namespace GoldSmith
             if (e.RowIndex >= 0)
             {
                 string columnName = dgvSalesVoucher.Columns[e.ColumnIndex].Name;
-                if (columnName == "Pc" || columnName == "GrossWt" || columnName == "LessWt" || columnName == "Rate")
+                if (columnName == "Pc" || columnName == "GrossWt" || columnName == "LessWt" || columnName == "Rate" || columnName == "Select")
                 {
                     RecalculateRow(dgvSalesVoucher.Rows[e.RowIndex]);
                     RecalculateTotals();
@@ -916,7 +913,7 @@ namespace GoldSmith
 
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
-                if (row.IsNewRow) continue;
+                if (row.IsNewRow || !Convert.ToBoolean(row.Cells["Select"].Value)) continue;
 
                 decimal.TryParse(Convert.ToString(row.Cells["Amount"].Value), out decimal amt);
                 decimal.TryParse(Convert.ToString(row.Cells["FineGold"].Value), out decimal fg);
@@ -998,79 +995,7 @@ namespace GoldSmith
                 preSelectedProducts))
             {
                 if (popupForm.ShowDialog() == DialogResult.Yes)
-                {
-                    dgvSalesVoucher.Rows.Clear();
-
-                    foreach (var selectedProductName in popupForm.SelectedProducts)
-                    {
-                        var entry = details.FirstOrDefault(d =>
-                            d.Product != null && d.Product.Name == selectedProductName);
-
-
-                        if (entry == null) continue;
-
-                        int rowIndex = dgvSalesVoucher.Rows.Add();
-                        var row = dgvSalesVoucher.Rows[rowIndex];
-
-                        var product = _products.FirstOrDefault(p => p.Id == entry.ProductId);
-                        var unit = _unitDetailsList.FirstOrDefault(u => u.Id == entry.UnitId);
-
-                        row.Cells["Select"].Value = false;
-                        row.Cells["SerialNumb"].Value = entry.SN;
-
-                        row.Cells["SerialNumb"].Style.SelectionBackColor = Color.LightGray;
-                        row.Cells["SerialNumb"].Style.SelectionForeColor = Color.Black;
-
-                        if (product != null)
-                        {
-                            int productGroupId = product.ProductGroupId;
-                            row.Cells["ProductGroup"].Value = productGroupId;
-
-                            var productList = _products
-                                .Where(p => p.ProductGroupId == productGroupId)
-                                .ToList();
-
-                            var productCell = (DataGridViewComboBoxCell)row.Cells["Product"];
-                            productCell.DataSource = productList;
-                            productCell.DisplayMember = "Name";
-                            productCell.ValueMember = "Id";
-
-                            row.Cells["Product"].Value = entry.ProductId;
-
-                            var purityList = _purityStamps
-                                .Where(p => p.PurityStampProductGroups.Any(pg => pg.ProductGroupId == productGroupId))
-                                .ToList();
-
-                            var purityCell = (DataGridViewComboBoxCell)row.Cells["PurityStamp"];
-                            purityCell.DataSource = purityList;
-                            purityCell.DisplayMember = "PurityName";
-                            purityCell.ValueMember = "Id";
-
-                            row.Cells["PurityStamp"].Value = entry.PurityId;
-                        }
-
-
-                        row.Cells["Unit"].Value = entry.UnitId;
-                        row.Cells["Pc"].Value = entry.Pc;
-                        row.Cells["GrossWt"].Value = entry.GrossWt.ToString("0.000");
-                        row.Cells["LessWt"].Value = entry.LessWt.ToString("0.000");
-                        row.Cells["NetWt"].Value = entry.NetWt.ToString("0.000");
-                        row.Cells["Tounch"].Value = entry.Tounch.ToString("0.00");
-                        row.Cells["Wastage"].Value = entry.Wastage.ToString("0.00");
-                        row.Cells["LaborCharge"].Value = entry.Labor?.ToString("0.00");
-                        row.Cells["LaborOn"].Value = entry.LaborOn;
-                        row.Cells["TotalLaborCharge"].Value = entry.TotalLaborCharge?.ToString("0.00");
-                        row.Cells["Rate"].Value = entry.Rate.ToString("0.00");
-                        row.Cells["FineGold"].Value = entry.FineGold?.ToString("0.000");
-                        row.Cells["FineSilver"].Value = entry.FineSilver?.ToString("0.000");
-                        row.Cells["Amount"].Value = entry.Amount.ToString("0.00");
-                    }
-
-                    foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
-                    {
-                        col.ReadOnly = col.Name != "Select";
-                    }
-                }
+                    LoadInvoiceProducts(voucherId, popupForm.SelectedProducts);
             }
         }
 
@@ -1236,15 +1161,18 @@ namespace GoldSmith
 
         }
 
-        private void LoadInvoiceProducts(int invoiceNo)
+        private void LoadInvoiceProducts(int invoiceNo, List<string> products = null)
         {
             dgvSalesVoucher.Rows.Clear();
+            foreach (DataGridViewColumn col in dgvSalesVoucher.Columns) // back to as designed: a voucher opened by Previous/Next locked them
+                col.ReadOnly = col.Name == "SoldWt" || col.Name == "RemainingWt" || col.Name == "TotalLaborCharge";
 
            
             var details = _saleProductVoucherService.GetProductsByInvoice(invoiceNo);
 
             foreach (var entry in details)
             {
+                if (products != null && !products.Contains(entry.Product?.Name)) continue;
                 int productId = entry.ProductId ?? 0;
 
                 decimal soldQty = _saleProductReturnsService.GetSoldQty(invoiceNo, productId);
@@ -1260,6 +1188,7 @@ namespace GoldSmith
                 int rowIndex = dgvSalesVoucher.Rows.Add();
                 var row = dgvSalesVoucher.Rows[rowIndex];
 
+                row.Cells["SerialNumb"].Value = entry.SN;
                 row.Cells["Product"].Value = entry.Product?.Name;
                 row.Cells["ProductGroup"].Value = entry.Product?.ProductGroups?.Name;
                 row.Cells["PurityStamp"].Value = entry.PurityId;
@@ -1275,12 +1204,19 @@ namespace GoldSmith
                 row.Cells["LessWt"].Value = "0.000";
                 row.Cells["NetWt"].Value = "0.000";
                 row.Cells["NetWt"].Tag = remainingQty;
+                row.Cells["Tounch"].Value = entry.Tounch.ToString("0.00");
+                row.Cells["Wastage"].Value = entry.Wastage.ToString("0.00");
+                row.Cells["LaborCharge"].Value = entry.Labor?.ToString("0.00");
+                row.Cells["LaborOn"].Value = entry.LaborOn;
+                row.Cells["TotalLaborCharge"].Value = entry.TotalLaborCharge?.ToString("0.00");
 
                 row.Cells["Rate"].Value = entry.Rate.ToString("0.00");
                 row.Cells["FineGold"].Value = entry.FineGold?.ToString("0.000");
                 row.Cells["FineSilver"].Value = entry.FineSilver?.ToString("0.000");
                 row.Cells["Amount"].Value = entry.Amount.ToString("0.00");
+                dgvSalesVoucher_CellEndEdit(dgvSalesVoucher, new DataGridViewCellEventArgs(dgvSalesVoucher.Columns["Rate"].Index, rowIndex)); // the per-gram rate, as when Rate is typed
             }
+            dgvSalesVoucher.RefreshEdit(); // Mono: row 1's S.N. cell went into edit before its value was set
         }
 
         private void dgvSalesVoucher_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
