@@ -631,7 +631,7 @@ namespace GoldSmith
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "PurchaseProductsReturnForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Sale Product Returns";
+            this.Text = "Purchase Product Returns";
             this.Load += new System.EventHandler(this.PurchaseProductsReturnForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgvSalesVoucher)).EndInit();
             this.ResumeLayout(false);

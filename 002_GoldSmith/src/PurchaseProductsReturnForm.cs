@@ -722,7 +722,7 @@ namespace GoldSmith
             lblVousher.TextAlign = ContentAlignment.MiddleCenter;
 
             // Size
-            lblVousher.Width = this.Px(500);
+            lblVousher.Width = this.Px(650); // wide enough for "PURCHASE PRODUCT RETURNS"
             lblVousher.Height = this.Px(40);
 
             // Center horizontally
@@ -814,13 +814,6 @@ namespace GoldSmith
                 cmbAccount.SelectedValue = voucher.AccountId;
                 cmbInvoiceNo.SelectedValue = voucher.InvoiceNo;
 
-                txtTotalAmount.Text = voucher.TotalAmount?.ToString("N2");
-                txtTotalFineGold.Text = voucher.TotalFineGold?.ToString("N3");
-                txtTotalFineSilver.Text = voucher.TotalFineSilver?.ToString("N3");
-                txtDiscount.Text = voucher.Discount?.ToString("N2");
-                txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
-                txtFinalAmount.Text = voucher.FinalReturnAmount?.ToString("N3");
-
                 foreach (var entry in voucher.Details.Where(e => !e.IsDeleted))
                 {
                     int rowIndex = dgvSalesVoucher.Rows.Add();
@@ -861,6 +854,13 @@ namespace GoldSmith
 
 
                 }
+                dgvSalesVoucher.RefreshEdit(); // Mono: the first row's S.N. cell went into edit before its value was set; New Voucher then failed
+                txtTotalAmount.Text = voucher.TotalAmount?.ToString("N2");
+                txtTotalFineGold.Text = voucher.TotalFineGold?.ToString("N3");
+                txtTotalFineSilver.Text = voucher.TotalFineSilver?.ToString("N3");
+                txtDiscount.Text = voucher.Discount?.ToString("N2");
+                txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
+                txtFinalAmount.Text = voucher.FinalReturnAmount?.ToString("N3");
 
                 foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
                 {
@@ -1068,8 +1068,8 @@ namespace GoldSmith
 
                 if (!string.IsNullOrEmpty(laborOn))
                 {
-                    if (laborOn == "Weight") totalLabor = netWt * lacRate;
-                    else if (laborOn == "Count") totalLabor = pc * lacRate;
+                    if (laborOn == "Wt.") totalLabor = netWt * lacRate;
+                    else if (laborOn == "Pc") totalLabor = pc * lacRate;
                 }
 
                 row.Cells["TotalLaborCharge"].Value = Math.Round(totalLabor, 2);
@@ -1124,7 +1124,7 @@ namespace GoldSmith
             if (e.RowIndex >= 0)
             {
                 var columnName = dgvSalesVoucher.Columns[e.ColumnIndex].Name;
-                if (columnName == "Pc" || columnName == "GrossWt" || columnName == "LessWt" || columnName == "Rate")
+                if (columnName == "Pc" || columnName == "GrossWt" || columnName == "LessWt" || columnName == "Rate" || columnName == "Select")
                 {
                     RecalculateRow(dgvSalesVoucher.Rows[e.RowIndex]);
                     RecalculateTotals();
@@ -1172,7 +1172,7 @@ namespace GoldSmith
 
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
-                if (!row.IsNewRow)
+                if (!row.IsNewRow && Convert.ToBoolean(row.Cells["Select"].Value))
                 {
                     decimal.TryParse(Convert.ToString(row.Cells["Amount"].Value), out decimal amt);
                     decimal.TryParse(Convert.ToString(row.Cells["FineGold"].Value), out decimal fg);
@@ -1311,6 +1311,7 @@ namespace GoldSmith
                             row.Cells["FineGold"].Value = entry.FineGold?.ToString("0.000");
                             row.Cells["FineSilver"].Value = entry.FineSilver?.ToString("0.000");
                             row.Cells["Amount"].Value = entry.Amount.ToString("0.00");
+                            dgvSalesVoucher_CellEndEdit(dgvSalesVoucher, new DataGridViewCellEventArgs(dgvSalesVoucher.Columns["Rate"].Index, rowIndex)); // the per-gram rate, as when Rate is typed
 
 
 
@@ -1323,10 +1324,9 @@ namespace GoldSmith
 
                     foreach (DataGridViewColumn col in dgvSalesVoucher.Columns)
                     {
-                        if (col.Name == "Select")  // the checkbox column must stay editable
-                            col.ReadOnly = false;
-                        else
-                            col.ReadOnly = true;
+                        col.ReadOnly = false; // locked per cell, so that a tick can unlock its line
+                        foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
+                            row.Cells[col.Index].ReadOnly = col.Name != "Select";
                     }
                 }
             }
