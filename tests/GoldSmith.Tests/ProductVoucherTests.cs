@@ -242,4 +242,151 @@ public class ProductVoucherTests
         Assert.Equal("1", Convert.ToString(grid.Rows[0].Cells["SerialNumb"].EditedFormattedValue));
         Assert.True(grid.EndEdit());
     }
+
+    private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+    // As a user ticks a line: the tick, then the screen's click handler.
+    private static void Tick(Form form, DataGridView grid, DataGridViewRow row)
+    {
+        row.Cells["Select"].Value = true;
+        form.GetType().GetMethod("dgvSalesVoucher_CellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!
+            .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["Select"].Index, row.Index) });
+    }
+
+    // As a user types into a cell; fails where the cell is read-only.
+    private static void Type(DataGridView grid, DataGridViewRow row, string column, string text)
+    {
+        grid.CurrentCell = row.Cells[column];
+        grid.BeginEdit(true);
+        Assert.True(grid.IsCurrentCellInEditMode);
+        grid.EditingControl.Text = text;
+        grid.EndEdit();
+        Application.DoEvents();
+    }
+
+    // Ticks the given products in the invoice's product list when it opens, and presses Select.
+    private static void PickWhenListed(params string[] products)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            var popup = Application.OpenForms.OfType<InvoiceProductsPopupForm>().FirstOrDefault();
+            if (popup == null) return;
+            timer.Dispose();
+            var list = Find<CheckedListBox>(popup, "chkProductList");
+            for (int i = 0; i < list.Items.Count; i++)
+                list.SetItemChecked(i, products.Contains((string)list.Items[i]));
+            Find<Button>(popup, "btnSelect").PerformClick();
+        };
+        timer.Start();
+    }
+
+    [Fact]
+    public void SaleReturnScreenTakesPartOfATickedLineAtItsInvoicesTouchAndTotalsTheTickedLinesOnly()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var (m, invoiceNo) = MakeSale(sp);
+        using var form = sp.GetRequiredService<SaleProductReturnsForm>();
+        form.Show();
+        Application.DoEvents();
+        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+
+        var grid = Find<DataGridView>(form, "dgvSalesVoucher");
+        var ring = grid.Rows[0];
+        Tick(form, grid, ring);
+        Type(grid, ring, "GrossWt", "4");
+
+        // the ring's 91.6 + 1 and labour 100 a gram; its rate 6000 is per 10 gm: 3.704 x 600 + 400
+        Assert.Equal(("1", "91.60"), (Convert.ToString(ring.Cells["SerialNumb"].Value), ring.Cells["Tounch"].Value));
+        Assert.Equal(3.704m, ring.Cells["FineGold"].Value);
+        Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
+        // the chain's line is left unticked
+        Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
+    }
+
+    [Fact]
+    public void PurchaseReturnScreenTakesPartOfATickedLineAtItsInvoicesTouch()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var purchases = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int invoiceNo = purchases.GenerateNextVoucherNo();
+        purchases.SaveVoucher(new PurchaseProductVoucher { VoucherNo = invoiceNo, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" },
+            TwoLines<PurchaseProductVoucherDetail>(m));
+        using var form = sp.GetRequiredService<PurchaseProductsReturnForm>();
+        form.Show();
+        Application.DoEvents();
+        PickWhenListed(purchases.GetVoucherByNumber(invoiceNo).Details!.Select(d => d.Product!.Name).ToArray());
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+
+        var grid = Find<DataGridView>(form, "dgvSalesVoucher");
+        var ring = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["Product"].Value, m.RingId));
+        Tick(form, grid, ring);
+        Type(grid, ring, "GrossWt", "4.5");   // less 0.5, as bought
+
+        // net 4 at 91.6 + 1, labour 100 a gram, 6000 per 10 gm: 3.704 x 600 + 400
+        Assert.Equal("91.60", ring.Cells["Tounch"].Value);
+        Assert.Equal(3.704m, ring.Cells["FineGold"].Value);
+        Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
+        Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text)); // the chain's line left unticked
+    }
+
+    [Fact]
+    public void SaleReturnScreenShowsALoadedVoucherTotalsAndTakesANewReturnAfterPrevious()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var (m, invoiceNo) = MakeSale(sp);
+        var returns = sp.GetRequiredService<ISaleProductReturnsService>();
+        returns.SaveVoucher(new SaleProductReturnVoucher { VoucherNo = returns.GenerateNextVoucherNo(), VoucherDate = DateTime.Today, AccountId = m.AccountId, InvoiceNo = invoiceNo },
+            TwoLines<SaleProductReturnVoucherDetail>(m).Skip(1).ToList());
+        using var form = sp.GetRequiredService<SaleProductReturnsForm>();
+        form.Show();
+        Application.DoEvents();
+
+        Find<Button>(form, "btnPrevious").PerformClick();
+        Assert.Equal(("4.125", "25,025.00"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
+
+        Find<Button>(form, "btnNewVoucher").PerformClick();
+        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+        var grid = Find<DataGridView>(form, "dgvSalesVoucher");
+        var ring = grid.Rows[0];
+        Tick(form, grid, ring);
+        Type(grid, ring, "GrossWt", "4");
+        Assert.Equal(3.704m, ring.Cells["FineGold"].Value);
+    }
+
+    [Fact]
+    public void SaleReturnAddPathTakesThePickedProductsToSave()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var (m, invoiceNo) = MakeSale(sp);
+        using var form = sp.GetRequiredService<SaleProductReturnsForm>();
+        form.Show();
+        Application.DoEvents();
+        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+        string chain = sp.GetRequiredService<IProductService>().GetAllProducts().Single(p => p.Id == m.ChainId).Name;
+
+        PickWhenListed(chain);
+        Find<Button>(form, "btnAddProducts").PerformClick();
+        var grid = Find<DataGridView>(form, "dgvSalesVoucher");
+        var row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+        Tick(form, grid, row);
+        Type(grid, row, "GrossWt", "2");
+
+        // what Save reads: the product by its name, the weight left to return, the line's fine
+        Assert.Equal(chain, row.Cells["Product"].Value);
+        Assert.Equal((3.5m, 1.5m), ((decimal)row.Cells["RemainingWt"].Value, (decimal)row.Cells["FineGold"].Value));
+        Assert.True((bool)typeof(SaleProductReturnsForm).GetMethod("ValidateFormInputs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, null)!);
+    }
 }
