@@ -305,6 +305,12 @@ public class ProductVoucherTests
         Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
         // the chain's line is left unticked
         Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
+
+        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
+        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        var saved = _app.Scope().ServiceProvider.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no);
+        var line = Assert.Single(saved.Details!.Where(d => !d.IsDeleted));
+        Assert.Equal((91.6m, 3.704m, 2622.40m, 2622.40m), (line.Tounch, line.FineGold!.Value, line.Amount, saved.TotalAmount!.Value));
     }
 
     [Fact]
@@ -334,6 +340,12 @@ public class ProductVoucherTests
         Assert.Equal(3.704m, ring.Cells["FineGold"].Value);
         Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
         Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text)); // the chain's line left unticked
+
+        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
+        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        var saved = _app.Scope().ServiceProvider.GetRequiredService<IPurchaseProductReturnsService>().GetVoucherByNumber(no);
+        var line = Assert.Single(saved.Details!.Where(d => !d.IsDeleted));
+        Assert.Equal((91.6m, 3.704m, 2622.40m, 2622.40m), (line.Tounch, line.FineGold!.Value, line.Amount, saved.TotalAmount!.Value));
     }
 
     [Fact]
@@ -384,9 +396,10 @@ public class ProductVoucherTests
         Tick(form, grid, row);
         Type(grid, row, "GrossWt", "2");
 
-        // what Save reads: the product by its name, the weight left to return, the line's fine
-        Assert.Equal(chain, row.Cells["Product"].Value);
         Assert.Equal((3.5m, 1.5m), ((decimal)row.Cells["RemainingWt"].Value, (decimal)row.Cells["FineGold"].Value));
-        Assert.True((bool)typeof(SaleProductReturnsForm).GetMethod("ValidateFormInputs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, null)!);
+        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
+        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        var line = Assert.Single(_app.Scope().ServiceProvider.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no).Details!.Where(d => !d.IsDeleted));
+        Assert.Equal((m.ChainId, 2m, 1.5m), (line.ProductId, line.NetWt, line.FineGold!.Value));
     }
 }
