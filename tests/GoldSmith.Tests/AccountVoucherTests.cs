@@ -145,6 +145,35 @@ public class AccountVoucherTests
         Assert.Equal("Labor", Assert.Single(purchase.BillSundries, b => !b.IsDeleted).Particulars);
     }
 
+    // As a user types into row 1 of the voucher's item grid and leaves the cell.
+    private static DataGridViewRow Enter(Form form, string column, string value)
+    {
+        var grid = (DataGridView)form.Controls.Find("dgvSalesVoucher", true)[0];
+        grid.Rows[0].Cells[column].Value = value;
+        form.GetType().GetMethod("dgvSalesVoucher_CellEndEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
+            .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, 0) });
+        return grid.Rows[0];
+    }
+
+    [Fact]
+    public void SalesVoucherChecksItsLinesAgainstTheOpeningStockEntered()
+    {
+        using var scope = _app.Scope();
+        var product = NewProduct(scope);
+        var opening = Get<IOpeningVoucherService>(scope);
+        OpeningVoucherDetail Line(int sn, decimal netWt) => new OpeningVoucherDetail { SN = sn, ProductId = product.Id, ProductGroupId = product.ProductGroupId, UnitId = product.UnitId, GrossWt = netWt, NetWt = netWt, Tounch = 100 };
+        opening.SaveVoucher(new OpeningVoucher { VoucherNo = opening.GenerateNextVoucherNo(), VoucherDate = DateTime.Today }, new List<OpeningVoucherDetail> { Line(1, 6), Line(2, 4) });
+
+        using var form = Get<SaleVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        // the stock each line is checked against (a line of 12 is refused)
+        var products = (List<Products>)typeof(SaleVoucherForm).GetField("_products", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(form)!;
+        Assert.Equal(10m, products.Single(p => p.Id == product.Id).OpeningStockQty);
+        Enter(form, "Product", product.Name);
+        Assert.Equal("8.00", Enter(form, "Quantity", "8").Cells["Quantity"].Value);
+    }
+
     [Fact]
     public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
     {

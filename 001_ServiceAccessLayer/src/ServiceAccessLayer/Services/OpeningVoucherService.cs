@@ -76,6 +76,7 @@ namespace ServiceAccessLayer.Services
 
             if (existing != null)
             {
+                var productIds = existing.OpeningVoucherDetails.Where(e => !e.IsDeleted).Select(e => e.ProductId).ToList();
                 existing.VoucherDate = voucher.VoucherDate;
 
                 foreach (var d in existing.OpeningVoucherDetails.Where(e => !e.IsDeleted).ToList())
@@ -94,6 +95,7 @@ namespace ServiceAccessLayer.Services
 
                 _context.SaveChanges();
                 RebalanceChainFrom(existing.VoucherNo);
+                UpdateOpeningStockQty(productIds.Concat(details.Select(d => d.ProductId)));
                 transaction.Commit();
                 return;
             }
@@ -128,7 +130,19 @@ namespace ServiceAccessLayer.Services
             _context.SaveChanges();
 
             RebalanceChainFrom(voucher.VoucherNo);
+            UpdateOpeningStockQty(details.Select(d => d.ProductId));
             transaction.Commit();
+        }
+
+        // The sales voucher checks each line against Products.OpeningStockQty: the opening quantity
+        // over the opening stock lines (pieces for a product sold by the piece, else net weight).
+        private void UpdateOpeningStockQty(IEnumerable<int> productIds)
+        {
+            var ids = productIds.Distinct().ToList();
+            foreach (var product in _context.Products.Include(p => p.Unit).Where(p => ids.Contains(p.Id)).ToList())
+                product.OpeningStockQty = _context.OpeningVoucherDetail.Where(d => d.ProductId == product.Id && !d.IsDeleted).ToList()
+                    .Sum(d => product.Unit?.Unit == "Piece" ? d.Pc ?? 0 : d.NetWt);
+            _context.SaveChanges();
         }
 
 
