@@ -175,6 +175,18 @@ public class AccountVoucherTests
     }
 
     [Fact]
+    public void PurchaseVoucherTakesALineAboveTheStock()
+    {
+        using var scope = _app.Scope();
+        var product = NewProduct(scope);   // 100 in stock
+        using var form = Get<PurchaseVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        Enter(form, "Product", product.Name);
+        Assert.Equal("150.00", Enter(form, "Quantity", "150").Cells["Quantity"].Value);
+    }
+
+    [Fact]
     public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
     {
         using var dashboard = new Form { IsMdiContainer = true };

@@ -615,16 +615,6 @@ namespace GoldSmith
                     return;
                 }
 
-                string productName = Convert.ToString(row.Cells["Product"].Value);
-                var product = _products.FirstOrDefault(p => p.Name == productName);
-
-                if (product != null && quantity > (product.OpeningStockQty ?? 0))
-                {
-                    MessageBox.Show($"Quantity exceeds available stock ({product.OpeningStockQty}).", "Stock Limit", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    row.Cells["Quantity"].Value = "0.00";
-                    return;
-                }
-
                 row.Cells["Quantity"].Value = quantity.ToString("0.00");
                 CalculateAmount(row);
                 RecalculateAllBillSundryAmounts(); // Force recalculate percentages and amounts
@@ -1237,7 +1227,7 @@ namespace GoldSmith
             try
             {
                 _purchaseVoucherService.SavePurchaseVoucher(purchaseVoucher, entries, billSundries);
-                MessageBox.Show("Sales Voucher saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Purchase Voucher saved successfully!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 ClearForm();
             }
             catch (Exception ex)
