@@ -414,6 +414,7 @@ namespace GoldSmith
             btnSaleReturn.TabIndex = 23;
             btnSaleReturn.Text = "📝 Sale Return";
             btnSaleReturn.UseVisualStyleBackColor = true;
+            btnSaleReturn.Click += btnSaleReturn_Click;
             // 
             // btnReceipt
             // 

@@ -1392,7 +1392,14 @@ namespace GoldSmith
 
         private void btnReceipt_Click(object sender, EventArgs e)
         {
+            var receiptForm = _serviceProvider.GetRequiredService<ReceiptVoucherForm>();
+            receiptForm.ShowDialog();
+        }
 
+        private void btnSaleReturn_Click(object sender, EventArgs e)
+        {
+            var saleReturnForm = _serviceProvider.GetRequiredService<SaleProductReturnsForm>();
+            saleReturnForm.ShowDialog();
         }
     }
 }

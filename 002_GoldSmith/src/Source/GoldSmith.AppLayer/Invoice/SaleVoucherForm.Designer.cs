@@ -143,7 +143,7 @@ namespace GoldSmith
             dgvSalesVoucher.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dgvSalesVoucher.Columns.AddRange(new DataGridViewColumn[] { SerialNumb, Product, PurityStamp, Unit, Quantity, Rate, Amount, HSN, TaxRate, TaxAmount, AmountInclTax });
             dgvSalesVoucher.GridColor = Color.MistyRose;
-            dgvSalesVoucher.Location = new Point(24, 194);
+            dgvSalesVoucher.Location = new Point(24, 181);
             dgvSalesVoucher.Name = "dgvSalesVoucher";
             dgvSalesVoucher.RowHeadersWidth = 51;
             dgvSalesVoucher.Size = new Size(1350, 240);
@@ -412,6 +412,7 @@ namespace GoldSmith
             btnSaleReturn.TabIndex = 23;
             btnSaleReturn.Text = "📝 Sale Return";
             btnSaleReturn.UseVisualStyleBackColor = true;
+            btnSaleReturn.Click += btnSaleReturn_Click;
             // 
             // btnReceipt
             // 

@@ -1459,5 +1459,11 @@ namespace GoldSmith
             var receiptForm = _serviceProvider.GetRequiredService<ReceiptVoucherForm>();
             receiptForm.ShowDialog();
         }
+
+        private void btnSaleReturn_Click(object sender, EventArgs e)
+        {
+            var saleReturnForm = _serviceProvider.GetRequiredService<SaleProductReturnsForm>();
+            saleReturnForm.ShowDialog();
+        }
     }
 }
