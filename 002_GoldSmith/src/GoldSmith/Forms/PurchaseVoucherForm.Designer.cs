@@ -263,6 +263,7 @@ namespace GoldSmith
             btnPrint.TabIndex = 12;
             btnPrint.Text = "🖨 Print";
             btnPrint.UseVisualStyleBackColor = true;
+            btnPrint.Click += btnPrint_Click;
             // 
             // btnPrevious
             // 
