@@ -263,6 +263,7 @@ namespace GoldSmith
             btnPrint.TabIndex = 12;
             btnPrint.Text = "🖨 Print";
             btnPrint.UseVisualStyleBackColor = true;
+            btnPrint.Click += btnPrint_Click;
             // 
             // btnPrevious
             // 
@@ -414,6 +415,7 @@ namespace GoldSmith
             btnSaleReturn.TabIndex = 23;
             btnSaleReturn.Text = "📝 Sale Return";
             btnSaleReturn.UseVisualStyleBackColor = true;
+            btnSaleReturn.Click += btnSaleReturn_Click;
             // 
             // btnReceipt
             // 
