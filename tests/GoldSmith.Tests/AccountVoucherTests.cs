@@ -168,11 +168,9 @@ public class AccountVoucherTests
         using var form = Get<SaleVoucherForm>(scope);
         form.Show();
         Application.DoEvents();
-        // the stock each line is checked against (a line of 12 is refused)
-        var products = (List<Products>)typeof(SaleVoucherForm).GetField("_products", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(form)!;
-        Assert.Equal(10m, products.Single(p => p.Id == product.Id).OpeningStockQty);
         Enter(form, "Product", product.Name);
-        Assert.Equal("8.00", Enter(form, "Quantity", "8").Cells["Quantity"].Value);
+        Assert.Equal(new[] { "Quantity exceeds available stock (10)." }, AppFixture.AnsweringMessages(() => Enter(form, "Quantity", "12")));
+        Assert.Empty(AppFixture.AnsweringMessages(() => Assert.Equal("8.00", Enter(form, "Quantity", "8").Cells["Quantity"].Value)));
     }
 
     [Fact]
@@ -184,7 +182,7 @@ public class AccountVoucherTests
         form.Show();
         Application.DoEvents();
         Enter(form, "Product", product.Name);
-        Assert.Equal("150.00", Enter(form, "Quantity", "150").Cells["Quantity"].Value);
+        Assert.Empty(AppFixture.AnsweringMessages(() => Assert.Equal("150.00", Enter(form, "Quantity", "150").Cells["Quantity"].Value)));
     }
 
     [Fact]
