@@ -1,3 +1,4 @@
+using DataAccessLayer.APPDbContext;
 using DataAccessLayer.Models;
 using Microsoft.Extensions.DependencyInjection;
 using ServiceAccessLayer.Interfaces;
@@ -241,5 +242,92 @@ public class ProductVoucherTests
         var grid = (DataGridView)form.Controls.Find("dgvPurchaseProducts", true).Single();
         Assert.Equal("1", Convert.ToString(grid.Rows[0].Cells["SerialNumb"].EditedFormattedValue));
         Assert.True(grid.EndEdit());
+    }
+
+    private static object? Call(object form, string method, params object[] args) =>
+        form.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, args);
+
+    // The purchase screen with a saved voucher opened on it, as Previous, Next and F10 open one.
+    private static PurchaseProductsForm OpenPurchase(IServiceProvider sp, int no)
+    {
+        var form = sp.GetRequiredService<PurchaseProductsForm>();
+        form.Show();
+        Application.DoEvents();
+        Call(form, "LoadVoucherByNo", no);
+        return form;
+    }
+
+    [Fact]
+    public void ReopenedPurchaseKeepsItsAmountsWhenALineIsLeftAgain()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var service = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int no = service.GenerateNextVoucherNo();
+        // as the screen saves a gold line in grams: the rate entered per 10 gm, the amount at a tenth of it per gram
+        var lines = TwoLines<PurchaseProductVoucherDetail>(m);
+        lines.ForEach(d => { d.Rate = 60000m; d.Amount = d.FineGold!.Value * 6000m + d.TotalLaborCharge!.Value; });
+        service.SaveVoucher(new PurchaseProductVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" }, lines);
+
+        using var form = OpenPurchase(sp, no);
+        var grid = (DataGridView)form.Controls.Find("dgvPurchaseProducts", true).Single();
+        Call(form, "dgvPurchaseProducts_RowValidating", grid, new DataGridViewCellCancelEventArgs(0, 0));
+
+        Assert.Equal(new[] { "56560.00", "25025.00" }, grid.Rows.Cast<DataGridViewRow>().Take(2).Select(r => r.Cells["Amount"].Value));
+    }
+
+    [Fact]
+    public void PurchaseScreenShowsTheFinalAmountTheVoucherIsSavedWith()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var service = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int no = service.GenerateNextVoucherNo();
+        service.SaveVoucher(new PurchaseProductVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr", Discount = 10m, TaxCharges = 3m },
+            TwoLines<PurchaseProductVoucherDetail>(m));
+
+        using var form = OpenPurchase(sp, no);
+        ((TextBox)form.Controls.Find("txtDiscount", true).Single()).Text = "10";
+
+        // 81585 less 10% = 73426.5, plus 3% tax: 75629.30 saved
+        Assert.Equal(service.GetVoucherByNumber(no)!.FinalAmount!.Value.ToString("0.00"), form.Controls.Find("txtFinalAmount", true).Single().Text);
+    }
+
+    [Fact]
+    public void ReloadedPurchaseAndOpeningStockListTheirLinesBySerialNumber()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var purchases = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int no = purchases.GenerateNextVoucherNo();
+        purchases.SaveVoucher(new PurchaseProductVoucher { VoucherNo = no, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" },
+            TwoLines<PurchaseProductVoucherDetail>(m));
+        var openings = sp.GetRequiredService<IOpeningVoucherService>();
+        int openingNo = openings.GenerateNextVoucherNo();
+        openings.SaveVoucher(new OpeningVoucher { VoucherNo = openingNo, VoucherDate = DateTime.Today }, TwoLines<OpeningVoucherDetail>(m));
+
+        // the line stored first is S.N. 2, as a save can store them
+        var db = sp.GetRequiredService<ApplicationDbContext>();
+        int purchaseId = purchases.GetVoucherByNumber(no)!.Id, openingId = openings.GetVoucherByNumber(openingNo)!.Id;
+        var bought = db.PurchaseProductVoucherDetail.Where(d => d.VoucherId == purchaseId && !d.IsDeleted).OrderBy(d => d.Id).ToList();
+        var opened = db.OpeningVoucherDetail.Where(d => d.VoucherId == openingId && !d.IsDeleted).OrderBy(d => d.Id).ToList();
+        (bought[0].SN, bought[1].SN, opened[0].SN, opened[1].SN) = (2, 1, 2, 1);
+        db.SaveChanges();
+
+        using var purchase = OpenPurchase(sp, no);
+        var grid = (DataGridView)purchase.Controls.Find("dgvPurchaseProducts", true).Single();
+        Assert.Equal((1, bought[1].ProductId, "Purchase"), (grid.Rows[0].Cells["SerialNumb"].Value, grid.Rows[0].Cells["Product"].Value, grid.Rows[0].Cells["Transaction"].Value));
+        Assert.Equal(2, grid.Rows[1].Cells["SerialNumb"].Value);
+
+        using var opening = sp.GetRequiredService<ProductOpeningVoucherForm>();
+        opening.Show();
+        Application.DoEvents();
+        Call(opening, "LoadVoucherByNo", openingNo);
+        var rows = ((DataGridView)opening.Controls.Find("dgvSalesVoucher", true).Single()).Rows;
+        Assert.Equal((1, opened[1].ProductId), (rows[0].Cells["SerialNumb"].Value, rows[0].Cells["Product"].Value));
+        Assert.Equal(2, rows[1].Cells["SerialNumb"].Value);
     }
 }

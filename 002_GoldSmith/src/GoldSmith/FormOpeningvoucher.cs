@@ -1474,7 +1474,7 @@ namespace GoldSmith
                 txtTotalFineSilver.Text = voucher.TotalFineSilver?.ToString("0.000") ?? "0.000";
 
                 // Populate grid
-                foreach (var entry in voucher.OpeningVoucherDetails.Where(x => !x.IsDeleted))
+                foreach (var entry in voucher.OpeningVoucherDetails.Where(x => !x.IsDeleted).OrderBy(x => x.SN))
                 {
                     int rowIndex = dgvSalesVoucher.Rows.Add();
                     var row = dgvSalesVoucher.Rows[rowIndex];

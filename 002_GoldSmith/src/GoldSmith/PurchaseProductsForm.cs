@@ -1347,18 +1347,9 @@ namespace GoldSmith
             decimal discountValue = 0;
             string discountInput = txtDiscount.Text.Trim();
 
-            if (discountInput.Contains("%"))
-            {
-                decimal percent = decimal.TryParse(discountInput.Replace("%", "").Trim(), out var dp) ? dp : 0;
-                discountValue = (totalAmount * percent) / 100;
-            }
-            else
-            {
-                discountValue = decimal.TryParse(discountInput, out var df) ? df : 0;
-            }
-
-            if (discountValue > totalAmount)
-                discountValue = totalAmount;
+            // Disc. is a percent, as the voucher service saves it.
+            decimal percent = decimal.TryParse(discountInput.Replace("%", "").Trim(), out var dp) ? dp : 0;
+            discountValue = (totalAmount * percent) / 100;
 
             decimal taxableAmount = totalAmount - discountValue;
 
@@ -1366,7 +1357,7 @@ namespace GoldSmith
 
             decimal finalAmount = taxableAmount + taxPercentAmount;
 
-            txtFinalAmount.Text = finalAmount.ToString("0.00");
+            txtFinalAmount.Text = Math.Round(finalAmount, 2).ToString("0.00");
         }
 
         private void DecimalOnly_KeyPress(object sender, KeyPressEventArgs e)
@@ -1434,7 +1425,7 @@ namespace GoldSmith
                 CurrentBalance = currentBalance,
                 CurrentBalanceType = currentBalance.HasValue ? (currentBalance >= 0 ? "Dr" : "Cr") : null,
                 VoucherNo = VouNo,
-                Discount = decimal.TryParse(txtDiscount.Text, out var disc) ? disc : 0,
+                Discount = decimal.TryParse(txtDiscount.Text.Replace("%", ""), out var disc) ? disc : 0,
                 TaxCharges = decimal.TryParse(txtTaxCharges.Text, out var tax) ? tax : 0,
                 IsDeleted = false
             };
@@ -1527,6 +1518,8 @@ namespace GoldSmith
             txtDiscount.Text = "0.00";
             txtTaxCharges.Text = "0.00";
             txtFinalAmount.Text = "0.00";
+            // A bound combo box goes to its first item on the first -1: set it twice.
+            cmbAccount.SelectedIndex = -1;
             cmbAccount.SelectedIndex = -1;
             txtCurrentBalance.Text = "0.00";
 
@@ -1618,7 +1611,7 @@ namespace GoldSmith
                 txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
                 txtFinalAmount.Text = voucher.FinalAmount?.ToString("N3");
 
-                foreach (var entry in voucher.Details.Where(e => !e.IsDeleted))
+                foreach (var entry in voucher.Details.Where(e => !e.IsDeleted).OrderBy(e => e.SN))
                 {
                     int newRowIndex = dgvPurchaseProducts.Rows.Add();
                     DataGridViewRow newRow = dgvPurchaseProducts.Rows[newRowIndex];
@@ -1626,6 +1619,7 @@ namespace GoldSmith
                     var product = _products.FirstOrDefault(p => p.Id == entry.ProductId);
 
                     newRow.Cells["SerialNumb"].Value = entry.SN;
+                    newRow.Cells["Transaction"].Value = "Purchase";
 
                     // DROPDOWNS
                     if (product != null)
@@ -1675,6 +1669,7 @@ namespace GoldSmith
                     newRow.Cells["LaborOn"].Value = NormalizeLaborOn(entry.LaborOn);
                     newRow.Cells["TotalLaborCharge"].Value = entry.TotalLaborCharge?.ToString("0.00");
                     newRow.Cells["Rate"].Value = entry.Rate.ToString("0.00");
+                    UpdateRateCell(newRow);
                     newRow.Cells["FineGold"].Value = entry.FineGold?.ToString("0.000");
                     newRow.Cells["FineSilver"].Value = entry.FineSilver?.ToString("0.000");
                     newRow.Cells["Amount"].Value = entry.Amount.ToString("0.00");
@@ -1685,6 +1680,7 @@ namespace GoldSmith
                     int rowIndex = dgvPurchaseProducts.Rows.Add();
                     DataGridViewRow newRow = dgvPurchaseProducts.Rows[rowIndex];
                     newRow.Cells["SerialNumb"].Value = (i + 1).ToString();
+                    newRow.Cells["Transaction"].Value = "Purchase";
                     newRow.Cells["SerialNumb"].ReadOnly = true;
                     newRow.Cells["SerialNumb"].Style.BackColor = System.Drawing.Color.LightGray;
                     newRow.Cells["SerialNumb"].Style.Font = new System.Drawing.Font(
