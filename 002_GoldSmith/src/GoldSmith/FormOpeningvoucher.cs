@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -25,6 +26,8 @@ namespace GoldSmith
         private List<ProductGroups> _productGroups;
         private ListBox lstProductSuggestions = new ListBox();
         private bool _isLoadingVoucher = false;
+        private PrintDocument printDocument1 = new PrintDocument();
+        private PrintPreviewDialog previewDialog = new PrintPreviewDialog();
 
         private readonly int _defaultRowCount;
         private System.ComponentModel.IContainer components;
@@ -115,6 +118,8 @@ namespace GoldSmith
 
             // Handle data errors globally to avoid crash
             dgvSalesVoucher.DataError += new DataGridViewDataErrorEventHandler(dgvSalesVoucher_DataError);
+            printDocument1.PrintPage += PrintDocument1_PrintPage;
+            previewDialog.Document = printDocument1;
         }
 
         private void LoadVoucher(int voucherNo)
@@ -1830,9 +1835,77 @@ namespace GoldSmith
 
 
 
+        private void PrintDocument1_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            Graphics g = e.Graphics;
+
+            Font headerFont = new Font("Segoe UI", 18, FontStyle.Bold);
+            Font bodyFont = new Font("Segoe UI", 10);
+            Font boldFont = new Font("Segoe UI", 10, FontStyle.Bold);
+
+            int y = 40;
+
+            g.DrawString("PRODUCT OPENING VOUCHER", headerFont, Brushes.Black, 200, y);
+            y += 50;
+
+            g.DrawString("Voucher No : " + txtVoucherNo.Text, boldFont, Brushes.Black, 50, y);
+            g.DrawString("Date : " + dtpDate.Text, boldFont, Brushes.Black, 500, y);
+            y += 40;
+
+            g.DrawString("S.N.", boldFont, Brushes.Black, 50, y);
+            g.DrawString("Product", boldFont, Brushes.Black, 100, y);
+            g.DrawString("Net Wt", boldFont, Brushes.Black, 300, y);
+            g.DrawString("Fine Gold", boldFont, Brushes.Black, 420, y);
+            g.DrawString("Fine Silver", boldFont, Brushes.Black, 560, y);
+            y += 25;
+
+            g.DrawLine(Pens.Black, 40, y, 700, y);
+            y += 10;
+
+            foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
+            {
+                if (row.IsNewRow) continue;
+                if (string.IsNullOrEmpty(Convert.ToString(row.Cells["Product"].Value))) continue;
+
+                g.DrawString(Convert.ToString(row.Cells["SerialNumb"].Value), bodyFont, Brushes.Black, 50, y);
+                g.DrawString(Convert.ToString(row.Cells["Product"].FormattedValue), bodyFont, Brushes.Black, 100, y);
+                g.DrawString(Convert.ToString(row.Cells["NetWt"].Value), bodyFont, Brushes.Black, 300, y);
+                g.DrawString(Convert.ToString(row.Cells["FineGold"].Value), bodyFont, Brushes.Black, 420, y);
+                g.DrawString(Convert.ToString(row.Cells["FineSilver"].Value), bodyFont, Brushes.Black, 560, y);
+
+                y += 25;
+            }
+
+            y += 20;
+            g.DrawLine(Pens.Black, 40, y, 700, y);
+            y += 20;
+
+            g.DrawString("Total Fine Gold : " + txtTotalFineGold.Text, boldFont, Brushes.Black, 300, y);
+            y += 25;
+            g.DrawString("Total Fine Silver : " + txtTotalFineSilver.Text, boldFont, Brushes.Black, 300, y);
+        }
+
         private void btnPrint_Click(object sender, EventArgs e)
         {
+            try
+            {
+                previewDialog.WindowState = FormWindowState.Maximized;
+                previewDialog.ShowDialog();
 
+                // Mono's preview prints nothing from its own button and leaves the document on its
+                // preview controller: print after it, as the reports do, on a standard controller.
+                PrintDialog printDialog = new PrintDialog();
+                printDialog.Document = printDocument1;
+                if (printDialog.ShowDialog() == DialogResult.OK)
+                {
+                    printDocument1.PrintController = new StandardPrintController();
+                    printDocument1.Print();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Print Error : " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void dgvSalesVoucher_CellContentClick(object sender, DataGridViewCellEventArgs e)
