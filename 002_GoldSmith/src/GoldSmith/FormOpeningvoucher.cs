@@ -27,7 +27,6 @@ namespace GoldSmith
         private ListBox lstProductSuggestions = new ListBox();
         private bool _isLoadingVoucher = false;
         private PrintDocument printDocument1 = new PrintDocument();
-        private PrintPreviewDialog previewDialog = new PrintPreviewDialog();
 
         private readonly int _defaultRowCount;
         private System.ComponentModel.IContainer components;
@@ -119,7 +118,6 @@ namespace GoldSmith
             // Handle data errors globally to avoid crash
             dgvSalesVoucher.DataError += new DataGridViewDataErrorEventHandler(dgvSalesVoucher_DataError);
             printDocument1.PrintPage += PrintDocument1_PrintPage;
-            previewDialog.Document = printDocument1;
         }
 
         private void LoadVoucher(int voucherNo)
@@ -1889,18 +1887,7 @@ namespace GoldSmith
         {
             try
             {
-                previewDialog.WindowState = FormWindowState.Maximized;
-                previewDialog.ShowDialog();
-
-                // Mono's preview prints nothing from its own button and leaves the document on its
-                // preview controller: print after it, as the reports do, on a standard controller.
-                PrintDialog printDialog = new PrintDialog();
-                printDialog.Document = printDocument1;
-                if (printDialog.ShowDialog() == DialogResult.OK)
-                {
-                    printDocument1.PrintController = new StandardPrintController();
-                    printDocument1.Print();
-                }
+                UtilityHelper.ShowPrintPreview(printDocument1);
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+using System.Drawing.Printing;
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
@@ -30,6 +31,72 @@ namespace GoldSmith.Helpers
         {
             star.Location = new Point(label.Right, label.Top);
             star.BringToFront();
+        }
+
+        /// <summary>
+        /// Shows a document in a print preview whose Print button prints it. Mono's preview only logs that
+        /// click and keeps the document on its preview controller; Windows' preview has no ToolBar.
+        /// </summary>
+        public static void ShowPrintPreview(PrintDocument document)
+        {
+            var preview = new PrintPreviewDialog { Document = document, WindowState = FormWindowState.Maximized };
+            foreach (var toolBar in preview.Controls.OfType<ToolBar>())
+                toolBar.ButtonClick += (s, e) =>
+                {
+                    if (!Equals(e.Button.Tag, 0)) return;   // the Print button
+                    document.PrintController = new StandardPrintController();
+                    document.Print();
+                };
+            preview.ShowDialog();
+        }
+
+        /// <summary>Draws a sales or purchase voucher: its title and heading, item lines, bill sundries and totals.</summary>
+        public static void DrawInvoice(Graphics graphics, string title, IEnumerable<string> heading, DataGridView items, DataGridView sundries, IEnumerable<string> totals)
+        {
+            int left = 40, y = 50, rowHeight = 22;
+            Font headingFont = new Font("Consolas", 14, FontStyle.Bold);
+            Font rowFont = new Font("Consolas", 8);
+            Brush brush = Brushes.Black;
+            string[] columns = { "SerialNumb", "Product", "PurityStamp", "Unit", "Quantity", "Rate", "Amount", "HSN", "TaxRate", "TaxAmount", "AmountInclTax" };
+            int[] colW = { 30, 130, 55, 45, 60, 60, 80, 40, 75, 65, 80 };
+
+            void DrawRow(IEnumerable<string> cells)
+            {
+                int x = left, i = 0;
+                foreach (var text in cells)
+                {
+                    graphics.DrawString(text, rowFont, brush, x, y);
+                    x += colW[i++];
+                }
+                y += rowHeight;
+            }
+
+            graphics.DrawString(title, headingFont, brush, left + 280, y);
+            y += rowHeight * 2;
+            foreach (var line in heading)
+                DrawRow(new[] { line });
+            y += 10;
+
+            DrawRow(new[] { "S.N.", "Product", "Purity", "Unit", "Qty", "Rate", "Amount", "HSN", "Tax %", "Tax Amt", "Incl. Tax" });
+            graphics.DrawLine(Pens.Black, left, y, left + 720, y);
+            foreach (DataGridViewRow row in items.Rows)
+                if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells["Product"].Value)))
+                    DrawRow(columns.Select(c => Convert.ToString(row.Cells[c].Value)));
+            graphics.DrawLine(Pens.Black, left, y, left + 720, y);
+            y += 10;
+
+            foreach (DataGridViewRow row in sundries.Rows)
+                if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells["Particulars"].Value)))
+                {
+                    graphics.DrawString(Convert.ToString(row.Cells["Particulars"].Value), rowFont, brush, left, y);
+                    graphics.DrawString(Convert.ToString(row.Cells["Percentage"].Value) + " %", rowFont, brush, left + 250, y);
+                    graphics.DrawString(Convert.ToString(row.Cells["SundaryAmount"].Value), rowFont, brush, left + 350, y);
+                    y += rowHeight;
+                }
+            y += 10;
+
+            foreach (var line in totals)
+                DrawRow(new[] { line });
         }
 
         /// <summary>TextChanged handler: capitalizes the first letter of each word, keeping the caret.</summary>

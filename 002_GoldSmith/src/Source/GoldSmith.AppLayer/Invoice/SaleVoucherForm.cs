@@ -1448,74 +1448,12 @@ namespace GoldSmith
         private void btnPrint_Click(object sender, EventArgs e)
         {
             PrintDocument printDocument = new PrintDocument();
-            printDocument.PrintPage += PrintDocument_PrintPage;
-            PrintPreviewDialog preview = new PrintPreviewDialog();
-            preview.Document = printDocument;
-            // Mono's preview only logs its Print button and keeps the document on its preview controller
-            foreach (var toolBar in preview.Controls.OfType<ToolBar>())
-                toolBar.ButtonClick += (s, a) =>
-                {
-                    if (!Equals(a.Button.Tag, 0)) return;
-                    printDocument.PrintController = new StandardPrintController();
-                    printDocument.Print();
-                };
-            preview.ShowDialog();
-        }
-
-        private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
-        {
-            int left = 40, y = 50, rowHeight = 22;
-            Font headingFont = new Font("Consolas", 14, FontStyle.Bold);
-            Font rowFont = new Font("Consolas", 8);
-            Brush brush = Brushes.Black;
-            string[] columns = { "SerialNumb", "Product", "PurityStamp", "Unit", "Quantity", "Rate", "Amount", "HSN", "TaxRate", "TaxAmount", "AmountInclTax" };
-            int[] colW = { 30, 130, 55, 45, 60, 60, 80, 40, 75, 65, 80 };
-
-            void DrawRow(IEnumerable<string> cells)
-            {
-                int x = left, i = 0;
-                foreach (var text in cells)
-                {
-                    e.Graphics.DrawString(text, rowFont, brush, x, y);
-                    x += colW[i++];
-                }
-                y += rowHeight;
-            }
-            void DrawText(string text)
-            {
-                e.Graphics.DrawString(text, rowFont, brush, left, y);
-                y += rowHeight;
-            }
-
-            e.Graphics.DrawString("SALES VOUCHER", headingFont, brush, left + 280, y);
-            y += rowHeight * 2;
-            DrawText("Voucher No : " + txtVoucherNo.Text);
-            DrawText("Date       : " + dtpDate.Value.ToString("dd-MM-yyyy"));
-            DrawText("Account    : " + cmbAccount.Text);
-            y += 10;
-
-            DrawRow(new[] { "S.N.", "Product", "Purity", "Unit", "Qty", "Rate", "Amount", "HSN", "Tax %", "Tax Amt", "Incl. Tax" });
-            e.Graphics.DrawLine(Pens.Black, left, y, left + 720, y);
-            foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
-                if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells["Product"].Value)))
-                    DrawRow(columns.Select(c => Convert.ToString(row.Cells[c].Value)));
-            e.Graphics.DrawLine(Pens.Black, left, y, left + 720, y);
-            y += 10;
-
-            foreach (DataGridViewRow row in dgvBillSundry.Rows)
-                if (!string.IsNullOrWhiteSpace(Convert.ToString(row.Cells["Particulars"].Value)))
-                {
-                    e.Graphics.DrawString(Convert.ToString(row.Cells["Particulars"].Value), rowFont, brush, left, y);
-                    e.Graphics.DrawString(Convert.ToString(row.Cells["Percentage"].Value) + " %", rowFont, brush, left + 250, y);
-                    e.Graphics.DrawString(Convert.ToString(row.Cells["SundaryAmount"].Value), rowFont, brush, left + 350, y);
-                    y += rowHeight;
-                }
-            y += 10;
-
-            DrawText("Total Amount (Excl. Tax) : " + txtTotalAmountExclTax.Text);
-            DrawText("Total Tax Amount         : " + txtTotalTaxAmount.Text);
-            DrawText("Total Amount (Incl. Tax) : " + txtTotalAmountInclTax.Text);
-            DrawText(lblFinalTotalAmount.Text + " : " + txtFinalTotal.Text);
+            printDocument.PrintPage += (s, a) => UtilityHelper.DrawInvoice(a.Graphics, "SALES VOUCHER",
+                new[] { "Voucher No : " + txtVoucherNo.Text, "Date       : " + dtpDate.Value.ToString("dd-MM-yyyy"), "Account    : " + cmbAccount.Text },
+                dgvSalesVoucher, dgvBillSundry,
+                new[] { "Total Amount (Excl. Tax) : " + txtTotalAmountExclTax.Text, "Total Tax Amount         : " + txtTotalTaxAmount.Text,
+                        "Total Amount (Incl. Tax) : " + txtTotalAmountInclTax.Text, lblFinalTotalAmount.Text + " : " + txtFinalTotal.Text });
+            UtilityHelper.ShowPrintPreview(printDocument);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
