@@ -550,7 +550,7 @@ namespace GoldSmith
             this.btnSaleReturn.ForeColor = System.Drawing.Color.Black;
             this.btnSaleReturn.Location = new System.Drawing.Point(355, 721);
             this.btnSaleReturn.Name = "btnSaleReturn";
-            this.btnSaleReturn.Size = new System.Drawing.Size(106, 40);
+            this.btnSaleReturn.Size = new System.Drawing.Size(128, 40);
             this.btnSaleReturn.TabIndex = 9;
             this.btnSaleReturn.Text = "📝 Purchase";
             this.btnSaleReturn.UseVisualStyleBackColor = true;
