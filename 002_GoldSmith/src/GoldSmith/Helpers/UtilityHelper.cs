@@ -20,9 +20,8 @@ namespace GoldSmith.Helpers
                 star = new Label { Name = name, Text = "*", ForeColor = Color.Red, AutoSize = true, BackColor = Color.Transparent };
                 parent.Controls.Add(star);
                 // The layout and Mono's fonts move and size the (auto-sized) label after this: the star follows it.
-                var follower = star;
-                label.LocationChanged += (s, e) => PlaceAsterisk(follower, label);
-                label.SizeChanged += (s, e) => PlaceAsterisk(follower, label);
+                label.LocationChanged += (s, e) => PlaceAsterisk(star, label);
+                label.SizeChanged += (s, e) => PlaceAsterisk(star, label);
             }
             PlaceAsterisk(star, label);
         }

@@ -785,10 +785,10 @@ namespace GoldSmith
                 }
             }
         }
-        private void LoadProductForEdit(int productId)
+        private bool LoadProductForEdit(int productId)
         {
             var product = _productService.GetProductById(productId);
-            if (product == null) return;
+            if (product == null) return false;
 
             txtName.ReadOnly = true;
             _selectedProductId = product.Id;
@@ -813,6 +813,7 @@ namespace GoldSmith
             }
 
             LoadGrid();
+            return true;
         }
         private void productDataGridView_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
@@ -905,32 +906,7 @@ namespace GoldSmith
             if (e.KeyCode == Keys.Enter)
             {
                 // Fetch product by ID & populate form fields
-                var product = _productService.GetProductById(productId);
-                if (product == null) return;
-
-                txtName.ReadOnly = true;
-                _selectedProductId = product.Id;
-                txtName.Text = product.Name;
-                txtAlias.Text = product.Alias;
-                txtDescription.Text = product.Description;
-                cmbProductGroup.SelectedValue = product.ProductGroupId;
-                cmbUnit.SelectedValue = product.UnitId;
-                txtTaxCategory.Text = product.TaxCategory.ToString();
-                txtPieceQty.Text = product.PieceQty?.ToString() ?? "0";
-                cmbGrade.SelectedItem = product.Grade;
-                cmbPurity.SelectedValue = product.PurityStampId ?? -1;
-
-                if (product.SetCriticalLevel)
-                {
-                    rdoCriticalYes.Checked = true;
-                    txtCriticalQty.Text = product.CriticalQty?.ToString("0.##") ?? "";
-                }
-                else
-                {
-                    rdoCriticalNo.Checked = true;
-                }
-
-                LoadGrid();
+                if (!LoadProductForEdit(productId)) return;
                 e.Handled = true;
             }
             // --- Delete = Delete ---
