@@ -265,6 +265,22 @@ public class ProductVoucherTests
         Application.DoEvents();
     }
 
+    // As a user picks the return's account, then its invoice.
+    private static void PickInvoice(Form form, int accountId, int invoiceNo)
+    {
+        Find<ComboBox>(form, "cmbAccount").SelectedValue = accountId;
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+    }
+
+    // Presses a return screen's Save, answering its message; the number it saved under.
+    private static int Save(Form form)
+    {
+        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
+        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        return no;
+    }
+
     // Ticks the given products in the invoice's product list when it opens, and presses Select.
     private static void PickWhenListed(params string[] products)
     {
@@ -291,9 +307,7 @@ public class ProductVoucherTests
         using var form = sp.GetRequiredService<SaleProductReturnsForm>();
         form.Show();
         Application.DoEvents();
-        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
-        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
-        Application.DoEvents();
+        PickInvoice(form, m.AccountId, invoiceNo);
 
         var grid = Find<DataGridView>(form, "dgvSalesVoucher");
         var ring = grid.Rows[0];
@@ -307,8 +321,7 @@ public class ProductVoucherTests
         // the chain's line is left unticked
         Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
 
-        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
-        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        int no = Save(form);
         var saved = _app.Scope().ServiceProvider.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no);
         var line = Assert.Single(saved.Details!.Where(d => !d.IsDeleted));
         Assert.Equal((91.6m, 3.704m, 2622.40m, 2622.40m), (line.Tounch, line.FineGold!.Value, line.Amount, saved.TotalAmount!.Value));
@@ -342,8 +355,7 @@ public class ProductVoucherTests
         Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
         Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text)); // the chain's line left unticked
 
-        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
-        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        int no = Save(form);
         var saved = _app.Scope().ServiceProvider.GetRequiredService<IPurchaseProductReturnsService>().GetVoucherByNumber(no);
         var line = Assert.Single(saved.Details!.Where(d => !d.IsDeleted));
         Assert.Equal((91.6m, 3.704m, 2622.40m, 2622.40m), (line.Tounch, line.FineGold!.Value, line.Amount, saved.TotalAmount!.Value));
@@ -366,9 +378,7 @@ public class ProductVoucherTests
         Assert.Equal(("4.125", "25,025.00"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
 
         Find<Button>(form, "btnNewVoucher").PerformClick();
-        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
-        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
-        Application.DoEvents();
+        PickInvoice(form, m.AccountId, invoiceNo);
         var grid = Find<DataGridView>(form, "dgvSalesVoucher");
         var ring = grid.Rows[0];
         Tick(form, grid, ring);
@@ -385,9 +395,7 @@ public class ProductVoucherTests
         using var form = sp.GetRequiredService<SaleProductReturnsForm>();
         form.Show();
         Application.DoEvents();
-        Find<ComboBox>(form, "cmbAccount").SelectedValue = m.AccountId;
-        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
-        Application.DoEvents();
+        PickInvoice(form, m.AccountId, invoiceNo);
         string chain = sp.GetRequiredService<IProductService>().GetAllProducts().Single(p => p.Id == m.ChainId).Name;
 
         PickWhenListed(chain);
@@ -398,8 +406,7 @@ public class ProductVoucherTests
         Type(grid, row, "GrossWt", "2");
 
         Assert.Equal((3.5m, 1.5m), ((decimal)row.Cells["RemainingWt"].Value, (decimal)row.Cells["FineGold"].Value));
-        int no = int.Parse(Find<TextBox>(form, "txtVoucherNo").Text);
-        Assert.Contains("Voucher saved successfully!", AppFixture.AnsweringMessages(() => Find<Button>(form, "btnSave").PerformClick()));
+        int no = Save(form);
         var line = Assert.Single(_app.Scope().ServiceProvider.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no).Details!.Where(d => !d.IsDeleted));
         Assert.Equal((m.ChainId, 2m, 1.5m), (line.ProductId, line.NetWt, line.FineGold!.Value));
     }
