@@ -38,7 +38,6 @@ namespace GoldSmith
         private bool _isLoading = true;
 
         private PrintDocument printDocument1 = new PrintDocument();
-        private PrintPreviewDialog previewDialog = new PrintPreviewDialog();
         public PurchaseProductsReturnForm(IProductService productService, IConfiguration config, IPurityStampService purityStampService, IAccountService accountService, IServiceProvider serviceProvider, IPurchaseProductVoucherService purchaseProductVoucherService, IPurchaseProductReturnsService purchaseProductReturnsService)
         {
             InitializeComponent();
@@ -47,7 +46,6 @@ namespace GoldSmith
             this.cmbInvoiceNo.Enter += ComboBox_Enter_Open;
             this.btnPrint.Click += btnPrint_Click;
             printDocument1.PrintPage += PrintDocument1_PrintPage;
-            previewDialog.Document = printDocument1;
 
             _config = config;
             _serviceProvider = serviceProvider;
@@ -749,8 +747,7 @@ namespace GoldSmith
         {
             try
             {
-                previewDialog.WindowState = FormWindowState.Maximized;
-                previewDialog.ShowDialog();
+                UtilityHelper.ShowPrintPreview(printDocument1);
             }
             catch (Exception ex)
             {

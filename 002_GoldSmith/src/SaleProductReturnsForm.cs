@@ -44,7 +44,6 @@ namespace GoldSmith
 
         private bool _isLoading = true;
         private PrintDocument printDocument1 = new PrintDocument();
-        private PrintPreviewDialog previewDialog = new PrintPreviewDialog();
 
         public SaleProductReturnsForm(IProductService productService, ISaleProductReturnsService saleProductReturnsService, IConfiguration config, IPurityStampService purityStampService, IAccountService accountService, IServiceProvider serviceProvider, ISaleProductVoucherService saleProductVoucherService)
         {
@@ -53,7 +52,6 @@ namespace GoldSmith
             this.Resize += (s, e) => PositionHeading();
 
             printDocument1.PrintPage += new PrintPageEventHandler(PrintDocument1_PrintPage);
-            previewDialog.Document = printDocument1;
 
             cmbInvoiceNo.Enter += ComboBox_Enter_Open;
             cmbAccount.Enter += ComboBox_Enter_Open;
@@ -1543,7 +1541,7 @@ namespace GoldSmith
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            previewDialog.ShowDialog();
+            UtilityHelper.ShowPrintPreview(printDocument1);
         }
 
     }

@@ -37,7 +37,6 @@ namespace GoldSmith
         private bool _isLoadingVoucher = false;
         private bool _comboValueSelected;
         PrintDocument printDocument1 = new PrintDocument();
-        PrintPreviewDialog previewDialog = new PrintPreviewDialog();
         ListBox lstProductSuggestions = new System.Windows.Forms.ListBox();
         private readonly int _defaultRowCount;
 
@@ -53,8 +52,6 @@ namespace GoldSmith
             btnPrint.Click -= btnPrint_Click;
             btnPrint.Click += btnPrint_Click;
             printDocument1.PrintPage += PrintDocument1_PrintPage;
-
-            previewDialog.Document = printDocument1;
 
             // Grid behavior — single cell select so Enter always fires navigation
             dgvPurchaseProducts.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -1951,8 +1948,7 @@ namespace GoldSmith
             try
             {
 
-                previewDialog.WindowState = FormWindowState.Maximized;
-                previewDialog.ShowDialog();
+                UtilityHelper.ShowPrintPreview(printDocument1);
 
             }
             catch (Exception ex)

@@ -1418,11 +1418,9 @@ namespace GoldSmith
         }
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            PrintPreviewDialog previewDialog = new PrintPreviewDialog();
             printDocument.PrintPage -= PrintDocument_PrintPage;
             printDocument.PrintPage += PrintDocument_PrintPage;
-            previewDialog.Document = printDocument;
-            previewDialog.ShowDialog();
+            UtilityHelper.ShowPrintPreview(printDocument);
         }
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {

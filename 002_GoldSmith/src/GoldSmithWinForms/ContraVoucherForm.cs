@@ -694,11 +694,9 @@ namespace GoldSmith
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            PrintPreviewDialog printPreview = new PrintPreviewDialog();
             printDocument.PrintPage -= PrintDocument_PrintPage;
             printDocument.PrintPage += PrintDocument_PrintPage;
-            printPreview.Document = printDocument;
-            printPreview.ShowDialog();
+            UtilityHelper.ShowPrintPreview(printDocument);
         }
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
