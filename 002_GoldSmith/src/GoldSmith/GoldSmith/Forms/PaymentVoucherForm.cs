@@ -1375,10 +1375,8 @@ namespace GoldSmith
 
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            PrintPreviewDialog preview = new PrintPreviewDialog();
             printDocument.PrintPage += PrintDocument_PrintPage;
-            preview.Document = printDocument;
-            preview.ShowDialog();
+            UtilityHelper.ShowPrintPreview(printDocument);
         }
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)

@@ -1305,11 +1305,8 @@ namespace GoldSmith
         //-----------Print----------
         private void btnPrint_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.PrintPreviewDialog preview = new
-                System.Windows.Forms.PrintPreviewDialog();
             printDocument.PrintPage += PrintDocument_PrintPage;
-            preview.Document = printDocument;
-            preview.ShowDialog();
+            UtilityHelper.ShowPrintPreview(printDocument);
         }
         private void PrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
