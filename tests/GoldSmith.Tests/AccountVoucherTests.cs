@@ -277,6 +277,42 @@ public class AccountVoucherTests
     }
 
     [Fact]
+    public void ReceiptAndPaymentAfterAPaymentReadItsDrCrBalances()
+    {
+        using var scope = _app.Scope();
+        var (ravi, cash) = (NewAccount(scope, "Customer"), NewAccount(scope, "Cash"));
+        static DataGridView Open(Form form) { form.Show(); Application.DoEvents(); return (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single(); }
+        static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
+        static void Enter(DataGridView grid, int row, string type, Accounts account, string column, string amount)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells["Narration"];   // the line being entered
+            (grid.Rows[row].Cells["Type"].Value, grid.Rows[row].Cells["PartyName"].Value, grid.Rows[row].Cells[column].Value) = (type, account.Name, amount);
+        }
+
+        using var payment = Get<PaymentVoucherForm>(scope);
+        var grid = Open(payment);
+        Enter(grid, 0, "Dr", ravi, "Debit", "100");
+        Enter(grid, 1, "Cr", cash, "Credit", "100");
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(payment, "btnSave_Click", payment, EventArgs.Empty)));   // Ravi 100 Dr, Cash 100 Cr
+
+        using var receipt = Get<ReceiptVoucherForm>(_app.Scope());
+        grid = Open(receipt);
+        Enter(grid, 1, "Dr", cash, "Debit", "800");
+        Enter(grid, 0, "Cr", ravi, "Credit", "800");
+        Assert.Equal(new[] { "100.00 Dr.", "100.00 Cr." }, new[] { grid.Rows[0].Cells["Balance"].Value, grid.Rows[1].Cells["Balance"].Value });
+        Assert.Equal("700.00 Cr", receipt.Controls.Find("txtClosingBalance", true).Single().Text);
+        int no = int.Parse(receipt.Controls.Find("txtVoucherNo", true).Single().Text);
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(receipt, "btnSave_Click", receipt, EventArgs.Empty)));
+        Assert.Equal(700, Get<IVoucherService>(_app.Scope()).GetVoucherByNumber(no).ClosingBalance);
+
+        using var next = Get<PaymentVoucherForm>(_app.Scope());
+        grid = Open(next);
+        grid.CurrentCell = grid.Rows[1].Cells["Narration"];
+        Call(next, "FillPartyDetails", cash.Name);   // as Cash is picked
+        Assert.Equal("100.00 Cr.", grid.Rows[1].Cells["Balance"].Value);
+    }
+
+    [Fact]
     public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
     {
         using var dashboard = new Form { IsMdiContainer = true };

@@ -554,6 +554,7 @@ namespace GoldSmith
             else
             {
                 string drCr =
+                    balanceType.Equals("Cr", StringComparison.OrdinalIgnoreCase) ||
                     balanceType.Equals("Credit", StringComparison.OrdinalIgnoreCase)
                     ? "Cr." : "Dr.";
 

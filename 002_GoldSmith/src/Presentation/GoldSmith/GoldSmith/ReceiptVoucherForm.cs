@@ -522,8 +522,8 @@ namespace GoldSmith
                     ? "Debit"
                     : acc.LastBalanceType;
 
-                string suffix = type.Equals("Credit",
-                    StringComparison.OrdinalIgnoreCase)
+                string suffix = type.Equals("Cr", StringComparison.OrdinalIgnoreCase) ||
+                    type.Equals("Credit", StringComparison.OrdinalIgnoreCase)
                     ? "Cr."
                     : "Dr.";
 
@@ -683,8 +683,9 @@ namespace GoldSmith
                     creditSum += c;
             }
 
-            bool isDebit = (party.LastBalanceType ?? "Debit")
-                            .Equals("Debit", StringComparison.OrdinalIgnoreCase);
+            string balanceType = party.LastBalanceType ?? "Debit";
+            bool isDebit = balanceType.Equals("Dr", StringComparison.OrdinalIgnoreCase) ||
+                           balanceType.Equals("Debit", StringComparison.OrdinalIgnoreCase);
 
             decimal closing;
 
