@@ -23,6 +23,8 @@ namespace GoldSmith
         {
             InitializeComponent();
             KeyPreview = true;
+            // The designer's Anchor None left the label out of the layout, which moves its box on resize.
+            lblAccountGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
             _accountService = accountService;
             txtAccountID.ReadOnly = true;
@@ -79,13 +81,13 @@ namespace GoldSmith
             this.AutoScroll = true;
             lblAccountGroup.Text = "Account Group";
             lblAccountGroup.AutoSize = true;
-            lblAccountGroup.Anchor = AnchorStyles.Top | AnchorStyles.Left;   // the designer's None drifted it off its box on resize
             lblAccountGroup.Location = new Point(cmbCategory.Left - this.Px(125), cmbCategory.Top + this.Px(5));
             Label lblStar = new Label();
             lblStar.Text = "*";
             lblStar.ForeColor = Color.Red;
             lblStar.AutoSize = true;
             lblStar.Location = new Point(lblAccountGroup.Right + this.Px(2), lblAccountGroup.Top);
+            lblAccountGroup.LocationChanged += (s, a) => lblStar.Location = new Point(lblAccountGroup.Right + this.Px(2), lblAccountGroup.Top);
 
             this.Controls.Add(lblStar);
             lblStar.BringToFront();
