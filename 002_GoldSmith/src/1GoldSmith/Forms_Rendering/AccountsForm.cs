@@ -82,15 +82,7 @@ namespace GoldSmith
             lblAccountGroup.Text = "Account Group";
             lblAccountGroup.AutoSize = true;
             lblAccountGroup.Location = new Point(cmbCategory.Left - this.Px(125), cmbCategory.Top + this.Px(5));
-            Label lblStar = new Label();
-            lblStar.Text = "*";
-            lblStar.ForeColor = Color.Red;
-            lblStar.AutoSize = true;
-            lblStar.Location = new Point(lblAccountGroup.Right + this.Px(2), lblAccountGroup.Top);
-            lblAccountGroup.LocationChanged += (s, a) => lblStar.Location = new Point(lblAccountGroup.Right + this.Px(2), lblAccountGroup.Top);
-
-            this.Controls.Add(lblStar);
-            lblStar.BringToFront();
+            UtilityHelper.AddAsteriskToLabel(this, lblAccountGroup);   // the star follows the label as the layout moves it
 
 
             // Fit inside MDI container
