@@ -156,6 +156,15 @@ public class AccountVoucherTests
         return grid.Rows[0];
     }
 
+    private static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
+
+    // As a user enters a line of an account voucher: its type, party and amount, on the line being entered.
+    private static void EnterLine(DataGridView grid, int row, string type, Accounts account, string column, string amount)
+    {
+        grid.CurrentCell = grid.Rows[row].Cells["Narration"];
+        (grid.Rows[row].Cells["Type"].Value, grid.Rows[row].Cells["PartyName"].Value, grid.Rows[row].Cells[column].Value) = (type, account.Name, amount);
+    }
+
     [Fact]
     public void SalesVoucherChecksItsLinesAgainstTheOpeningStockEntered()
     {
@@ -205,17 +214,13 @@ public class AccountVoucherTests
         using var scope = _app.Scope();
         var party = NewAccount(scope, "Customer", 1000);
         var cash = NewAccount(scope, "Cash");
-        static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
 
         using var receipt = Get<ReceiptVoucherForm>(scope);
         receipt.Show();
         Application.DoEvents();
         var grid = (DataGridView)receipt.Controls.Find("dgvTransferVoucher", true).Single();
         foreach (var (row, type, account, column) in new[] { (0, "Cr", party, "Credit"), (1, "Dr", cash, "Debit") })
-        {
-            grid.CurrentCell = grid.Rows[row].Cells["Narration"];   // the line being entered
-            (grid.Rows[row].Cells["Type"].Value, grid.Rows[row].Cells["PartyName"].Value, grid.Rows[row].Cells[column].Value) = (type, account.Name, "500.50");
-        }
+            EnterLine(grid, row, type, account, column, "500.50");
         Call(receipt, "UpdateClosingBalanceForParty", party.Name);
         string shown = receipt.Controls.Find("txtClosingBalance", true).Single().Text;
         int no = int.Parse(receipt.Controls.Find("txtVoucherNo", true).Single().Text);
@@ -252,22 +257,17 @@ public class AccountVoucherTests
         Application.DoEvents();
         var grid = (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single();
         var payments = Get<IPaymentVoucherService>(scope);
-        void Call(string method, params object[] args) => typeof(PaymentVoucherForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
-
         void Save(params (Accounts account, string column, decimal amount)[] lines)
         {
             for (int i = 0; i < lines.Length; i++)
-            {
-                grid.CurrentCell = grid.Rows[i].Cells["Narration"];   // the line being entered
-                (grid.Rows[i].Cells["Type"].Value, grid.Rows[i].Cells["PartyName"].Value, grid.Rows[i].Cells[lines[i].column].Value) = (lines[i].column == "Debit" ? "Dr" : "Cr", lines[i].account.Name, lines[i].amount.ToString());
-            }
-            Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call("btnSave_Click", form, EventArgs.Empty)));
+                EnterLine(grid, i, lines[i].column == "Debit" ? "Dr" : "Cr", lines[i].account, lines[i].column, lines[i].amount.ToString());
+            Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));
         }
 
         int first = payments.GetNextVoucherNo();
         Save((mehta, "Debit", 2000), (cash, "Credit", 1500), (bank, "Credit", 500));
         Save((ravi, "Debit", 100), (cash, "Credit", 100));
-        Call("LoadVoucherByNumber", first);
+        Call(form, "LoadVoucherByNumber", first);
         Save((mehta, "Debit", 2500), (cash, "Credit", 2000), (bank, "Credit", 500));
 
         using var again = _app.Scope();
@@ -282,23 +282,17 @@ public class AccountVoucherTests
         using var scope = _app.Scope();
         var (ravi, cash) = (NewAccount(scope, "Customer"), NewAccount(scope, "Cash"));
         static DataGridView Open(Form form) { form.Show(); Application.DoEvents(); return (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single(); }
-        static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
-        static void Enter(DataGridView grid, int row, string type, Accounts account, string column, string amount)
-        {
-            grid.CurrentCell = grid.Rows[row].Cells["Narration"];   // the line being entered
-            (grid.Rows[row].Cells["Type"].Value, grid.Rows[row].Cells["PartyName"].Value, grid.Rows[row].Cells[column].Value) = (type, account.Name, amount);
-        }
 
         using var payment = Get<PaymentVoucherForm>(scope);
         var grid = Open(payment);
-        Enter(grid, 0, "Dr", ravi, "Debit", "100");
-        Enter(grid, 1, "Cr", cash, "Credit", "100");
+        EnterLine(grid, 0, "Dr", ravi, "Debit", "100");
+        EnterLine(grid, 1, "Cr", cash, "Credit", "100");
         Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(payment, "btnSave_Click", payment, EventArgs.Empty)));   // Ravi 100 Dr, Cash 100 Cr
 
         using var receipt = Get<ReceiptVoucherForm>(_app.Scope());
         grid = Open(receipt);
-        Enter(grid, 1, "Dr", cash, "Debit", "800");
-        Enter(grid, 0, "Cr", ravi, "Credit", "800");
+        EnterLine(grid, 1, "Dr", cash, "Debit", "800");
+        EnterLine(grid, 0, "Cr", ravi, "Credit", "800");
         Assert.Equal(new[] { "100.00 Dr.", "100.00 Cr." }, new[] { grid.Rows[0].Cells["Balance"].Value, grid.Rows[1].Cells["Balance"].Value });
         Assert.Equal("700.00 Cr", receipt.Controls.Find("txtClosingBalance", true).Single().Text);
         int no = int.Parse(receipt.Controls.Find("txtVoucherNo", true).Single().Text);
