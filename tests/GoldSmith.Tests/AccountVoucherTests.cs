@@ -297,7 +297,9 @@ public class AccountVoucherTests
         Assert.Equal("700.00 Cr", receipt.Controls.Find("txtClosingBalance", true).Single().Text);
         int no = int.Parse(receipt.Controls.Find("txtVoucherNo", true).Single().Text);
         Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(receipt, "btnSave_Click", receipt, EventArgs.Empty)));
-        Assert.Equal(700, Get<IVoucherService>(_app.Scope()).GetVoucherByNumber(no).ClosingBalance);
+        var saved = Get<IVoucherService>(_app.Scope()).GetVoucherByNumber(no);
+        Assert.Equal(700, saved.ClosingBalance);
+        Assert.Equal(new[] { 100m, 100m }, saved.VoucherEntries.Select(e => e.Balance));
 
         using var next = Get<PaymentVoucherForm>(_app.Scope());
         grid = Open(next);

@@ -1471,7 +1471,7 @@ namespace GoldSmith
 
                 string partyName = Convert.ToString(row.Cells["PartyName"].Value)?.Trim();
                 string subAccount = Convert.ToString(row.Cells["SubAccount"].Value)?.Trim();
-                string balance = Convert.ToString(row.Cells["Balance"].Value);
+                string balance = Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0];
                 string type = Convert.ToString(row.Cells["Type"].Value)?.Trim();   // ✅ Type column add
                 string debit = Convert.ToString(row.Cells["Debit"].Value);
                 string credit = Convert.ToString(row.Cells["Credit"].Value);

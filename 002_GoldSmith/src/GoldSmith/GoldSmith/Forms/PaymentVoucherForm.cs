@@ -847,7 +847,7 @@ namespace GoldSmith
                         Type = Convert.ToString(row.Cells["Type"].Value),
                         AccountId = account.Id,
                         SubAccount = Convert.ToString(row.Cells["SubAccount"].Value),
-                        Balance = decimal.TryParse(Convert.ToString(row.Cells["Balance"].Value), out var balance) ? balance : 0,
+                        Balance = decimal.TryParse(Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0], out var balance) ? balance : 0,
                         Debit = decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out var debit) ? debit : 0,
                         Credit = decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out var credit) ? credit : 0,
                         Narration = Convert.ToString(row.Cells["Narration"].Value),
@@ -1439,7 +1439,7 @@ namespace GoldSmith
                 // Values ko pehle safe ke liye string me lao, fir decide karo baad me print karna hai ya nahi
                 string partyName = Convert.ToString(row.Cells["PartyName"].Value)?.Trim() ?? "";
                 string subAccount = Convert.ToString(row.Cells["SubAccount"].Value)?.Trim() ?? "";
-                string balance = Convert.ToString(row.Cells["Balance"].Value) ?? "";
+                string balance = Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0];
                 string type = Convert.ToString(row.Cells["Type"].Value)?.Trim() ?? "";
                 string debit = Convert.ToString(row.Cells["Debit"].Value) ?? "";
                 string credit = Convert.ToString(row.Cells["Credit"].Value) ?? "";

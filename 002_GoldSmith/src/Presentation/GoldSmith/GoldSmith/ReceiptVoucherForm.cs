@@ -761,7 +761,7 @@ namespace GoldSmith
                         Type = Convert.ToString(row.Cells["Type"].Value),
                         AccountId = acc.Id,
                         SubAccount = Convert.ToString(row.Cells["SubAccount"].Value),
-                        Balance = decimal.TryParse(Convert.ToString(row.Cells["Balance"].Value), out decimal bal) ? bal : 0,
+                        Balance = decimal.TryParse(Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0], out decimal bal) ? bal : 0,
                         Debit = decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal d) ? d : 0,
                         Credit = decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal c) ? c : 0,
                         Narration = Convert.ToString(row.Cells["Narration"].Value),
@@ -1356,7 +1356,7 @@ namespace GoldSmith
 
                 string partyName = Convert.ToString(row.Cells["PartyName"].Value)?.Trim();
                 string sub = Convert.ToString(row.Cells["SubAccount"].Value)?.Trim();
-                string balance = Convert.ToString(row.Cells["Balance"].Value);
+                string balance = Convert.ToString(row.Cells["Balance"].Value).Split(' ')[0];
                 string type = Convert.ToString(row.Cells["Type"].Value)?.Trim();
                 string debit = Convert.ToString(row.Cells["Debit"].Value);
                 string credit = Convert.ToString(row.Cells["Credit"].Value);
