@@ -31,9 +31,9 @@ public class DesignCatalogService : IDesignCatalogService
         // Product name first letter
         string prefix = product.Name.Substring(0, 1).ToUpper();
 
-        // Count existing designs for that product
+        // Count existing designs for all products sharing that prefix
         int count = _context.DesignCatalogs
-             .Count(x => x.ProductId == productId);
+             .Count(x => _context.Products.Any(p => p.Id == x.ProductId && p.Name.Substring(0, 1).ToUpper() == prefix));
 
 
         // Generate next number
