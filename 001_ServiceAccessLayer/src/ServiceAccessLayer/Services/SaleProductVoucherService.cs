@@ -214,11 +214,13 @@ namespace ServiceAccessLayer.Services
 
             foreach (var voucher in vouchers)
             {
-                decimal finAmtVal = voucher.TotalAmount.Value;
+                decimal finAmtVal = 0m;
                 if (voucher.TransactionType == "Rec")
                     finAmtVal = finAmtVal - (voucher.TotalAmount ?? 0m);
                 else if (voucher.TransactionType == "Sale")
                     finAmtVal = finAmtVal + (voucher.TotalAmount ?? 0m);
+                else
+                    finAmtVal = voucher.TotalAmount ?? 0m;
                 voucher.FinalAmount = finAmtVal;
                 _context.SaleProductVoucher.Add(voucher);
             }
