@@ -121,13 +121,16 @@ namespace GoldSmith
 
             tabAccountDetails.DrawMode = TabDrawMode.OwnerDrawFixed;
             tabAccountDetails.DrawItem += tabAccountDetails_DrawItem;
-            dtdateDOB.Format = DateTimePickerFormat.Custom;
-            dtdateDOB.CustomFormat = " ";
-            this.dtJoiningDate.Format = DateTimePickerFormat.Custom;
-            dtJoiningDate.CustomFormat = " "; // blank initially
+            if (!_editAccountId.HasValue)
+            {
+                dtdateDOB.Format = DateTimePickerFormat.Custom;
+                dtdateDOB.CustomFormat = " ";
+                this.dtJoiningDate.Format = DateTimePickerFormat.Custom;
+                dtJoiningDate.CustomFormat = " "; // blank initially
 
-            this.dtSeparationDate.Format = DateTimePickerFormat.Custom;
-            dtSeparationDate.CustomFormat = " ";
+                this.dtSeparationDate.Format = DateTimePickerFormat.Custom;
+                dtSeparationDate.CustomFormat = " ";
+            }
 
             EnableComboAutoSelect(cmbCategory);
             EnableComboAutoSelect(cmbBalanceType);
@@ -367,6 +370,7 @@ namespace GoldSmith
 
             txtName.Text = account.Name;
             cmbCategory.SelectedItem = account.Category;
+            ShowHideCatogeryField();
             txtAccountID.Text = account.AccountID?.ToString();
             txtAddress.Text = account.Address;
             txtCity.Text = account.City;
@@ -376,6 +380,8 @@ namespace GoldSmith
             txtEmail.Text = account.Email;
             dtdateDOB.Format = DateTimePickerFormat.Custom;
             dtdateDOB.CustomFormat = " ";
+            dtdateDOB.Value = account.DOB ?? DateTime.Today;
+            dtdateDOB.Format = account.DOB.HasValue ? DateTimePickerFormat.Short : DateTimePickerFormat.Custom;
             txtAnnualIncome.Text = account.AnnualIncome?.ToString();
             txtReferenceName.Text = account.ReferenceName;
             txtReferenceAccountID.Text = account.ReferenceAccountId?.ToString();
@@ -404,7 +410,11 @@ namespace GoldSmith
             txtPersonnelID.Text = account.PersonnelID;
             txtPost.Text = account.Post;
             this.dtJoiningDate.Value = account.JoiningDate ?? DateTime.Today;
+            this.dtJoiningDate.CustomFormat = " ";
+            this.dtJoiningDate.Format = account.JoiningDate.HasValue ? DateTimePickerFormat.Short : DateTimePickerFormat.Custom;
             this.dtSeparationDate.Value = account.SeparationDate ?? DateTime.Today;
+            this.dtSeparationDate.CustomFormat = " ";
+            this.dtSeparationDate.Format = account.SeparationDate.HasValue ? DateTimePickerFormat.Short : DateTimePickerFormat.Custom;
             txtPFUAN.Text = account.PFUAN;
             cmbBalanceType.SelectedItem = account.BalanceType;
         }
@@ -495,7 +505,7 @@ namespace GoldSmith
                 Pin = int.TryParse(txtPin.Text, out int pin) ? pin : (int?)null,
                 Country = txtCountry.Text.Trim(),
                 Email = txtEmail.Text.Trim(),
-                DOB = dtdateDOB.Value.Date,
+                DOB = dtdateDOB.Format == DateTimePickerFormat.Custom ? (DateTime?)null : dtdateDOB.Value.Date,
                 AnnualIncome = decimal.TryParse(txtAnnualIncome.Text, out decimal income) ? income : (decimal?)null,
 
                 // Reference
@@ -533,8 +543,8 @@ namespace GoldSmith
                 Department = txtDepartment.Text.Trim(),
                 PersonnelID = txtPersonnelID.Text.Trim(),
                 Post = txtPost.Text.Trim(),
-                JoiningDate = this.dtJoiningDate.Value.Date,
-                SeparationDate = this.dtSeparationDate.Value.Date,
+                JoiningDate = this.dtJoiningDate.Format == DateTimePickerFormat.Custom ? (DateTime?)null : this.dtJoiningDate.Value.Date,
+                SeparationDate = this.dtSeparationDate.Format == DateTimePickerFormat.Custom ? (DateTime?)null : this.dtSeparationDate.Value.Date,
                 PFUAN = txtPFUAN.Text.Trim(),
 
                 // Misc

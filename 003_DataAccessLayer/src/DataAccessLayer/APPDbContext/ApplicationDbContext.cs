@@ -69,7 +69,7 @@ namespace DataAccessLayer.APPDbContext
             var entries = ChangeTracker.Entries()
                 .Where(e => e.Entity is BaseEntity &&
                             (e.State == EntityState.Added ||
-                             e.State == EntityState.Modified));
+                             e.State == EntityState.Modified)).ToList();
 
             foreach (var entityEntry in entries)
             {
