@@ -49,6 +49,64 @@ namespace GoldSmith.Helpers
             preview.ShowDialog();
         }
 
+        /// <summary>Prints a grid's visible columns and all its rows, on as many pages as they need.</summary>
+        public static void PrintGridRows(PrintDocument document, DataGridView grid)
+        {
+            int printRowIndex = 0;
+            document.BeginPrint += (s, ev) => printRowIndex = 0;
+
+            document.PrintPage += (s, ev) =>
+            {
+                var cols = grid.Columns.Cast<DataGridViewColumn>()
+                    .Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+                // in points, as Mono prints text whatever the page unit; the margins are in hundredths of an inch
+                ev.Graphics.PageUnit = GraphicsUnit.Point;
+                var m = new RectangleF(ev.MarginBounds.X * 0.72f, ev.MarginBounds.Y * 0.72f, ev.MarginBounds.Width * 0.72f, ev.MarginBounds.Height * 0.72f);
+                int totalWidth = cols.Sum(c => c.Width);
+                float scale = totalWidth > m.Width ? m.Width / totalWidth : 1f;
+                Font font = grid.Font;
+                float rowHeight = font.GetHeight(ev.Graphics) + 8;
+                float y = m.Top;
+
+                float x = m.Left;
+                foreach (var c in cols)
+                {
+                    float w = c.Width * scale;
+                    ev.Graphics.DrawRectangle(Pens.Black, x, y, w, rowHeight);
+                    ev.Graphics.DrawString(c.HeaderText, font, Brushes.Black,
+                        new RectangleF(x, y, w, rowHeight));
+                    x += w;
+                }
+                y += rowHeight;
+
+                while (printRowIndex < grid.Rows.Count)
+                {
+                    if (y + rowHeight > m.Bottom)
+                    {
+                        ev.HasMorePages = true;
+                        return;
+                    }
+
+                    var row = grid.Rows[printRowIndex];
+                    printRowIndex++;
+                    if (row.IsNewRow) continue;
+
+                    x = m.Left;
+                    foreach (var c in cols)
+                    {
+                        float w = c.Width * scale;
+                        ev.Graphics.DrawRectangle(Pens.Black, x, y, w, rowHeight);
+                        ev.Graphics.DrawString(row.Cells[c.Index].FormattedValue?.ToString() ?? "",
+                            font, Brushes.Black, new RectangleF(x, y, w, rowHeight));
+                        x += w;
+                    }
+                    y += rowHeight;
+                }
+
+                ev.HasMorePages = false;
+            };
+        }
+
         /// <summary>Draws a sales or purchase voucher: its title and heading, item lines, bill sundries and totals.</summary>
         public static void DrawInvoice(Graphics graphics, string title, IEnumerable<string> heading, DataGridView items, DataGridView sundries, IEnumerable<string> totals)
         {

@@ -946,14 +946,7 @@ namespace GoldSmith
 
 			pd.Document = doc;
 
-			doc.PrintPage += (s, ev) =>
-			{
-				Bitmap bmp = new Bitmap(dgvLedgerReport.Width, dgvLedgerReport.Height);
-				dgvLedgerReport.DrawToBitmap(bmp,
-					new Rectangle(0, 0, dgvLedgerReport.Width, dgvLedgerReport.Height));
-
-				ev.Graphics.DrawImage(bmp, 0, 0);
-			};
+			UtilityHelper.PrintGridRows(doc, dgvLedgerReport);
 
 			if (pd.ShowDialog() == DialogResult.OK)
 			{
