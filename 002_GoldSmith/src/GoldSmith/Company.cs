@@ -381,9 +381,17 @@ namespace GoldSmith
                 if (MessageBox.Show(LanguageManager.GetString("Company_Delete_Confirm_Title"), LanguageManager.GetString("Delete_ConfirmTitle")
                     , MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
-                    _companyService.DeleteCompany(id);
-                    LoadCompanyGrid();
-                    ((Admindashboard)MdiParent).RefreshCompanyMenuStatus();
+                    try
+                    {
+                        _companyService.DeleteCompany(id);
+                        LoadCompanyGrid();
+                        ((Admindashboard)MdiParent).RefreshCompanyMenuStatus();
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(LanguageManager.GetString("CanNotDelete"), LanguageManager.GetString("Validation_Title"),
+                                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
             }
         }
@@ -581,9 +589,9 @@ namespace GoldSmith
             txtalias.Clear();
             txtaddress.Clear();
             dtdateIncorporation.Value = DateTime.Today;
-            dtdateIncorporation.Checked = false;
+            dtdateIncorporation.Checked = true;
             dtFYstartdate.Value = _fyStartDate;
-            dtFYstartdate.Checked = false;
+            dtFYstartdate.Checked = true;
             txtPAN.Clear();
             txtCIN.Clear();
             txtphone.Clear();
@@ -716,6 +724,14 @@ namespace GoldSmith
                     txtCIN.Text = se.CIN ?? "";
                     txtphone.Text = se.Phone ?? "";
                     txtemail.Text = se.Email ?? "";
+                    txtBankName.Text = se.BankName ?? "";
+                    txtAccountHolderName.Text = se.AccountHolderName ?? "";
+                    txtAccountNo.Text = se.AccountNo ?? "";
+                    txtIFSCCode.Text = se.IFSCCode ?? "";
+                    txtBranch.Text = se.BankBranch ?? "";
+
+                    comboBoxCountry.SelectedValue = se.CountryId;
+                    comboBoxStates.SelectedValue = se.StateId;
                 }
 
                 e.Handled = true;
