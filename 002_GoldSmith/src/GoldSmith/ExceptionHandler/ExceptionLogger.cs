@@ -14,7 +14,7 @@ namespace GoldSmith.ExceptionHandler
                 File.AppendAllText(Path.Combine(folder, "error.log"),
                     $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss}] {ex}{Environment.NewLine}{Environment.NewLine}");
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 // Logging must never bring the program down.
             }
