@@ -249,7 +249,7 @@ namespace GoldSmith
             btnNext.TabStop = true;
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
-                if (!row.IsNewRow)
+                if (!row.IsNewRow && _voucherNo <= 0)
                 {
                     row.Cells["ProductGroup"].Value = DBNull.Value;
                     row.Cells["Product"].Value = DBNull.Value;
@@ -2068,7 +2068,7 @@ namespace GoldSmith
 
                 if (string.IsNullOrWhiteSpace(val))
                 {
-                    row.Cells[colName].Value = "0.00";
+                    row.Cells[colName].Value = colName == "Tounch" ? "100.00" : "0.00";
                 }
                 else
                 {
