@@ -613,6 +613,9 @@ namespace GoldSmith
                 {
                     MessageBox.Show("Please enter a valid quantity greater than 0.", "Invalid Quantity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     row.Cells["Quantity"].Value = "0.00";
+                    CalculateAmount(row);
+                    RecalculateAllBillSundryAmounts();
+                    CalculateFinalTotal();
                     return;
                 }
 
@@ -666,6 +669,9 @@ namespace GoldSmith
                     {
                         MessageBox.Show("Enter a valid HSN code.", "Invalid HSN", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         row.Cells["TaxRate"].Value = "0";
+                        CalculateAmount(row);
+                        RecalculateAllBillSundryAmounts();
+                        CalculateFinalTotal();
                     }
                 }
             }
@@ -1141,7 +1147,7 @@ namespace GoldSmith
 
                 var productObj = row.Cells["Product"].Value;
                 if (productObj == null || string.IsNullOrWhiteSpace(productObj.ToString()))
-                    break;
+                    continue;
 
                 decimal quantity;
                 if (!decimal.TryParse(Convert.ToString(row.Cells["Quantity"].Value), out quantity))
