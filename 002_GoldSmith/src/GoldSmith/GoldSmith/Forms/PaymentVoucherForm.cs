@@ -532,7 +532,7 @@ namespace GoldSmith
             decimal openingBalance = 0;
             string balanceType = "";
 
-            if (acc.LastOpeningBalance.HasValue && acc.LastOpeningBalance.Value != 0)
+            if (acc.LastOpeningBalance.HasValue)
             {
                 openingBalance = acc.LastOpeningBalance.Value;
                 balanceType = acc.LastBalanceType;
@@ -728,7 +728,7 @@ namespace GoldSmith
             decimal baseOpening;
             string baseType;
 
-            if (acc.LastOpeningBalance.HasValue && acc.LastOpeningBalance.Value != 0)
+            if (acc.LastOpeningBalance.HasValue)
             {
                 baseOpening = acc.LastOpeningBalance.Value;
                 baseType = acc.LastBalanceType;
@@ -1006,8 +1006,6 @@ namespace GoldSmith
                 }
 
 
-                dgvTransferVoucher.Rows.Clear();
-
                 var voucher = _paymentVoucherService.GetVoucherByNumber(voucherNo);
                 if (voucher == null)
                 {
@@ -1017,6 +1015,8 @@ namespace GoldSmith
                                     MessageBoxIcon.Information);
                     return;
                 }
+
+                dgvTransferVoucher.Rows.Clear();
 
                 // ========= MASTER FIELDS =========
                 txtVoucherNo.Text = voucher.VoucherNo.ToString();
