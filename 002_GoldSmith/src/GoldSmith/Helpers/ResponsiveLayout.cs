@@ -264,7 +264,7 @@ namespace GoldSmith.Helpers
                         dx = Math.Max(dx, cap);
                     }
                 }
-                if (dx == int.MinValue) dx = 0;
+                if (dx == int.MinValue) dx = freeW;
                 dx = Math.Max(freeW, dx);
             }
 
