@@ -15,6 +15,7 @@ namespace GoldSmith
         private readonly IUsersService _usersService;
         private string? _sentCode;
         private string? _sentTo;
+        private int _wrongCodes;
 
         public OtpForm(IMsg91Service msg91Service, IUsersService usersService)
         {
@@ -57,6 +58,7 @@ namespace GoldSmith
             var result = await _msg91Service.SendSmsAsync(mobileNumber, new Dictionary<string, string> { ["OTP"] = code });
             _sentCode = result.IsSuccess ? code : null;
             _sentTo = result.IsSuccess ? mobileNumber : null;
+            _wrongCodes = 0;
             return result;
         }
 
@@ -71,7 +73,12 @@ namespace GoldSmith
             if (string.IsNullOrWhiteSpace(enteredCode))
                 return "Enter the code received by SMS.";
             if (enteredCode.Trim() != _sentCode)
-                return "The code entered is wrong.";
+            {
+                if (++_wrongCodes < 3)
+                    return "The code entered is wrong.";
+                _sentCode = null;
+                return "The code entered is wrong. Send a new code.";
+            }
 
             _usersService.VerifyMobile(AppSession.UserId, _sentTo);
             _sentCode = null;
