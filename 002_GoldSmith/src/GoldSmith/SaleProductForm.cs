@@ -351,7 +351,12 @@ namespace GoldSmith
             var details = new List<SaleProductVoucherDetail>();
             foreach (DataGridViewRow row in ProductRows())
             {
-                var product = _products.First(p => p.Id == ToInt(row.Cells["Product"].Value));
+                var product = _products.FirstOrDefault(p => p.Id == ToInt(row.Cells["Product"].Value));
+                if (product == null)
+                {
+                    MessageBox.Show($"Line {row.Index + 1}: Product is no longer available.", "Validation", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 int purityId = ToInt(row.Cells["PurityStamp"].Value);
                 details.Add(new SaleProductVoucherDetail
                 {
