@@ -318,11 +318,15 @@ namespace GoldSmith
                     .ToList();
             }
 
+            cmb.SelectedIndexChanged -= PartyCombo_SelectedIndexChanged;
             cmb.DataSource = null;
             cmb.DisplayMember = "Name";
             cmb.ValueMember = "Name";
 
             cmb.DataSource = filtered;
+            cmb.SelectedIndex = -1;
+            cmb.Text = search;
+            cmb.SelectedIndexChanged += PartyCombo_SelectedIndexChanged;
 
             // Keep dropdown open and cursor at end
             cmb.DroppedDown = true;
@@ -991,9 +995,16 @@ namespace GoldSmith
 
                     // -------------------------------------------------
                     // CLOSING BALANCE
-                    // closing = opening - debit + credit
+                    // Dr account: closing = opening + debit - credit
+                    // Cr account: closing = opening - debit + credit
                     // -------------------------------------------------
-                    decimal closingBalance = balance - debit + credit;
+                    string baseType = account.LastOpeningBalance.HasValue
+                        ? account.LastBalanceType ?? "Dr"
+                        : account.BalanceType ?? "Dr";
+
+                    decimal closingBalance = baseType.Equals("Dr", StringComparison.OrdinalIgnoreCase)
+                        ? balance + debit - credit
+                        : balance - debit + credit;
 
                     // -------------------------------------------------
                     // DB COLUMN MAPPING
