@@ -417,6 +417,7 @@ namespace GoldSmith
             if (row.Cells["Id"].Value == null) return;
             int id = Convert.ToInt32(row.Cells["Id"].Value);
             string colName = senderGrid.Columns[e.ColumnIndex].Name;
+            if (string.Equals(row.Cells["Role"].Value?.ToString(), "SuperAdmin", StringComparison.OrdinalIgnoreCase)) return;
 
             if (colName == "Edit")
             {
@@ -442,8 +443,15 @@ namespace GoldSmith
             {
                 if (MessageBox.Show(LanguageManager.GetString("Delete_ConfirmMessage"), LanguageManager.GetString("Delete_ConfirmTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
-                    _usersService.Delete(id);
-                    LoadUsersGrid();
+                    try
+                    {
+                        _usersService.Delete(id);
+                        LoadUsersGrid();
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(LanguageManager.GetString("CanNotDelete"), LanguageManager.GetString("Validation_Title"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
                 }
             }
         }
@@ -870,6 +878,7 @@ namespace GoldSmith
             if (rowIndex < 0) return;
             if (usersDataGridView.Rows[rowIndex].Cells["Id"].Value == null) return;
             int userId = Convert.ToInt32(usersDataGridView.Rows[rowIndex].Cells["Id"].Value);
+            if (string.Equals(usersDataGridView.Rows[rowIndex].Cells["Role"].Value?.ToString(), "SuperAdmin", StringComparison.OrdinalIgnoreCase)) return;
 
             if (e.KeyCode == Keys.Enter)
             {
