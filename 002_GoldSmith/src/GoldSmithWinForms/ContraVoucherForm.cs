@@ -484,6 +484,12 @@ namespace GoldSmith
                             IsDeleted = false
                         });
                     }
+                    else if ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
+                             (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0))
+                    {
+                        MessageBox.Show("Party Name not found: " + partyName);
+                        return;
+                    }
                 }
 
                 if (!entries.Any())
