@@ -908,6 +908,7 @@ namespace GoldSmith
                         : "Dr";
 
                     row.Cells["Type"].Value = type;                    
+                    SetPartyAccountsForRow(rowIndex);
                     row.Cells["PartyName"].Value = partyName;
                     row.Cells["SubAccount"].Value = entry.SubAccount;
                     row.Cells["Balance"].Value = entry.Balance.ToString("0.00");
