@@ -36,6 +36,7 @@ namespace GoldSmith
         private bool _isLoadingVoucher;
         private int productColumnIndex = 1;
         private bool _isLoading = true;
+        private bool _invoiceTypedPending;
 
         private PrintDocument printDocument1 = new PrintDocument();
         public PurchaseProductsReturnForm(IProductService productService, IConfiguration config, IPurityStampService purityStampService, IAccountService accountService, IServiceProvider serviceProvider, IPurchaseProductVoucherService purchaseProductVoucherService, IPurchaseProductReturnsService purchaseProductReturnsService)
@@ -350,10 +351,12 @@ namespace GoldSmith
             g.DrawLine(Pens.Black, 40, y, 700, y);
             y += 10;
             // Table Rows
+            bool anyTicked = dgvSalesVoucher.Rows.Cast<DataGridViewRow>().Any(r => !r.IsNewRow && Convert.ToBoolean(r.Cells["Select"].Value));
 
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
                 if (row.IsNewRow) continue;
+                if (anyTicked && !Convert.ToBoolean(row.Cells["Select"].Value)) continue; // only the lines ticked for return
 
                 if (row.Cells["Product"].Value != null)
                 {
@@ -437,7 +440,11 @@ namespace GoldSmith
                 if (index >= 0)
                 {
 
+                    bool isInvoice = cmb == cmbInvoiceNo;
+                    if (isInvoice && cmb.SelectedIndex != index) _invoiceTypedPending = true;
+                    if (isInvoice) cmb.SelectedIndexChanged -= cmbInvoiceNo_SelectedIndexChanged;
                     cmb.SelectedIndex = index;
+                    if (isInvoice) cmb.SelectedIndexChanged += cmbInvoiceNo_SelectedIndexChanged;
 
                     // keep typed characters highlighted
                     cmb.SelectionStart = typed.Length;
@@ -487,6 +494,11 @@ namespace GoldSmith
                         MessageBox.Show("Please Select Invoice");
                         cmbInvoiceNo.Focus();
                         return true;
+                    }
+                    if (_invoiceTypedPending)
+                    {
+                        _invoiceTypedPending = false;
+                        cmbInvoiceNo_SelectedIndexChanged(cmbInvoiceNo, EventArgs.Empty);
                     }
                     cmbAccount.Focus();
                     cmbAccount.DroppedDown = true;
@@ -921,6 +933,7 @@ namespace GoldSmith
 
         private void cmbInvoiceNo_SelectedIndexChanged(object sender, EventArgs e)
         {
+            _invoiceTypedPending = false;
             if (_isLoading) return;
             if (cmbInvoiceNo.SelectedValue == null)
                 return;
@@ -1256,12 +1269,14 @@ namespace GoldSmith
                     dgvSalesVoucher.Rows.Clear();
 
                     // ✅ Get selected product names from popup
+                    var usedEntries = new HashSet<object>();
                     foreach (var selectedProductName in popup.SelectedProducts)
                     {
                         // ✅ Find the detail with this product name
-                        var entry = productList.FirstOrDefault(d => d.Product != null && d.Product.Name == selectedProductName);
+                        var entry = productList.FirstOrDefault(d => d.Product != null && d.Product.Name == selectedProductName && !usedEntries.Contains(d));
                         if (entry != null)
                         {
+                            usedEntries.Add(entry);
 
                             int rowIndex = dgvSalesVoucher.Rows.Add();
                             var row = dgvSalesVoucher.Rows[rowIndex];
@@ -1506,7 +1521,7 @@ namespace GoldSmith
             if (value == null || string.IsNullOrWhiteSpace(value.ToString()))
                 return 0m;
 
-            return Math.Round(Convert.ToDecimal(value, CultureInfo.InvariantCulture), scale);
+            return Math.Round(Convert.ToDecimal(value, CultureInfo.CurrentCulture), scale);
         }
     }
 }
