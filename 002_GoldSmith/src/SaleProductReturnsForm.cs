@@ -140,6 +140,7 @@ namespace GoldSmith
             foreach (DataGridViewRow row in dgvSalesVoucher.Rows)
             {
                 if (row.IsNewRow) continue;
+                if (!dgvSalesVoucher.Columns["GrossWt"].ReadOnly && !Convert.ToBoolean(row.Cells["Select"].Value)) continue; // a saved voucher opened by Previous/Next lists only returned lines
 
                 g.DrawString(Convert.ToString(row.Cells["Product"].Value), infoFont, Brushes.Black, 50, y);
                 g.DrawString(Convert.ToString(row.Cells["NetWt"].Value), infoFont, Brushes.Black, 250, y);
@@ -437,7 +438,7 @@ namespace GoldSmith
                 if (combo.SelectedItem != null)
                 {
                     dgvSalesVoucher.CurrentCell.Value =
-                        ((DataRowView)combo.SelectedItem)[combo.ValueMember];
+                        combo.SelectedValue ?? combo.SelectedItem;
                 }
 
                 combo.DroppedDown = false;
@@ -458,7 +459,7 @@ namespace GoldSmith
                 if (combo.SelectedItem != null)
                 {
                     dgvSalesVoucher.CurrentCell.Value =
-                        ((DataRowView)combo.SelectedItem)[combo.ValueMember];
+                        combo.SelectedValue ?? combo.SelectedItem;
                 }
 
                 combo.DroppedDown = false;
