@@ -506,6 +506,20 @@ namespace GoldSmith
                 }
             }
 
+            if (keyData == Keys.Escape && lstProductSuggestions.Focused)
+            {
+                lstProductSuggestions.Visible = false;
+                txtProductEditBox?.Focus();
+                return true;
+            }
+
+            if (keyData == Keys.Escape && lstParticularSuggestions.Focused)
+            {
+                lstParticularSuggestions.Visible = false;
+                txtParticularsEditBox?.Focus();
+                return true;
+            }
+
             if (keyData == Keys.Escape)
             {
                 this.Close();
@@ -674,6 +688,9 @@ namespace GoldSmith
                         row.Cells["Amount"].Value = "0.00";
                         row.Cells["TaxAmount"].Value = "0.00";
                         row.Cells["AmountInclTax"].Value = "0.00";
+                        CalculateTotalAmounts();
+                        RecalculateAllBillSundryAmounts();
+                        CalculateFinalTotal();
                     }
                 }
             }
@@ -1215,8 +1232,8 @@ namespace GoldSmith
             {
                 if (row.IsNewRow) continue;
                 var productObj = row.Cells["Product"].Value;
-                if (productObj == null) break;
-                if (string.IsNullOrWhiteSpace(productObj.ToString())) break;
+                if (productObj == null) continue;
+                if (string.IsNullOrWhiteSpace(productObj.ToString())) continue;
 
                 if (!decimal.TryParse(Convert.ToString(row.Cells["Quantity"].Value), out decimal qty) || qty <= 0) continue;
 
@@ -1280,8 +1297,8 @@ namespace GoldSmith
                 {
                     SNo = Convert.ToInt32(row.Cells["SeriealNumber"].Value),
                     Particulars = Convert.ToString(row.Cells["Particulars"].Value),
-                    Percentage = Convert.ToDecimal(row.Cells["Percentage"].Value),
-                    Amount = Convert.ToDecimal(row.Cells["SundaryAmount"].Value),
+                    Percentage = decimal.TryParse(Convert.ToString(row.Cells["Percentage"].Value), out var pct) ? pct : 0,
+                    Amount = decimal.TryParse(Convert.ToString(row.Cells["SundaryAmount"].Value), out var sundryAmt) ? sundryAmt : 0,
                     IsDeleted = false
                 });
             }
