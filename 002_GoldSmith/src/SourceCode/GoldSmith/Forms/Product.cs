@@ -497,7 +497,7 @@ namespace GoldSmith
                 return false;
             }
             // Purity/Stamp mandatory
-            if (cmbPurity.SelectedIndex == -1 || string.IsNullOrWhiteSpace(cmbPurity.Text))
+            if (cmbPurity.SelectedIndex == -1 || string.IsNullOrWhiteSpace(cmbPurity.Text) || Convert.ToInt32(cmbPurity.SelectedValue) <= 0)
             {
                 MessageBox.Show(LanguageManager.GetString("Validation_MandatoryFields"),
                                 LanguageManager.GetString("Validation_Title"),
@@ -525,7 +525,8 @@ namespace GoldSmith
                 return false;
             }
             // Product group & unit mandatory
-            if (cmbProductGroup.SelectedIndex == -1 || cmbUnit.SelectedIndex == -1)
+            if (cmbProductGroup.SelectedIndex == -1 || cmbUnit.SelectedIndex == -1 ||
+                Convert.ToInt32(cmbProductGroup.SelectedValue) <= 0 || Convert.ToInt32(cmbUnit.SelectedValue) <= 0)
             {
                 MessageBox.Show(LanguageManager.GetString("Validation_MandatoryFields"),
                                 LanguageManager.GetString("Validation_Title"),
