@@ -6,7 +6,7 @@ namespace DataAccessLayer.Models
     public class OpeningVoucherDetail : BaseEntity
     {
         public int Id { get; set; }
-        [ForeignKey("SaleProductVoucher")]
+        [ForeignKey("OpeningVoucher")]
         public int VoucherId { get; set; }
         public int SN { get; set; }
         public int ProductId { get; set; }
