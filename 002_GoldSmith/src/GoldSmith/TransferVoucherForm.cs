@@ -1145,14 +1145,14 @@ namespace GoldSmith
         }
         private void LoadVoucherByNumber(int voucherNo)
         {
-            dgvTransferVoucher.Rows.Clear();
-
             var voucher = _transferVoucherService.GetVoucherByNumber(voucherNo);
             if (voucher == null)
             {
                 MessageBox.Show("Voucher not found.");
                 return;
             }
+
+            dgvTransferVoucher.Rows.Clear();
 
             // ================= MASTER DATA =================
             txtVoucherNo.Text = voucher.VoucherNo.ToString();   // keep same as voucher

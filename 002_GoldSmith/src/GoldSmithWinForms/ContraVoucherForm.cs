@@ -564,14 +564,14 @@ namespace GoldSmith
 
         private void LoadVoucherByNumber(int voucherNo)
         {
-            dgvTransferVoucher.Rows.Clear();
-
             var voucher = _contraVoucherService.GetVoucherByNumber(voucherNo);
             if (voucher == null)
             {
                 MessageBox.Show("Voucher not found.");
                 return;
             }
+
+            dgvTransferVoucher.Rows.Clear();
 
             cmbSerise.Text = voucher.Series;
             dtpDate.Value = voucher.Date;

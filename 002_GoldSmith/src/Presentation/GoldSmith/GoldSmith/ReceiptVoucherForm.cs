@@ -870,14 +870,14 @@ namespace GoldSmith
             try
             {
                 _isLoadingVoucher = true;
-                dgvTransferVoucher.Rows.Clear();
-
                 var voucher = _voucherService.GetVoucherByNumber(voucherNo);
                 if (voucher == null)
                 {
                     MessageBox.Show("Voucher not found.");
                     return;
                 }
+
+                dgvTransferVoucher.Rows.Clear();
 
                 // Fill header
                 txtVoucherNo.Text = voucher.VoucherNo.ToString();
