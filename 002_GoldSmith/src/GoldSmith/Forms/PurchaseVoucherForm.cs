@@ -450,6 +450,20 @@ namespace GoldSmith
             }
 
             // Keyboard Shortcuts
+            if (keyData == Keys.Escape && lstProductSuggestions.Focused)
+            {
+                lstProductSuggestions.Visible = false;
+                txtProductEditBox?.Focus();
+                return true;
+            }
+
+            if (keyData == Keys.Escape && lstParticularSuggestions.Focused)
+            {
+                lstParticularSuggestions.Visible = false;
+                txtParticularsEditBox?.Focus();
+                return true;
+            }
+
             if (keyData == Keys.Escape)
             {
                 this.Close();
@@ -604,6 +618,9 @@ namespace GoldSmith
                     row.Cells["Amount"].Value = "0.00";
                     row.Cells["TaxAmount"].Value = "0.00";
                     row.Cells["AmountInclTax"].Value = "0.00";
+                    CalculateTotalAmounts();
+                    RecalculateAllBillSundryAmounts();
+                    CalculateFinalTotal();
                 }
             }
             else if (colName == "Quantity")
@@ -1219,14 +1236,14 @@ namespace GoldSmith
 
                 var particularsObj = row.Cells["Particulars"].Value;
                 if (particularsObj == null || string.IsNullOrWhiteSpace(particularsObj.ToString()))
-                    break;
+                    continue;
 
                 billSundries.Add(new PurchaseVoucherBillSundry
                 {
                     SNo = Convert.ToInt32(row.Cells["SeriealNumber"].Value),
                     Particulars = Convert.ToString(row.Cells["Particulars"].Value),
-                    Percentage = Convert.ToDecimal(row.Cells["Percentage"].Value),
-                    Amount = Convert.ToDecimal(row.Cells["SundaryAmount"].Value),
+                    Percentage = decimal.TryParse(Convert.ToString(row.Cells["Percentage"].Value), out var pct) ? pct : 0,
+                    Amount = decimal.TryParse(Convert.ToString(row.Cells["SundaryAmount"].Value), out var sundryAmt) ? sundryAmt : 0,
                     IsDeleted = false
                 });
             }
