@@ -703,6 +703,9 @@ namespace GoldSmith
                 {
                     MessageBox.Show("Please enter a valid quantity greater than 0.", "Invalid Quantity", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     row.Cells["Quantity"].Value = "0.00"; // Reset to 0 instead of blank
+                    CalculateAmount(row);
+                    RecalculateAllBillSundryAmounts();
+                    CalculateFinalTotal();
                     return;
                 }
 
@@ -713,6 +716,9 @@ namespace GoldSmith
                 {
                     MessageBox.Show($"Quantity exceeds available stock ({product.OpeningStockQty}).", "Stock Limit", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     row.Cells["Quantity"].Value = "0.00"; // Reset to 0 instead of blank
+                    CalculateAmount(row);
+                    RecalculateAllBillSundryAmounts();
+                    CalculateFinalTotal();
                     return;
                 }
 
@@ -762,6 +768,9 @@ namespace GoldSmith
                     {
                         MessageBox.Show("Enter a valid HSN code.", "Invalid HSN", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         row.Cells["TaxRate"].Value = "0"; // Reset to 0
+                        CalculateAmount(row);
+                        RecalculateAllBillSundryAmounts();
+                        CalculateFinalTotal();
                     }
                 }
             }
@@ -1290,8 +1299,8 @@ namespace GoldSmith
                 if (row.IsNewRow) continue;
 
                 var pObj = row.Cells["Particulars"].Value;
-                if (pObj == null) break;
-                if (string.IsNullOrWhiteSpace(pObj.ToString())) break;
+                if (pObj == null) continue;
+                if (string.IsNullOrWhiteSpace(pObj.ToString())) continue;
 
                 sundries.Add(new SalesVoucherBillSundry
                 {
