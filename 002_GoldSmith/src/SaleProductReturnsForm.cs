@@ -1138,7 +1138,7 @@ namespace GoldSmith
                 return 0;
 
             return Math.Round(
-                Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture),
+                Convert.ToDecimal(value, System.Globalization.CultureInfo.CurrentCulture),
                 scale);
         }
 

@@ -1790,7 +1790,7 @@ namespace GoldSmith
         }
         internal static decimal ToRoundedDecimal(object v, int scale = 3)
         => (v == null || string.IsNullOrWhiteSpace(v.ToString())) ? 0.0m :
-               Math.Round(Convert.ToDecimal(v, System.Globalization.CultureInfo.InvariantCulture), scale);
+               Math.Round(Convert.ToDecimal(v, System.Globalization.CultureInfo.CurrentCulture), scale);
 
         private string GetUnitName(DataGridViewRow row)
         {
