@@ -746,7 +746,7 @@ namespace GoldSmith
 
                 if (string.IsNullOrWhiteSpace(val))
                 {
-                    row.Cells[colName].Value = "0.00";
+                    row.Cells[colName].Value = colName == "Tounch" ? "100.00" : "0.00";
                 }
                 else if (decimal.TryParse(val, out decimal num))
                 {
