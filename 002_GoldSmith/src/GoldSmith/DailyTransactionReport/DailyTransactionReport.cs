@@ -401,22 +401,7 @@ namespace GoldSmith {
 
             printDialog.Document = printDocument;
 
-            printDocument.PrintPage += (s, ev) =>
-            {
-                Bitmap bmp = new Bitmap(
-                    dgvDailyTransaction.Width,
-                    dgvDailyTransaction.Height);
-
-                dgvDailyTransaction.DrawToBitmap(
-                    bmp,
-                    new Rectangle(
-                        0,
-                        0,
-                        dgvDailyTransaction.Width,
-                        dgvDailyTransaction.Height));
-
-                ev.Graphics.DrawImage(bmp, 0, 0);
-            };
+            UtilityHelper.PrintGridRows(printDocument, dgvDailyTransaction);
 
             if (printDialog.ShowDialog() == DialogResult.OK) {
                 printDocument.Print();
