@@ -308,7 +308,8 @@ namespace GoldSmith
                     e.KeyCode == Keys.Left ||
                     e.KeyCode == Keys.Right ||
                     e.KeyCode == Keys.Enter ||
-                    e.KeyCode == Keys.Tab)
+                    e.KeyCode == Keys.Tab ||
+                    e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
                     return;
 
                 string text = cmb.Text;

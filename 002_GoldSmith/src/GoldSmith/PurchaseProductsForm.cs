@@ -268,7 +268,8 @@ namespace GoldSmith
 
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
                     e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab) return;
+                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab ||
+                    e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete) return;
 
                 string text = cb.Text;
                 if (string.IsNullOrWhiteSpace(text)) return;

@@ -379,7 +379,8 @@ namespace GoldSmith
                 // Ignore navigation keys
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
                     e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
+                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab ||
+                    e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
                     return;
 
                 string typedText = cmb.Text;

@@ -529,7 +529,8 @@ namespace GoldSmith
 			// Shift let go after a capital letter: its KeyUp took the whole match as typed and put the caret at its end.
 			if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
 				e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-				e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.ShiftKey)
+				e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab || e.KeyCode == Keys.ShiftKey ||
+				e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
 			{
 				return;
 			}

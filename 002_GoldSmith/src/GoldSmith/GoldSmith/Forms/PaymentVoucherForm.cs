@@ -212,7 +212,8 @@ namespace GoldSmith
 
                 if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
                     e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
+                    e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab ||
+                    e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
                     return;
 
                 string typed = cmb.Text;

@@ -237,6 +237,7 @@ namespace GoldSmith
 
         private void cmbGrade_KeyUp(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete) return;
             ComboBox comboBox = sender as ComboBox;
             string prefix = comboBox.Text.ToLower();
 
@@ -281,7 +282,8 @@ namespace GoldSmith
 
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down ||
                 e.KeyCode == Keys.Left || e.KeyCode == Keys.Right ||
-                e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
+                e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab ||
+                e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
                 return;
 
             string typedText = cmb.Text;
