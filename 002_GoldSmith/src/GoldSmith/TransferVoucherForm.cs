@@ -973,6 +973,12 @@ namespace GoldSmith
                         a.Name.Equals(partyName,
                                       StringComparison.OrdinalIgnoreCase));
 
+                    if (account == null && ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
+                        (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0)))
+                    {
+                        MessageBox.Show("Party Name not found: " + partyName);
+                        return;
+                    }
                     if (account == null)
                         continue;
 

@@ -841,6 +841,12 @@ namespace GoldSmith
 
                     string partyName = Convert.ToString(row.Cells["PartyName"].Value);
                     var account = accounts.FirstOrDefault(a => a.Name.Equals(partyName, StringComparison.OrdinalIgnoreCase));
+                    if (account == null && ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
+                        (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0)))
+                    {
+                        MessageBox.Show("Party Name not found: " + partyName);
+                        return;
+                    }
                     if (account == null) continue;
 
                     entries.Add(new PaymentVoucherEntries
