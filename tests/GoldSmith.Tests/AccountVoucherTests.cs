@@ -146,14 +146,14 @@ public class AccountVoucherTests
         Assert.Equal("Labor", Assert.Single(purchase.BillSundries, b => !b.IsDeleted).Particulars);
     }
 
-    // As a user types into row 1 of the voucher's item grid and leaves the cell.
-    private static DataGridViewRow Enter(Form form, string column, string value)
+    // As a user types into a row (row 1 unless told) of the voucher's item grid and leaves the cell.
+    private static DataGridViewRow Enter(Form form, string column, string value, int row = 0)
     {
         var grid = (DataGridView)form.Controls.Find("dgvSalesVoucher", true)[0];
-        grid.Rows[0].Cells[column].Value = value;
+        grid.Rows[row].Cells[column].Value = value;
         form.GetType().GetMethod("dgvSalesVoucher_CellEndEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
-            .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, 0) });
-        return grid.Rows[0];
+            .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        return grid.Rows[row];
     }
 
     private static void Call(Form form, string method, params object[] args) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(form, args);
@@ -192,6 +192,30 @@ public class AccountVoucherTests
         Application.DoEvents();
         Enter(form, "Product", product.Name);
         Assert.Empty(AppFixture.AnsweringMessages(() => Assert.Equal("150.00", Enter(form, "Quantity", "150").Cells["Quantity"].Value)));
+    }
+
+    [Fact]
+    public void PurchaseVoucherRetotalsARefusedQuantityAndSavesTheLinesBelowABlankOne()
+    {
+        using var scope = _app.Scope();
+        var party = NewAccount(scope, "Sundry Debtors");
+        var product = NewProduct(scope);
+        using var form = Get<PurchaseVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        var finalTotal = form.Controls.Find("txtFinalTotal", true)[0];
+        Enter(form, "Product", product.Name, 1);   // row 1 left blank
+        Enter(form, "Rate", "100", 1);
+        Enter(form, "Quantity", "2", 1);
+        Assert.NotEqual("0.00", finalTotal.Text);
+        AppFixture.AnsweringMessages(() => Enter(form, "Quantity", "-1", 1));
+        Assert.Equal("0.00", finalTotal.Text);
+
+        Enter(form, "Quantity", "2", 1);
+        ((ComboBox)form.Controls.Find("cmbAccount", true)[0]).SelectedValue = party.Id;
+        int no = int.Parse(form.Controls.Find("txtVoucherNo", true)[0].Text);
+        Assert.Contains("Purchase Voucher saved successfully!", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));
+        Assert.Equal(2, Assert.Single(Get<IPurchaseVoucherService>(_app.Scope()).GetSalesVoucherByNo(no).Entries, e => !e.IsDeleted).Quantity);
     }
 
     [Fact]
@@ -306,6 +330,33 @@ public class AccountVoucherTests
         grid.CurrentCell = grid.Rows[1].Cells["Narration"];
         Call(next, "FillPartyDetails", cash.Name);   // as Cash is picked
         Assert.Equal("100.00 Cr.", grid.Rows[1].Cells["Balance"].Value);
+    }
+
+    [Fact]
+    public void PaymentTakesAnAccountSettledToNilFromNilAndKeepsItsLinesWhenANumberIsNotFound()
+    {
+        using var scope = _app.Scope();
+        var ravi = NewAccount(scope, "Supplier");
+        var cash = new Accounts { Name = "Cash " + Guid.NewGuid().ToString("N").Substring(0, 8), Category = "Cash", OpeningBalance = 500, BalanceType = "Dr" };
+        Get<IAccountService>(scope).AddAccount(cash);
+        using var form = Get<PaymentVoucherForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single();
+        EnterLine(grid, 0, "Dr", ravi, "Debit", "500");
+        EnterLine(grid, 1, "Cr", cash, "Credit", "500");
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));   // Cash settled
+
+        grid.CurrentCell = grid.Rows[1].Cells["Narration"];
+        Call(form, "FillPartyDetails", cash.Name);   // as Cash is picked
+        Assert.Equal("NIL", grid.Rows[1].Cells["Balance"].Value);
+        EnterLine(grid, 0, "Dr", ravi, "Debit", "100");
+        EnterLine(grid, 1, "Cr", cash, "Credit", "100");
+        Assert.Equal(new[] { "Voucher not found." }, AppFixture.AnsweringMessages(() => Call(form, "LoadVoucherByNumber", 999999)));
+        Assert.Equal(cash.Name, grid.Rows[1].Cells["PartyName"].Value);
+        Assert.Contains("Voucher saved!", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));
+        var saved = Get<IAccountService>(_app.Scope()).GetAccountById(cash.Id);
+        Assert.Equal((100m, "Cr"), (saved.LastOpeningBalance!.Value, saved.LastBalanceType));
     }
 
     [Fact]

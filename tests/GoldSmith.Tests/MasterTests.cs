@@ -52,6 +52,18 @@ public class MasterTests
 
         users.Delete(user.Id);
         Assert.False(users.GetById(user.Id).IsActive);
+
+        // a super admin's row keeps its account: its Edit and Delete are blanked, and a click on them does nothing
+        var owner = new Users { FirstName = "Owner", Username = Unique("owner"), Password = "hash", Role = "SuperAdmin" };
+        users.Register(owner);
+        using var form = Get<UserRegisterForm>(scope);
+        form.Show();
+        Application.DoEvents();
+        var grid = (DataGridView)form.Controls.Find("usersDataGridView", true).Single();
+        var row = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["Id"].Value, owner.Id));
+        Assert.Empty(AppFixture.AnsweringMessages(() => typeof(UserRegisterForm).GetMethod("usersDataGridView_CellClick", BindingFlags.Instance | BindingFlags.NonPublic)!
+            .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["Delete"].Index, row.Index) })));
+        Assert.True(Get<IUsersService>(_app.Scope()).GetById(owner.Id).IsActive);
     }
 
     [Fact]
@@ -64,9 +76,20 @@ public class MasterTests
         companies.AddCompany(company);
         Assert.True(companies.HasAnyCompany());
 
-        companies.UpdateCompany(new Company { Id = company.Id, RegisteredName = "Shree Gold House", Phone = "9876543210", Email = "shop@example.com", CountryId = state.CountryId, StateId = state.Id });
+        companies.UpdateCompany(new Company { Id = company.Id, RegisteredName = "Shree Gold House", Phone = "9876543210", Email = "shop@example.com", CountryId = state.CountryId, StateId = state.Id, BankName = "State Bank" });
         using (var other = _app.Scope())
             Assert.Equal("Shree Gold House", Get<ICompanyService>(other).GetCompanyById(company.Id).RegisteredName);
+
+        // Enter on its row opens it for editing with its bank and state, as a click on Edit does
+        using (var screen = Get<CreateCompany>(scope))
+        {
+            screen.Show();
+            Application.DoEvents();
+            var grid = (DataGridView)screen.Controls.Find("companyDataGrid", true).Single();
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["Id"].Value, company.Id)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(Keys.Enter) });
+            Assert.Equal(("State Bank", (object)state.Id), (screen.Controls.Find("txtBankName", true).Single().Text, ((ComboBox)screen.Controls.Find("comboBoxStates", true).Single()).SelectedValue));
+        }
 
         companies.DeleteCompany(company.Id);
         Assert.Null(companies.GetCompanyById(company.Id));
@@ -151,6 +174,33 @@ public class MasterTests
 
         accounts.DeleteAccount(bank.Id);
         Assert.DoesNotContain(accounts.GetPagedAccounts(1, 20, out _), a => a.Id == bank.Id);
+    }
+
+    [Fact]
+    public void AccountScreenSavesNoDateLeftEmptyAndEditsAnAccountWithItsCategoryTabAndBirthDate()
+    {
+        using var scope = _app.Scope();
+        string name = Unique("Hdfc");
+        using (var form = Get<AccountsForm>(scope))
+        {
+            form.Show();
+            Application.DoEvents();
+            form.Controls.Find("txtName", true).Single().Text = name;
+            ((ComboBox)form.Controls.Find("cmbCategory", true).Single()).SelectedItem = "Bank";
+            ((DateTimePicker)form.Controls.Find("dtdateDOB", true).Single()).Value = new DateTime(1980, 5, 1);   // joining and separation dates left empty
+            Assert.Contains("Account saved successfully!", AppFixture.AnsweringMessages(() => ((Button)form.Controls.Find("btnSave", true).Single()).PerformClick()));
+        }
+        var bank = Get<IAccountService>(_app.Scope()).GetAllAccounts().Single(a => a.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+
+        using (var form = new AccountsForm(Get<IAccountService>(scope), bank.Id))   // as Account Details' Edit opens it; saved unchanged
+        {
+            form.Show();
+            Application.DoEvents();
+            Assert.Contains(((TabControl)form.Controls.Find("tabAccountDetails", true).Single()).TabPages.Cast<TabPage>(), t => t.Name == "tabCategoryDetails");
+            Assert.Contains("Account update successfully!", AppFixture.AnsweringMessages(() => ((Button)form.Controls.Find("btnSave", true).Single()).PerformClick()));
+        }
+        var saved = Get<IAccountService>(_app.Scope()).GetAccountById(bank.Id);
+        Assert.Equal((new DateTime(1980, 5, 1), (DateTime?)null, (DateTime?)null), (saved.DOB!.Value, saved.JoiningDate, saved.SeparationDate));
     }
 
     [Fact]
