@@ -320,6 +320,13 @@ public class ProductVoucherTests
         Assert.Equal(2622.40m, ring.Cells["Amount"].Value);
         // the chain's line is left unticked
         Assert.Equal(("3.704", "2622.40"), (Find<TextBox>(form, "txtTotalFineGold").Text, Find<TextBox>(form, "txtTotalAmount").Text));
+        grid.CurrentCell = ring.Cells["Unit"];   // a unit picked in its list and confirmed with Tab
+        grid.BeginEdit(true);
+        var units = (ComboBox)grid.EditingControl;
+        units.SelectedIndex = 0;
+        object unit = units.SelectedValue;
+        form.GetType().GetMethod("GridComboBox_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, new object[] { grid.EditingControl, new KeyEventArgs(Keys.Tab) });
+        Assert.Equal(unit, ring.Cells["Unit"].Value);
 
         int no = Save(form);
         var saved = _app.Scope().ServiceProvider.GetRequiredService<ISaleProductReturnsService>().GetVoucherByNumber(no);
@@ -359,6 +366,43 @@ public class ProductVoucherTests
         var saved = _app.Scope().ServiceProvider.GetRequiredService<IPurchaseProductReturnsService>().GetVoucherByNumber(no);
         var line = Assert.Single(saved.Details!.Where(d => !d.IsDeleted));
         Assert.Equal((91.6m, 3.704m, 2622.40m, 2622.40m), (line.Tounch, line.FineGold!.Value, line.Amount, saved.TotalAmount!.Value));
+    }
+
+    [Fact]
+    public void PurchaseReturnScreenTakesTwoLinesOfOneProductEachWithItsOwnFigures()
+    {
+        using var scope = _app.Scope();
+        var sp = scope.ServiceProvider;
+        var m = MakeMasters(sp);
+        var lines = TwoLines<PurchaseProductVoucherDetail>(m);
+        lines[1].ProductId = m.RingId;   // the ring bought twice, at 91.6 and at 75
+        var purchases = sp.GetRequiredService<IPurchaseProductVoucherService>();
+        int invoiceNo = purchases.GenerateNextVoucherNo();
+        purchases.SaveVoucher(new PurchaseProductVoucher { VoucherNo = invoiceNo, VoucherDate = DateTime.Today, AccountId = m.AccountId, CurrentBalanceType = "Dr" }, lines);
+        using var form = sp.GetRequiredService<PurchaseProductsReturnForm>();
+        form.Show();
+        Application.DoEvents();
+        PickWhenListed(purchases.GetVoucherByNumber(invoiceNo).Details!.Select(d => d.Product!.Name).ToArray());
+        Find<ComboBox>(form, "cmbInvoiceNo").SelectedValue = invoiceNo;
+        Application.DoEvents();
+
+        var grid = Find<DataGridView>(form, "dgvSalesVoucher");
+        Assert.Equal(new object[] { "91.60", "75.00" }, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Cells["Product"].Value != null).Select(r => r.Cells["Tounch"].Value));
+    }
+
+    [Fact]
+    public void OpeningStockAndPurchaseScreensTakeAnEmptyTouchAsAHundred()
+    {
+        using var scope = _app.Scope();
+        foreach (var (form, gridName) in new (Form, string)[] { (scope.ServiceProvider.GetRequiredService<ProductOpeningVoucherForm>(), "dgvSalesVoucher"), (scope.ServiceProvider.GetRequiredService<PurchaseProductsForm>(), "dgvPurchaseProducts") })
+        {
+            form.Show();
+            Application.DoEvents();
+            var grid = Find<DataGridView>(form, gridName);
+            Type(grid, grid.Rows[0], "Tounch", "");
+            Assert.Equal("100.00", grid.Rows[0].Cells["Tounch"].Value);
+            form.Close();
+        }
     }
 
     [Fact]
