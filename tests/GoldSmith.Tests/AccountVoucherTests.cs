@@ -360,6 +360,23 @@ public class AccountVoucherTests
     }
 
     [Fact]
+    public void AccountVouchersRefuseALineWithAnAmountWhosePartyIsNoAccount()
+    {
+        using var scope = _app.Scope();
+        var cash = NewAccount(scope, "Cash");
+        foreach (Form form in new Form[] { Get<ContraVoucherForm>(scope), Get<ReceiptVoucherForm>(scope), Get<PaymentVoucherForm>(scope), Get<TransferVoucherForm>(scope) })
+        {
+            form.Show();
+            Application.DoEvents();
+            var grid = (DataGridView)form.Controls.Find("dgvTransferVoucher", true).Single();
+            EnterLine(grid, 0, "Dr", cash, "Debit", "50");
+            EnterLine(grid, 1, "Cr", new Accounts { Name = "No such party" }, "Credit", "50");
+            Assert.Contains("Party Name not found: No such party", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));
+            form.Close();
+        }
+    }
+
+    [Fact]
     public void SeriesChoiceOpensTheOtherVoucherInsideTheDashboardWithLiveServices()
     {
         using var dashboard = new Form { IsMdiContainer = true };

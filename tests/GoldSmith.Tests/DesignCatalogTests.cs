@@ -33,6 +33,10 @@ public class DesignCatalogTests
             await designs.SaveAsync(new DesignCatalog { DesignCode = code, ProductId = product.Id, DesignName = "Design " + code, ImagePath = "/images/" + code + ".png", CreatedOn = DateTime.UtcNow, CreatedBy = 1 });
         }
         Assert.Equal("R003", await designs.GenerateDesignCodeAsync(product.Id));
+
+        var rope = new Products { Name = "rope " + Guid.NewGuid().ToString("N"), Grade = "A", ReturnLoss = 0, ProductGroupId = product.ProductGroupId, UnitId = product.UnitId, HSNId = product.HSNId };
+        products.AddProduct(rope);
+        Assert.Equal("R003", await designs.GenerateDesignCodeAsync(rope.Id));   // R001 and R002 are the ring's
     }
 
     [Fact]

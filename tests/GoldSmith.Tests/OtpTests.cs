@@ -73,7 +73,9 @@ public sealed class OtpTests : IDisposable
 
         var sent = Send(screen, "+919876543210");
         Assert.True(sent.IsSuccess, sent.MessageId);
-        Assert.Null(screen.VerifyCode(LastCodeSentTo("+919876543210")));
+        string code = LastCodeSentTo("+919876543210");
+        Assert.NotNull(screen.VerifyCode(((int.Parse(code) + 1) % 1000000).ToString("D6")));   // a slip, then the code retyped
+        Assert.Null(screen.VerifyCode(code));
 
         var saved = Reload(user.Id);
         Assert.True(saved.IsMobileVerified);
@@ -95,8 +97,12 @@ public sealed class OtpTests : IDisposable
 
         Assert.True(Send(screen, "+919812345678").IsSuccess);
         string code = LastCodeSentTo("+919812345678");
-        Assert.NotNull(screen.VerifyCode(((int.Parse(code) + 1) % 1000000).ToString("D6")));
+        string wrong = ((int.Parse(code) + 1) % 1000000).ToString("D6");
+        Assert.NotNull(screen.VerifyCode(wrong));
         Assert.NotNull(screen.VerifyCode(""));
+        Assert.NotNull(screen.VerifyCode(wrong));
+        Assert.NotNull(screen.VerifyCode(wrong));
+        Assert.NotNull(screen.VerifyCode(code));   // the third wrong code ended the code sent
 
         Assert.False(Reload(user.Id).IsMobileVerified);
     }
