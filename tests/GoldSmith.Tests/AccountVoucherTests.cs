@@ -105,12 +105,12 @@ public class AccountVoucherTests
 
         using var again = _app.Scope();
         var foundContra = Get<IContraVoucherService>(again).GetVoucherByNumber(c);
-        Assert.Equal(new[] { 70m, 70m }, foundContra.ContrarEntries.Where(e => !e.IsDeleted).Select(e => e.Debit + e.Credit));
+        Assert.Equal(new[] { 70m, 70m }, foundContra.ContraEntries.Where(e => !e.IsDeleted).Select(e => e.Debit + e.Credit));
         var transfers = Get<ITransferVoucherService>(again);
         Assert.Equal(60, transfers.GetVoucherByNumber(t).TotalDebit);
         Assert.Equal(2, transfers.GetVoucherByNumber(t).TransferEntries.Count(e => !e.IsDeleted));
-        Assert.Equal(-60, transfers.GetMinClosingBalance(bank.Id));
-        Assert.Null(transfers.GetMinClosingBalance(NewAccount(again, "Bank").Id));
+        Assert.Equal(-60, transfers.GetLatestClosingBalance(bank.Id));
+        Assert.Null(transfers.GetLatestClosingBalance(NewAccount(again, "Bank").Id));
     }
 
     [Fact]
@@ -140,7 +140,7 @@ public class AccountVoucherTests
         Assert.Equal(4, sale.Entries.Where(e => !e.IsDeleted).Sum(e => e.Quantity));
         Assert.Single(sale.BillSundries, b => !b.IsDeleted);
         Assert.Equal(s + 1, Get<ISalesVoucherService>(again).GetNextVoucherNo());
-        var purchase = Get<IPurchaseVoucherService>(again).GetSalesVoucherByNo(p);
+        var purchase = Get<IPurchaseVoucherService>(again).GetPurchaseVoucherByNo(p);
         Assert.Equal(2060, purchase.FinalTotal);
         Assert.Equal(2, Assert.Single(purchase.Entries, e => !e.IsDeleted).Quantity);
         Assert.Equal("Labor", Assert.Single(purchase.BillSundries, b => !b.IsDeleted).Particulars);
@@ -215,7 +215,7 @@ public class AccountVoucherTests
         ((ComboBox)form.Controls.Find("cmbAccount", true)[0]).SelectedValue = party.Id;
         int no = int.Parse(form.Controls.Find("txtVoucherNo", true)[0].Text);
         Assert.Contains("Purchase Voucher saved successfully!", AppFixture.AnsweringMessages(() => Call(form, "btnSave_Click", form, EventArgs.Empty)));
-        Assert.Equal(2, Assert.Single(Get<IPurchaseVoucherService>(_app.Scope()).GetSalesVoucherByNo(no).Entries, e => !e.IsDeleted).Quantity);
+        Assert.Equal(2, Assert.Single(Get<IPurchaseVoucherService>(_app.Scope()).GetPurchaseVoucherByNo(no).Entries, e => !e.IsDeleted).Quantity);
     }
 
     [Fact]

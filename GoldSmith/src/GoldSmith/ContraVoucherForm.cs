@@ -585,7 +585,7 @@ namespace GoldSmith
             }
 
             int rowIndex = 0;
-            foreach (var entry in voucher.ContrarEntries.Where(e => !e.IsDeleted))
+            foreach (var entry in voucher.ContraEntries.Where(e => !e.IsDeleted))
             {
                 if (rowIndex >= dgvTransferVoucher.Rows.Count)
                     break;

@@ -1262,10 +1262,10 @@ namespace GoldSmith
 
             if (account != null)
             {
-                decimal? minClosing = _transferVoucherService.GetMinClosingBalance(account.Id);
-                if (minClosing.HasValue)
+                decimal? latestClosing = _transferVoucherService.GetLatestClosingBalance(account.Id);
+                if (latestClosing.HasValue)
                 {
-                    txtClosingBalance.Text = minClosing.Value.ToString("0.00");
+                    txtClosingBalance.Text = latestClosing.Value.ToString("0.00");
                 }
                 else
                 {
@@ -1551,9 +1551,9 @@ namespace GoldSmith
             // ================= Base Opening Balance =================
             decimal runningBalance;
 
-            var dbMin = _transferVoucherService.GetMinClosingBalance(account.Id);
+            var dbLatest = _transferVoucherService.GetLatestClosingBalance(account.Id);
 
-            runningBalance = dbMin ?? account.OpeningBalance ?? 0;
+            runningBalance = dbLatest ?? account.OpeningBalance ?? 0;
 
             decimal totalDebit = 0;
             decimal totalCredit = 0;

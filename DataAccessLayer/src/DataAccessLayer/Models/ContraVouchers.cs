@@ -13,6 +13,6 @@ namespace DataAccessLayer.Models
         public decimal ClosingBalance { get; set; }
         public string? Status { get; set; }
         public bool IsDeleted { get; set; }
-        public  ICollection<ContraVoucherEntries>? ContrarEntries { get; set; }
+        public  ICollection<ContraVoucherEntries>? ContraEntries { get; set; }
     }
 }

@@ -1339,7 +1339,7 @@ namespace GoldSmith
 
         private void LoadVoucherByNo(int voucherNo)
         {
-            var purchaseVoucher = _purchaseVoucherService.GetSalesVoucherByNo(voucherNo);
+            var purchaseVoucher = _purchaseVoucherService.GetPurchaseVoucherByNo(voucherNo);
             if (purchaseVoucher == null)
             {
                 MessageBox.Show("Voucher not found.");

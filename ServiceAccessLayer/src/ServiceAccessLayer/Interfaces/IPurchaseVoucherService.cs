@@ -12,5 +12,5 @@ public interface IPurchaseVoucherService
 
     int GetNextVoucherNo(int currentVoucherNo);
 
-    PurchaseVoucher GetSalesVoucherByNo(int voucherNo);
+    PurchaseVoucher GetPurchaseVoucherByNo(int voucherNo);
 }

@@ -16,5 +16,5 @@ public interface ITransferVoucherService
 
     int GetNextVoucherNo(int currentVoucherNo);
 
-    decimal? GetMinClosingBalance(int accountId);
+    decimal? GetLatestClosingBalance(int accountId);
 }

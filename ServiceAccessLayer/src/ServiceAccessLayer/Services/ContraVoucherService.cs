@@ -32,7 +32,7 @@ namespace ServiceAccessLayer.Services
         public int SaveVoucher(ContraVouchers voucher, List<ContraVoucherEntries> entries)
         {
             var existingVoucher = _context.ContraVouchers
-                .Include(v => v.ContrarEntries)
+                .Include(v => v.ContraEntries)
                 .FirstOrDefault(v => v.VoucherNo == voucher.VoucherNo && !v.IsDeleted);
 
             if (existingVoucher != null)
@@ -49,7 +49,7 @@ namespace ServiceAccessLayer.Services
                 existingVoucher.Status = voucher.Status;
 
                 // Mark existing child entries as deleted and update
-                foreach (var entry in existingVoucher.ContrarEntries.Where(e => !e.IsDeleted).ToList())
+                foreach (var entry in existingVoucher.ContraEntries.Where(e => !e.IsDeleted).ToList())
                 {
                     entry.IsDeleted = true;
                     entry.UpdatedOn = DateTime.Now;
@@ -66,7 +66,7 @@ namespace ServiceAccessLayer.Services
             else
             {
                 // New voucher
-                voucher.ContrarEntries = entries;
+                voucher.ContraEntries = entries;
                 _context.ContraVouchers.Add(voucher);
             }
 
@@ -83,19 +83,19 @@ namespace ServiceAccessLayer.Services
         public ContraVouchers GetVoucherByNumber(int voucherNo)
         {
             return _context.ContraVouchers
-                .Include(v => v.ContrarEntries)
+                .Include(v => v.ContraEntries)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
         }
      
         public void DeleteVoucherEntries(int voucherNo)
         {
             var voucher = _context.ContraVouchers
-                .Include(v => v.ContrarEntries)
+                .Include(v => v.ContraEntries)
                 .FirstOrDefault(v => v.VoucherNo == voucherNo && !v.IsDeleted);
 
             if (voucher != null)
             {
-                foreach (var entry in voucher.ContrarEntries)
+                foreach (var entry in voucher.ContraEntries)
                 {
                     entry.IsDeleted = true; // Soft delete
                 }

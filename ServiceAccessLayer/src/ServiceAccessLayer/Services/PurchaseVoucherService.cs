@@ -40,7 +40,7 @@ namespace ServiceAccessLayer.Services
             return previousVoucherNo;
         }
 
-        public PurchaseVoucher? GetSalesVoucherByNo(int voucherNo)
+        public PurchaseVoucher? GetPurchaseVoucherByNo(int voucherNo)
         {
             return _context.PurchaseVoucher
                            .Include(v => v.Entries)

@@ -99,7 +99,7 @@ namespace ServiceAccessLayer.Services
                 .FirstOrDefault();
         }
 
-        public decimal? GetMinClosingBalance(int accountId)
+        public decimal? GetLatestClosingBalance(int accountId)
         {
             return _context.TransferVoucherEntries
                 .Where(e => e.AccountId == accountId && !e.IsDeleted && e.ClosingBalance != null)
