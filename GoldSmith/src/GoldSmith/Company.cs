@@ -55,7 +55,7 @@ namespace GoldSmith
         private TextBox txtAccountHolderName;
         private Label lblAccountNo;
         private TextBox txtAccountNo;
-        private Label IblIFSCCode;
+        private Label lblIFSCCode;
         private TextBox txtIFSCCode;
         private Label lblBranch;
         private TextBox txtBranch;
@@ -233,8 +233,8 @@ namespace GoldSmith
             UtilityHelper.AddAsteriskToLabel(this, lblAccountHolderName);
             lblAccountNo.Text = LanguageManager.GetString("Account_Number");
             UtilityHelper.AddAsteriskToLabel(this, lblAccountNo);
-            IblIFSCCode.Text = LanguageManager.GetString("IFSC_Code");
-            UtilityHelper.AddAsteriskToLabel(this, IblIFSCCode);
+            lblIFSCCode.Text = LanguageManager.GetString("IFSC_Code");
+            UtilityHelper.AddAsteriskToLabel(this, lblIFSCCode);
             lblBranch.Text = LanguageManager.GetString("Branch");
             UtilityHelper.AddAsteriskToLabel(this, lblBranch);
             lblCountry.Text = LanguageManager.GetString("Country");
@@ -346,33 +346,33 @@ namespace GoldSmith
 
             if (columnName == "Edit")
             {
-                var se = _companyService.GetCompanyById(id);
-                if (se != null)
+                var company = _companyService.GetCompanyById(id);
+                if (company != null)
                 {
-                    _selectedCompanyId = se.Id;
-                    txtregisteredname.Text = se.RegisteredName ?? "";
-                    txtalias.Text = se.Alias ?? "";
-                    txtaddress.Text = se.Address ?? "";
+                    _selectedCompanyId = company.Id;
+                    txtregisteredname.Text = company.RegisteredName ?? "";
+                    txtalias.Text = company.Alias ?? "";
+                    txtaddress.Text = company.Address ?? "";
 
                     // Dates
-                    dtdateIncorporation.Value = se.DateOfIncorporation ?? DateTime.Now;
-                    dtdateIncorporation.Checked = se.DateOfIncorporation.HasValue;
-                    dtFYstartdate.Value = se.FYStartDate ?? DateTime.Now;
-                    dtFYstartdate.Checked = se.FYStartDate.HasValue;
+                    dtdateIncorporation.Value = company.DateOfIncorporation ?? DateTime.Now;
+                    dtdateIncorporation.Checked = company.DateOfIncorporation.HasValue;
+                    dtFYstartdate.Value = company.FYStartDate ?? DateTime.Now;
+                    dtFYstartdate.Checked = company.FYStartDate.HasValue;
 
                     // Textboxes
-                    txtPAN.Text = se.PAN ?? "";
-                    txtCIN.Text = se.CIN ?? "";
-                    txtphone.Text = se.Phone ?? "";
-                    txtemail.Text = se.Email ?? "";
-                    txtBankName.Text = se.BankName ?? "";
-                    txtAccountHolderName.Text = se.AccountHolderName ?? "";
-                    txtAccountNo.Text = se.AccountNo ?? "";
-                    txtIFSCCode.Text = se.IFSCCode ?? "";
-                    txtBranch.Text = se.BankBranch ?? "";
+                    txtPAN.Text = company.PAN ?? "";
+                    txtCIN.Text = company.CIN ?? "";
+                    txtphone.Text = company.Phone ?? "";
+                    txtemail.Text = company.Email ?? "";
+                    txtBankName.Text = company.BankName ?? "";
+                    txtAccountHolderName.Text = company.AccountHolderName ?? "";
+                    txtAccountNo.Text = company.AccountNo ?? "";
+                    txtIFSCCode.Text = company.IFSCCode ?? "";
+                    txtBranch.Text = company.BankBranch ?? "";
 
-                    comboBoxCountry.SelectedValue = se.CountryId;
-                    comboBoxStates.SelectedValue = se.StateId;
+                    comboBoxCountry.SelectedValue = company.CountryId;
+                    comboBoxStates.SelectedValue = company.StateId;
                     return;
                 }
             }
@@ -709,29 +709,29 @@ namespace GoldSmith
             // 🔹 Edit on Enter
             if (e.KeyCode == Keys.Enter)
             {
-                var se = _companyService.GetCompanyById(id);
-                if (se != null)
+                var company = _companyService.GetCompanyById(id);
+                if (company != null)
                 {
-                    _selectedCompanyId = se.Id;
-                    txtregisteredname.Text = se.RegisteredName ?? "";
-                    txtalias.Text = se.Alias ?? "";
-                    txtaddress.Text = se.Address ?? "";
-                    dtdateIncorporation.Value = se.DateOfIncorporation ?? DateTime.Now;
-                    dtdateIncorporation.Checked = se.DateOfIncorporation.HasValue;
-                    dtFYstartdate.Value = se.FYStartDate ?? DateTime.Now;
-                    dtFYstartdate.Checked = se.FYStartDate.HasValue;
-                    txtPAN.Text = se.PAN ?? "";
-                    txtCIN.Text = se.CIN ?? "";
-                    txtphone.Text = se.Phone ?? "";
-                    txtemail.Text = se.Email ?? "";
-                    txtBankName.Text = se.BankName ?? "";
-                    txtAccountHolderName.Text = se.AccountHolderName ?? "";
-                    txtAccountNo.Text = se.AccountNo ?? "";
-                    txtIFSCCode.Text = se.IFSCCode ?? "";
-                    txtBranch.Text = se.BankBranch ?? "";
+                    _selectedCompanyId = company.Id;
+                    txtregisteredname.Text = company.RegisteredName ?? "";
+                    txtalias.Text = company.Alias ?? "";
+                    txtaddress.Text = company.Address ?? "";
+                    dtdateIncorporation.Value = company.DateOfIncorporation ?? DateTime.Now;
+                    dtdateIncorporation.Checked = company.DateOfIncorporation.HasValue;
+                    dtFYstartdate.Value = company.FYStartDate ?? DateTime.Now;
+                    dtFYstartdate.Checked = company.FYStartDate.HasValue;
+                    txtPAN.Text = company.PAN ?? "";
+                    txtCIN.Text = company.CIN ?? "";
+                    txtphone.Text = company.Phone ?? "";
+                    txtemail.Text = company.Email ?? "";
+                    txtBankName.Text = company.BankName ?? "";
+                    txtAccountHolderName.Text = company.AccountHolderName ?? "";
+                    txtAccountNo.Text = company.AccountNo ?? "";
+                    txtIFSCCode.Text = company.IFSCCode ?? "";
+                    txtBranch.Text = company.BankBranch ?? "";
 
-                    comboBoxCountry.SelectedValue = se.CountryId;
-                    comboBoxStates.SelectedValue = se.StateId;
+                    comboBoxCountry.SelectedValue = company.CountryId;
+                    comboBoxStates.SelectedValue = company.StateId;
                 }
 
                 e.Handled = true;
@@ -832,7 +832,7 @@ namespace GoldSmith
             txtAccountHolderName = new TextBox();
             lblAccountNo = new Label();
             txtAccountNo = new TextBox();
-            IblIFSCCode = new Label();
+            lblIFSCCode = new Label();
             txtIFSCCode = new TextBox();
             lblBranch = new Label();
             txtBranch = new TextBox();
@@ -1157,15 +1157,15 @@ namespace GoldSmith
             txtAccountNo.Size = new Size(258, 37);
             txtAccountNo.TabIndex = 23;
             // 
-            // IblIFSCCode
+            // lblIFSCCode
             // 
-            IblIFSCCode.AutoSize = true;
-            IblIFSCCode.ForeColor = Color.Black;
-            IblIFSCCode.Location = new Point(967, 213);
-            IblIFSCCode.Name = "IblIFSCCode";
-            IblIFSCCode.Size = new Size(76, 20);
-            IblIFSCCode.TabIndex = 34;
-            IblIFSCCode.Text = "IFSC Code";
+            lblIFSCCode.AutoSize = true;
+            lblIFSCCode.ForeColor = Color.Black;
+            lblIFSCCode.Location = new Point(967, 213);
+            lblIFSCCode.Name = "lblIFSCCode";
+            lblIFSCCode.Size = new Size(76, 20);
+            lblIFSCCode.TabIndex = 34;
+            lblIFSCCode.Text = "IFSC Code";
             // 
             // txtIFSCCode
             // 
@@ -1226,7 +1226,7 @@ namespace GoldSmith
             Controls.Add(txtBranch);
             Controls.Add(lblBranch);
             Controls.Add(txtIFSCCode);
-            Controls.Add(IblIFSCCode);
+            Controls.Add(lblIFSCCode);
             Controls.Add(txtAccountNo);
             Controls.Add(lblAccountNo);
             Controls.Add(txtAccountHolderName);

@@ -708,10 +708,9 @@ namespace GoldSmith
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             int left = 50;
-            int pageWidth = 50;
             int lineHeight = 25;
 
-            int y = pageWidth;
+            int y = 50;
 
             Font titleFont = new Font("Consolas", 14, FontStyle.Bold);
             Font bodyFont = new Font("Consolas", 10, FontStyle.Regular);

@@ -259,7 +259,7 @@ namespace GoldSmith
                 }
             }
             // Totals calculation
-            UpdatecurrentOpeningStok();
+            UpdateCurrentOpeningStock();
         }
 
         private void OpenComboIfEditing(DataGridViewEditingControlShowingEventArgs e)
@@ -443,7 +443,7 @@ namespace GoldSmith
             // We're at the beginning, focus stays at current position
         }
 
-        private void UpdatecurrentOpeningStok()
+        private void UpdateCurrentOpeningStock()
         {
             var (totalGold, totalSilver, totalValue) = _openingVoucherService.GetTotals();
             txtCurrentFineGold.Text = totalGold.ToString("0.00");
@@ -936,14 +936,14 @@ namespace GoldSmith
                 return true;
             }
             // Ctrl + N → Next
-            if ((int)keyData == (int)(Keys.Control | Keys.N))
+            if (keyData == (Keys.Control | Keys.N))
             {
                 btnNext.PerformClick();
                 return true;
             }
 
             // Ctrl + P → Previous
-            if ((int)keyData == (int)(Keys.Control | Keys.P))
+            if (keyData == (Keys.Control | Keys.P))
             {
                 btnPrevious.PerformClick();
                 return true;
@@ -1294,11 +1294,11 @@ namespace GoldSmith
                         PurityId = ToInt(row.Cells["PurityStamp"].Value) ?? 0,
                         UnitId = ToInt(row.Cells["Unit"].Value) ?? 0,
                         Pc = ToInt(row.Cells["Pc"].Value),
-                        GrossWt = hs(row.Cells["GrossWt"].Value),
-                        LessWt = hs(row.Cells["LessWt"].Value),
-                        NetWt = hs(row.Cells["NetWt"].Value),
-                        Tounch = hs(row.Cells["Tounch"].Value, 2),
-                        Wastage = hs(row.Cells["Wastage"].Value, 2),
+                        GrossWt = ToRoundedDecimal(row.Cells["GrossWt"].Value),
+                        LessWt = ToRoundedDecimal(row.Cells["LessWt"].Value),
+                        NetWt = ToRoundedDecimal(row.Cells["NetWt"].Value),
+                        Tounch = ToRoundedDecimal(row.Cells["Tounch"].Value, 2),
+                        Wastage = ToRoundedDecimal(row.Cells["Wastage"].Value, 2),
 
                         Labor = row.Cells["LaborCharge"].Value != null
                             ? Math.Round(Convert.ToDecimal(row.Cells["LaborCharge"].Value), 2)
@@ -1345,7 +1345,7 @@ namespace GoldSmith
                     MessageBoxIcon.Information);
 
                 ClearForm();
-                UpdatecurrentOpeningStok();
+                UpdateCurrentOpeningStock();
             }
             catch (Exception ex)
             {
@@ -1357,7 +1357,7 @@ namespace GoldSmith
             }
         }
 
-        internal static decimal hs(object value, int scale = 3)
+        internal static decimal ToRoundedDecimal(object value, int scale = 3)
         {
             if (value == null || value == DBNull.Value)
                 return 0m;
@@ -1538,16 +1538,16 @@ namespace GoldSmith
                     row.Cells["Tounch"].Value = entry.Tounch.ToString("0.00");
                     row.Cells["Wastage"].Value = entry.Wastage.ToString("0.00");
                     row.Cells["LaborCharge"].Value = entry.Labor?.ToString("0.00") ?? "0.00";
-                    var laborned = NormalizeLaborOn(entry.LaborOn);
+                    var laborOn = NormalizeLaborOn(entry.LaborOn);
 
                     var laborCell = row.Cells["LaborOn"] as DataGridViewComboBoxCell;
 
                     if (laborCell != null)
                     {
                         // Only assign if valid (MUST match control Items)
-                        if (laborned == "Wt" || laborned == "Pc")
+                        if (laborOn == "Wt" || laborOn == "Pc")
                         {
-                            laborCell.Value = laborned;
+                            laborCell.Value = laborOn;
                         }
                     }
                     row.Cells["TotalLaborCharge"].Value = entry.TotalLaborCharge?.ToString("0.00") ?? "0.00";

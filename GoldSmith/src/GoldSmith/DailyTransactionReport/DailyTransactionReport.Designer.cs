@@ -18,13 +18,13 @@ namespace GoldSmith {
             lblInvoiceNumber = new Label();
             cmbbxInvoiceNo = new ComboBox();
             dgvDailyTransaction = new DataGridView();
-            dtpStartDate1 = new DateTimePicker();
+            dtpStartDate = new DateTimePicker();
             lblStartDate = new Label();
             lblEndDate = new Label();
             dtpEndDate = new DateTimePicker();
             lblTotalAmount = new Label();
             btnPrint = new Button();
-            btrnExportPdf = new Button();
+            btnExportPdf = new Button();
             btnExportExcel = new Button();
             label1 = new Label();
             btnResetFilter = new Button();
@@ -115,14 +115,14 @@ namespace GoldSmith {
             dgvDailyTransaction.CellFormatting += dgvDailyTransaction_CellFormatting;
             dgvDailyTransaction.DataBindingComplete += dgvDailyTransaction_DataBindingComplete;
             // 
-            // dtpStartDate1
+            // dtpStartDate
             // 
-            dtpStartDate1.CalendarFont = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            dtpStartDate1.Location = new Point(98, 61);
-            dtpStartDate1.Name = "dtpStartDate1";
-            dtpStartDate1.Size = new Size(118, 27);
-            dtpStartDate1.TabIndex = 0;
-            dtpStartDate1.ValueChanged += dtpStartDate1_ValueChanged;
+            dtpStartDate.CalendarFont = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            dtpStartDate.Location = new Point(98, 61);
+            dtpStartDate.Name = "dtpStartDate";
+            dtpStartDate.Size = new Size(118, 27);
+            dtpStartDate.TabIndex = 0;
+            dtpStartDate.ValueChanged += dtpStartDate_ValueChanged;
             // 
             // lblStartDate
             // 
@@ -176,20 +176,20 @@ namespace GoldSmith {
             btnPrint.TabIndex = 8;
             btnPrint.Text = "🖨 Print";
             btnPrint.UseVisualStyleBackColor = false;
-            btnPrint.Click += btnPrint_Click_1;
+            btnPrint.Click += btnPrint_Click;
             // 
-            // btrnExportPdf
+            // btnExportPdf
             // 
-            btrnExportPdf.BackColor = Color.White;
-            btrnExportPdf.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            btrnExportPdf.ForeColor = Color.Black;
-            btrnExportPdf.Location = new Point(351, 855);
-            btrnExportPdf.Name = "btrnExportPdf";
-            btrnExportPdf.Size = new Size(124, 34);
-            btrnExportPdf.TabIndex = 10;
-            btrnExportPdf.Text = "📄 Export Pdf";
-            btrnExportPdf.UseVisualStyleBackColor = false;
-            btrnExportPdf.Click += btrnExportPdf_Click;
+            btnExportPdf.BackColor = Color.White;
+            btnExportPdf.Font = new Font("Segoe UI", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            btnExportPdf.ForeColor = Color.Black;
+            btnExportPdf.Location = new Point(351, 855);
+            btnExportPdf.Name = "btnExportPdf";
+            btnExportPdf.Size = new Size(124, 34);
+            btnExportPdf.TabIndex = 10;
+            btnExportPdf.Text = "📄 Export Pdf";
+            btnExportPdf.UseVisualStyleBackColor = false;
+            btnExportPdf.Click += btnExportPdf_Click;
             // 
             // btnExportExcel
             // 
@@ -237,13 +237,13 @@ namespace GoldSmith {
             Controls.Add(btnResetFilter);
             Controls.Add(label1);
             Controls.Add(btnExportExcel);
-            Controls.Add(btrnExportPdf);
+            Controls.Add(btnExportPdf);
             Controls.Add(btnPrint);
             Controls.Add(lblTotalAmount);
             Controls.Add(dtpEndDate);
             Controls.Add(lblEndDate);
             Controls.Add(lblStartDate);
-            Controls.Add(dtpStartDate1);
+            Controls.Add(dtpStartDate);
             Controls.Add(dgvDailyTransaction);
             Controls.Add(lblInvoiceNumber);
             Controls.Add(cmbbxInvoiceNo);
@@ -268,13 +268,13 @@ namespace GoldSmith {
         private Label lblInvoiceNumber;
         private ComboBox cmbbxInvoiceNo;
         private DataGridView dgvDailyTransaction;
-        private DateTimePicker dtpStartDate1;
+        private DateTimePicker dtpStartDate;
         private Label lblStartDate;
         private Label lblEndDate;
         private DateTimePicker dtpEndDate;
         private Label lblTotalAmount;
         private Button btnPrint;
-        private Button btrnExportPdf;
+        private Button btnExportPdf;
         private Button btnExportExcel;
         private Label label1;
         private Button btnResetFilter;

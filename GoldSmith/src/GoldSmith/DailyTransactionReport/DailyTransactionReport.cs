@@ -13,7 +13,7 @@ namespace GoldSmith {
             this._dailyTransactionService = dailyTransactionService;
             dgvDailyTransaction.KeyDown += new KeyEventHandler(dgvDailyTransaction_KeyDown);
             this.KeyPreview = true;
-            dtpStartDate1.TabIndex = 0;
+            dtpStartDate.TabIndex = 0;
             dtpEndDate.TabIndex = 1;
             cmbbxCustomerName.TabIndex = 3;
             cmbbxInvoiceNo.TabIndex = 4;
@@ -21,13 +21,13 @@ namespace GoldSmith {
             btnSearch.TabIndex = 5;
             btnResetFilter.TabIndex = 7;
             btnExportExcel.TabIndex = 9;
-            btrnExportPdf.TabIndex = 10;
+            btnExportPdf.TabIndex = 10;
             btnPrint.TabIndex = 8;
             dgvDailyTransaction.TabIndex = 6;
             btnSearch.TabStop = true;
             btnResetFilter.TabStop = true;
             btnExportExcel.TabStop = true;
-            btrnExportPdf.TabStop = true;
+            btnExportPdf.TabStop = true;
             btnPrint.TabStop = true;
             dgvDailyTransaction.TabStop = true;
             this.MainMenuStrip = null!;
@@ -59,7 +59,7 @@ namespace GoldSmith {
             lblTotalAmount.Font = new Font("Segoe UI", 10F, FontStyle.Bold);
             this.WindowState = FormWindowState.Maximized;
             this.AutoScroll = true;
-            this.ActiveControl = dtpStartDate1;
+            this.ActiveControl = dtpStartDate;
             BackColor = System.Drawing.ColorTranslator.FromHtml("#F9EEE5");
             if (this.MdiParent != null && this.WindowState != FormWindowState.Maximized) {
                 var clientArea = this.MdiParent.MdiClientArea();
@@ -72,8 +72,8 @@ namespace GoldSmith {
                     clientArea.Height - (marginY + taskbarHeight)
                 );
             }
-            dtpStartDate1.Format = DateTimePickerFormat.Custom;
-            dtpStartDate1.CustomFormat = "dd-MM-yyyy";
+            dtpStartDate.Format = DateTimePickerFormat.Custom;
+            dtpStartDate.CustomFormat = "dd-MM-yyyy";
             dtpEndDate.Format = DateTimePickerFormat.Custom;
             dtpEndDate.CustomFormat = "dd-MM-yyyy";
             dgvDailyTransaction.AutoGenerateColumns = true;
@@ -153,12 +153,12 @@ namespace GoldSmith {
             if (dbMin.Year < 1753) dbMin = DateTime.Today;
             if (dbMax < dbMin) dbMax = dbMin;
 
-            dtpStartDate1.MinDate = dbMin;
-            dtpStartDate1.MaxDate = dbMax;
+            dtpStartDate.MinDate = dbMin;
+            dtpStartDate.MaxDate = dbMax;
             dtpEndDate.MinDate = dbMin;
             dtpEndDate.MaxDate = dbMax;
 
-            dtpStartDate1.Value = dbMin;
+            dtpStartDate.Value = dbMin;
             dtpEndDate.Value = dbMax;
             LoadTransactions();
             dgvDailyTransaction.Columns["Date"]!.DefaultCellStyle.Format = "dd-MM-yyyy";
@@ -167,7 +167,7 @@ namespace GoldSmith {
             dgvDailyTransaction.Columns["TransactionType"]!.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             this.Resize += DailyTransactionReport_Resize;
             dgvDailyTransaction.DefaultCellStyle.ForeColor = Color.Black;
-            dtpStartDate1.Focus();
+            dtpStartDate.Focus();
         }
         private void dgvDailyTransaction_RowPostPaint(
             object sender,
@@ -229,7 +229,7 @@ namespace GoldSmith {
         }
 
         private void LoadTransactions() {
-            DateTime startDate = dtpStartDate1.Value.Date;
+            DateTime startDate = dtpStartDate.Value.Date;
             DateTime endDate = dtpEndDate.Value.Date;
 
             string? transactionType = string.IsNullOrWhiteSpace(cmbbxTransactionType.Text)
@@ -310,7 +310,7 @@ namespace GoldSmith {
             }
         }
 
-        private void btrnExportPdf_Click(object sender, EventArgs e) {
+        private void btnExportPdf_Click(object sender, EventArgs e) {
             try {
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.Filter = "PDF (*.pdf)|*.pdf";
@@ -394,7 +394,7 @@ namespace GoldSmith {
                 MessageBox.Show("Error: " + ex.Message);
             }
         }
-        private void btnPrint_Click_1(object sender, EventArgs e) {
+        private void btnPrint_Click(object sender, EventArgs e) {
             PrintDialog printDialog = new PrintDialog();
             System.Drawing.Printing.PrintDocument printDocument =
                 new System.Drawing.Printing.PrintDocument();
@@ -409,7 +409,7 @@ namespace GoldSmith {
         }
 
         private void btnResetFilter_Click(object sender, EventArgs e) {
-            dtpStartDate1.Value = dtpStartDate1.MinDate;
+            dtpStartDate.Value = dtpStartDate.MinDate;
             dtpEndDate.Value = dtpEndDate.MaxDate;
             cmbbxCustomerName.SelectedIndex = -1;
             cmbbxInvoiceNo.SelectedIndex = -1;
@@ -417,7 +417,7 @@ namespace GoldSmith {
             LoadTransactions();
         }
 
-        private void dtpStartDate1_ValueChanged(object sender, EventArgs e) {
+        private void dtpStartDate_ValueChanged(object sender, EventArgs e) {
             LoadTransactions();
         }
 
@@ -425,10 +425,10 @@ namespace GoldSmith {
             LoadTransactions();
         }
         private void dgvDailyTransaction_CellFormatting(object? sender, DataGridViewCellFormattingEventArgs e) {
-            var row = dgvDailyTransaction;
-            string colName = row.Columns[e.ColumnIndex].Name;
+            var grid = dgvDailyTransaction;
+            string colName = grid.Columns[e.ColumnIndex].Name;
 
-            string transType = row.Rows[e.RowIndex].Cells["TransactionType"].Value?.ToString() == "Sale" ? "Dr" : "Cr";
+            string transType = grid.Rows[e.RowIndex].Cells["TransactionType"].Value?.ToString() == "Sale" ? "Dr" : "Cr";
             if (colName == "FineGold" || colName == "FineSilver") {
                 if (e.Value != null && decimal.TryParse(e.Value.ToString(), out decimal val)) {
                     if (val == 0)
@@ -503,7 +503,7 @@ namespace GoldSmith {
             return base.ProcessDialogKey(keyData);
         }
         private void MoveNext() {
-            if (dtpStartDate1.ContainsFocus) {
+            if (dtpStartDate.ContainsFocus) {
                 dtpEndDate.Focus();
             } else if (dtpEndDate.ContainsFocus) {
                 cmbbxTransactionType.Focus();
@@ -521,16 +521,16 @@ namespace GoldSmith {
             } else if (btnResetFilter.ContainsFocus) {
                 btnExportExcel.Focus();
             } else if (btnExportExcel.ContainsFocus) {
-                btrnExportPdf.Focus();
-            } else if (btrnExportPdf.ContainsFocus) {
+                btnExportPdf.Focus();
+            } else if (btnExportPdf.ContainsFocus) {
                 btnPrint.Focus();
             } else if (btnPrint.ContainsFocus) {
-                dtpStartDate1.Focus();
+                dtpStartDate.Focus();
             }
         }
         private void MovePrevious() {
             if (dtpEndDate.ContainsFocus) {
-                dtpStartDate1.Focus();
+                dtpStartDate.Focus();
             } else if (cmbbxTransactionType.ContainsFocus) {
                 dtpEndDate.Focus();
             } else if (cmbbxCustomerName.ContainsFocus) {
@@ -543,10 +543,10 @@ namespace GoldSmith {
                 btnSearch.Focus();
             } else if (btnExportExcel.ContainsFocus) {
                 btnResetFilter.Focus();
-            } else if (btrnExportPdf.ContainsFocus) {
+            } else if (btnExportPdf.ContainsFocus) {
                 btnExportExcel.Focus();
             } else if (btnPrint.ContainsFocus) {
-                btrnExportPdf.Focus();
+                btnExportPdf.Focus();
             } else if (dgvDailyTransaction.ContainsFocus) {
                 btnPrint.Focus();
             }

@@ -166,9 +166,9 @@ namespace ServiceAccessLayer.Services
 
                 if (d.Amount == 0m)
                 {
-                    var finePlusFinsilver = (d.FineGold ?? 0m) + (d.FineSilver ?? 0m);
-                    var totalLc = d.TotalLaborCharge ?? 0m;
-                    d.Amount = Math.Round((finePlusFinsilver * d.Rate) + totalLc, 2);
+                    var fine = (d.FineGold ?? 0m) + (d.FineSilver ?? 0m);
+                    var laborCharge = d.TotalLaborCharge ?? 0m;
+                    d.Amount = Math.Round((fine * d.Rate) + laborCharge, 2);
                 }
                 else
                 {

@@ -153,9 +153,9 @@ namespace ServiceAccessLayer.Services
                 //    This ensures DB value == memory value
                 if (d.Amount == 0)
                 {
-                    var purity      = (d.FineGold ?? 0) + (d.FineSilver ?? 0);
+                    var fine        = (d.FineGold ?? 0) + (d.FineSilver ?? 0);
                     var laborCharge = d.TotalLaborCharge ?? 0;
-                    d.Amount = Math.Round(purity * d.Rate + laborCharge, 2);
+                    d.Amount = Math.Round(fine * d.Rate + laborCharge, 2);
                 }
                 else
                 {
