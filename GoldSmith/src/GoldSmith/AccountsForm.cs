@@ -370,7 +370,7 @@ namespace GoldSmith
 
             txtName.Text = account.Name;
             cmbCategory.SelectedItem = account.Category;
-            ShowHideCatogeryField();
+            ShowHideCategoryField();
             txtAccountID.Text = account.AccountID?.ToString();
             txtAddress.Text = account.Address;
             txtCity.Text = account.City;
@@ -427,7 +427,7 @@ namespace GoldSmith
             txtIFSCCode.ReadOnly = true;
         }
 
-        private void ShowHideCatogeryField()
+        private void ShowHideCategoryField()
         {
             string type = cmbCategory.SelectedItem?.ToString();
 
@@ -892,7 +892,7 @@ namespace GoldSmith
 
         private void cmbCategory_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            ShowHideCatogeryField();
+            ShowHideCategoryField();
 
             // Delay focus a little so tab pages are added first
             this.BeginInvoke(new Action(() =>

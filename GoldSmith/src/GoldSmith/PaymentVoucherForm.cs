@@ -21,7 +21,7 @@ namespace GoldSmith
         private readonly IAccountService _accountService;
         private readonly IConfiguration _config;
         private readonly IServiceProvider _serviceProvider;
-        private List<Accounts> accounts; // list of AccAccountInfo
+        private List<Accounts> accounts;
         private ListBox partySuggestionListBox;
         private TextBox currentPartyTextBox;
         private int editingRowIndex = -1;

@@ -91,7 +91,7 @@ namespace GoldSmith
             btnPrevious.Click += BtnPrevious_Click;
             btnNext.Click += BtnNext_Click;
 
-            this.Resize += ProductView_Resize;
+            this.Resize += Product_Resize;
             this.Load += new System.EventHandler(Product_Load);
         }
         private void SetLanguageText()
@@ -877,7 +877,7 @@ namespace GoldSmith
             }
         }
 
-        private void ProductView_Resize(object? sender, EventArgs e)
+        private void Product_Resize(object? sender, EventArgs e)
         {
             PositionControlsBelowGrid();
         }

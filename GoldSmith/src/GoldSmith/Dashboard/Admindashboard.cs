@@ -34,7 +34,7 @@ namespace GoldSmith
                 (LanguageManager.GetString("Menu_Create_User"), Open<UserRegisterForm>));
             AddMenu(LanguageManager.GetString("Menu_Account"), true,
                 (LanguageManager.GetString("Menu_Account"), Open<AccountsForm>),
-                (LanguageManager.GetString("Menu_Account_Details"), Open<AccountsDetailslbl>));
+                (LanguageManager.GetString("Menu_Account_Details"), Open<AccountsDetails>));
             AddMenu(LanguageManager.GetString("Menu_Product"), true,
                 ("Product Group", Open<ProductGroupForm>),
                 (LanguageManager.GetString("Menu_Product"), Open<Product>),

@@ -19,7 +19,7 @@ namespace GoldSmith
         private int _totalRecords;
         private int _totalPages;
 
-        private int? _selectedUserId = null;
+        private int? _selectedGroupId = null;
 
         private Button btnPrevious;
         private Button btnNext;
@@ -84,7 +84,7 @@ namespace GoldSmith
             pdGroupDataGridView.Paint += pdGroupDataGridView_Paint;
             pdGroupDataGridView.CellPainting += pdGroupDataGridView_CellPainting;
             this.Load += ProductGroupForm_Load;
-            this.Resize += pdGroupRegisterForm_Resize;
+            this.Resize += ProductGroupForm_Resize;
         }
 
         private void ProductGroupForm_Load(object sender, EventArgs e)
@@ -117,7 +117,7 @@ namespace GoldSmith
             cmbMetalType.SelectedItem = "";
 
             // make text editable until edit clicked
-            if (_selectedUserId.HasValue)
+            if (_selectedGroupId.HasValue)
                 txtname.ReadOnly = true;    // editing existing → locked
             else
                 txtname.ReadOnly = false;   // NEW entry → editable
@@ -250,11 +250,11 @@ namespace GoldSmith
         private void LoadProductGroupGrid()
         {
 
-            var users = _productGroupService.GetPagedProductGroup(_currentPage, _pageSize, out _totalRecords);
+            var groups = _productGroupService.GetPagedProductGroup(_currentPage, _pageSize, out _totalRecords);
 
             _totalPages = (int)Math.Ceiling((double)_totalRecords / _pageSize);
 
-            var productGroup = users.Select(u => new
+            var productGroup = groups.Select(u => new
             {
                 u.Id,
                 u.Name,
@@ -331,7 +331,7 @@ namespace GoldSmith
                 var group = _productGroupService.GetById(id);
                 if (group != null)
                 {
-                    _selectedUserId = id;
+                    _selectedGroupId = id;
                     txtname.Text = group.Name;
                     txtTaxCategory.Text = group.DefaultTaxCategory?.ToString("0.##") ?? "0";
                     cmbMetalType.SelectedItem = group.MetalType;
@@ -467,7 +467,7 @@ namespace GoldSmith
 
                 if (existing != null)
                 {
-                    if (!_selectedUserId.HasValue || existing.Id != _selectedUserId.Value)
+                    if (!_selectedGroupId.HasValue || existing.Id != _selectedGroupId.Value)
                     {
                         MessageBox.Show("Product Group name already exists.",
                             "Validation",
@@ -492,9 +492,9 @@ namespace GoldSmith
 
                 };
 
-                if (_selectedUserId.HasValue)
+                if (_selectedGroupId.HasValue)
                 {
-                    entity.Id = _selectedUserId.Value;
+                    entity.Id = _selectedGroupId.Value;
                     _productGroupService.Update(entity);
                    MessageBox.Show("Record updated successfully.","Updated",MessageBoxButtons.OK,MessageBoxIcon.Information);
                 }
@@ -541,7 +541,7 @@ namespace GoldSmith
             cmbMetalType.SelectedIndex = -1;
             cmbDefaultUnit.SelectedIndex = -1;
             txtDescription.Clear();
-            _selectedUserId = null;
+            _selectedGroupId = null;
             txtname.Focus();
         }
 
@@ -550,7 +550,7 @@ namespace GoldSmith
             ClearFields();
         }
 
-        private void pdGroupRegisterForm_Resize(object sender, EventArgs e)
+        private void ProductGroupForm_Resize(object sender, EventArgs e)
         {
             // Make grid match form width
             pdGroupDataGridView.Width =
@@ -708,7 +708,7 @@ namespace GoldSmith
                 var group = _productGroupService.GetById(id);
                 if (group != null)
                 {
-                    _selectedUserId = group.Id;
+                    _selectedGroupId = group.Id;
                     txtname.Text = group.Name;
                     txtTaxCategory.Text = group.DefaultTaxCategory?.ToString("0.##") ?? "0";
                     cmbMetalType.SelectedItem = group.MetalType;

@@ -1,6 +1,6 @@
 namespace GoldSmith
 {
-    partial class Form2
+    partial class Account
     {
         /// <summary>
         ///  Required designer variable.
@@ -1034,7 +1034,7 @@ namespace GoldSmith
             this.btnCancel.UseVisualStyleBackColor = false;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
-            // Form2
+            // Account
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(120F, 120F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -1048,10 +1048,10 @@ namespace GoldSmith
             this.Controls.Add(this.lblAccountID);
             this.Controls.Add(this.lblName);
             this.Controls.Add(this.lblCategory);
-            this.Name = "Form2";
+            this.Name = "Account";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Form2";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.Account_Load);
             this.tabAccountDetails.ResumeLayout(false);
             this.tabBasicDetails.ResumeLayout(false);
             this.tabBasicDetails.PerformLayout();

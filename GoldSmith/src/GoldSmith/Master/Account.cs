@@ -5,14 +5,14 @@ using GoldSmith.Helpers;
 using GoldSmith.Localization;
 namespace GoldSmith
 {
-    public partial class Form2 : BaseForm
+    public partial class Account : BaseForm
     {
         private readonly IAccountService _accountService;
         private readonly int? _editAccountId;
         private List<Accounts> _referenceAccounts;
         private ListBox lstSuggestions;
 
-        public Form2(IAccountService accountService, int? accountId = null)
+        public Account(IAccountService accountService, int? accountId = null)
         {
             InitializeComponent();
 
@@ -49,7 +49,7 @@ namespace GoldSmith
             this.MouseClick += AccountsForm_MouseClick;
         }
 
-        private void Form2_Load(object sender, EventArgs e)
+        private void Account_Load(object sender, EventArgs e)
         {
             this.AutoScroll = true;
             cmbCategory.SelectedItem = "ADVANCES & RECEIVABLES";
@@ -292,7 +292,7 @@ namespace GoldSmith
             txtIFSCCode.ReadOnly = true;
         }
 
-        private void ShowHideCatogeryField()
+        private void ShowHideCategoryField()
         {
             string selectedCategroy = cmbCategory.SelectedItem?.ToString();
             if (tabAccountDetails.TabPages.Contains(tabCategoryDetails))
@@ -545,7 +545,7 @@ namespace GoldSmith
         }
         private void cmbCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ShowHideCatogeryField();
+            ShowHideCategoryField();
         }
         private void cmbBankAccountType_SelectedIndexChanged(object sender, EventArgs e)
         {

@@ -96,7 +96,7 @@ namespace GoldSmith
             btnPrevious.Click += BtnPrevious_Click;
             btnNext.Click += BtnNext_Click;
             Load += PurityStampForm_Load;
-            this.Resize += new System.EventHandler(this.ProductView_Resize);
+            this.Resize += new System.EventHandler(this.PurityStampForm_Resize);
         }
 
         private void PurityStampForm_Load(object? sender, EventArgs e)
@@ -590,7 +590,7 @@ namespace GoldSmith
             }
         }
 
-        private void ProductView_Resize(object? sender, EventArgs e)
+        private void PurityStampForm_Resize(object? sender, EventArgs e)
         {
             PositionControlsBelowGrid();
         }

@@ -43,7 +43,7 @@ namespace GoldSmith.ServicesContainer
             services.AddTransient<PurityStampForm>();
             services.AddTransient<ProductView>();
             services.AddTransient<AccountsForm>();
-            services.AddTransient<AccountsDetailslbl>();
+            services.AddTransient<AccountsDetails>();
             services.AddTransient<TransferVoucherForm>();
             services.AddTransient<ReceiptVoucherForm>();
             services.AddTransient<ContraVoucherForm>();

@@ -4,7 +4,7 @@ using ServiceAccessLayer.Interfaces;
 
 namespace GoldSmith
 {
-    public class AccountsDetailslbl : BaseForm
+    public class AccountsDetails : BaseForm
     {
         private readonly IAccountService _accountService;
 
@@ -20,7 +20,7 @@ namespace GoldSmith
         private Button btnPrevious;
         private Button btnNext;
 
-        public AccountsDetailslbl(IAccountService accountService)
+        public AccountsDetails(IAccountService accountService)
         {
             InitializeComponent();
             KeyPreview = true;
@@ -423,7 +423,7 @@ namespace GoldSmith
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private void accountDataGridView_CellClick_1(object sender, DataGridViewCellEventArgs e)
+        private void accountDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0) return;
 
@@ -568,7 +568,7 @@ namespace GoldSmith
             accountDataGridView.RowHeadersWidth = 51;
             accountDataGridView.Size = new Size(1742, 311);
             accountDataGridView.TabIndex = 1;
-            accountDataGridView.CellClick += accountDataGridView_CellClick_1;
+            accountDataGridView.CellClick += accountDataGridView_CellClick;
             accountDataGridView.KeyDown += accountDataGridView_KeyDown;
             // 
             // AccountDetaillbl
@@ -584,7 +584,7 @@ namespace GoldSmith
             AccountDetaillbl.Text = "Account Details";
             AccountDetaillbl.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // AccountsDetailslbl
+            // AccountsDetails
             // 
             AutoScaleDimensions = new SizeF(120F, 120F);
             AutoScaleMode = AutoScaleMode.Dpi;
@@ -592,7 +592,7 @@ namespace GoldSmith
             Controls.Add(AccountDetaillbl);
             Controls.Add(accountDataGridView);
             Controls.Add(lblAccountsDetails);
-            Name = "AccountsDetailslbl";
+            Name = "AccountsDetails";
             Text = "AccountsDetails";
             Load += AccountsDetails_Load;
             ((System.ComponentModel.ISupportInitialize)accountDataGridView).EndInit();
