@@ -234,7 +234,7 @@ namespace GoldSmith
                     LanguageManager.GetString("Action"),
                     productDataGridView.ColumnHeadersDefaultCellStyle.Font,
                     Brushes.Black,
-                    (RectangleF)combinedRect,
+                    combinedRect,
                     sf);
             }
         }
@@ -291,7 +291,7 @@ namespace GoldSmith
                 using (SolidBrush textBrush = new SolidBrush(Color.Black))
                 using (StringFormat sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
                 {
-                    e.Graphics.DrawString(LanguageManager.GetString(colName), productDataGridView.Font, textBrush, (RectangleF)buttonRect, sf);
+                    e.Graphics.DrawString(LanguageManager.GetString(colName), productDataGridView.Font, textBrush, buttonRect, sf);
                     e.Handled = true;
                 }
             }

@@ -831,12 +831,6 @@ namespace GoldSmith
                     var product = _products
                         .FirstOrDefault(p => p.Id == entry.ProductId);
 
-                    var purity = _purityStamps
-                        .FirstOrDefault(p => p.Id == entry.PurityId);
-
-                    var unit = _unitDetailsList
-                        .FirstOrDefault(u => u.Id == entry.UnitId);
-
 
                     row.Cells["Select"].Value = false;
                     row.Cells["SerialNumb"].Value = entry.SN;
@@ -1216,7 +1210,7 @@ namespace GoldSmith
             if (cmbInvoiceNo.SelectedValue == null)
                 return;
 
-            int voucherId = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
+            int voucherNo = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
 
             // ✅ Get products already added
             var existingProducts = dgvSalesVoucher.Rows
@@ -1225,11 +1219,11 @@ namespace GoldSmith
                 .Select(r => r.Cells["Product"].Value.ToString())
                 .ToList();
 
-            FillGridFromInvoice(voucherId, existingProducts);
+            FillGridFromInvoice(voucherNo, existingProducts);
         }
         /// Fills DataGridView based on selected voucher (Purchase Bill).
         /// Also considers previously selected products from previous vouchers (if passed).
-        private void FillGridFromInvoice(int voucherId, List<string> preSelectedProducts = null)
+        private void FillGridFromInvoice(int voucherNo, List<string> preSelectedProducts = null)
         {
 
             if (_isLoadingVoucher)
@@ -1237,7 +1231,7 @@ namespace GoldSmith
                 _isLoadingVoucher = false;
                 return;
             }
-            var parentVoucher = _purchaseProductVoucherService.GetVoucherByNumber(voucherId);
+            var parentVoucher = _purchaseProductVoucherService.GetVoucherByNumber(voucherNo);
 
             if (parentVoucher == null)
             {
@@ -1434,7 +1428,6 @@ namespace GoldSmith
 
         private bool ValidateFormInputs()
         {
-            var date = dtpDate.Value;
 
             if (cmbAccount.SelectedValue == null || cmbAccount.SelectedIndex == -1)
             {

@@ -525,8 +525,6 @@ namespace GoldSmith
                     var row = dgvSalesVoucher.Rows[rowIndex];
 
                     var product = _products.FirstOrDefault(p => p.Id == entry.ProductId);
-                    var purity = _purityStamps.FirstOrDefault(p => p.Id == entry.PurityId);
-                    var unit = _unitDetailsList.FirstOrDefault(u => u.Id == entry.UnitId);
 
                     row.Cells["Select"].Value = false;
                     row.Cells["SerialNumb"].Value = entry.SN;
@@ -627,9 +625,9 @@ namespace GoldSmith
             if (cmbInvoiceNo.SelectedValue == null)
                 return;
 
-            int voucherId = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
+            int voucherNo = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
 
-            var invoice = _saleProductVoucherService.GetVoucherByNumber(voucherId);
+            var invoice = _saleProductVoucherService.GetVoucherByNumber(voucherNo);
 
             if (invoice != null)
             {
@@ -641,7 +639,7 @@ namespace GoldSmith
                 cmbAccount.SelectedIndexChanged +=
                     new EventHandler(cmbAccount_SelectedIndexChanged);
 
-                LoadInvoiceProducts(voucherId);
+                LoadInvoiceProducts(voucherNo);
             }
         }
 
@@ -947,7 +945,7 @@ namespace GoldSmith
         {
             if (cmbInvoiceNo.SelectedValue == null) return;
 
-            int voucherId = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
+            int voucherNo = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
 
             var preSelected = dgvSalesVoucher.Rows
                       .Cast<DataGridViewRow>()
@@ -955,11 +953,11 @@ namespace GoldSmith
                       .Select(r => r.Cells["Product"].Value.ToString())
                       .ToList();
 
-            FillGridFromInvoice(voucherId, preSelected);
+            FillGridFromInvoice(voucherNo, preSelected);
 
         }
 
-        private void FillGridFromInvoice(int voucherId, List<string> preSelectedProducts = null)
+        private void FillGridFromInvoice(int voucherNo, List<string> preSelectedProducts = null)
         {
             if (_isLoadingVoucher)
             {
@@ -967,7 +965,7 @@ namespace GoldSmith
                 return;
             }
 
-            var voucher = _saleProductVoucherService.GetVoucherByNumber(voucherId);
+            var voucher = _saleProductVoucherService.GetVoucherByNumber(voucherNo);
 
             if (voucher == null)
             {
@@ -975,7 +973,7 @@ namespace GoldSmith
                 return;
             }
 
-            cmbInvoiceNo.SelectedValue = voucherId;
+            cmbInvoiceNo.SelectedValue = voucherNo;
             dtpDate.Value = voucher.VoucherDate;
             txtDiscount.Text = voucher.Discount?.ToString("N2");
             txtTaxCharges.Text = voucher.TaxCharges?.ToString("N3");
@@ -995,7 +993,7 @@ namespace GoldSmith
                 preSelectedProducts))
             {
                 if (popupForm.ShowDialog() == DialogResult.Yes)
-                    LoadInvoiceProducts(voucherId, popupForm.SelectedProducts);
+                    LoadInvoiceProducts(voucherNo, popupForm.SelectedProducts);
             }
         }
 
@@ -1032,7 +1030,6 @@ namespace GoldSmith
                 var product = _products.FirstOrDefault(p => p.Name.Equals(productName, StringComparison.OrdinalIgnoreCase));
 
                 decimal grossWt = GetDecimalSafe(row.Cells["GrossWt"].Value);
-                int invoiceId = Convert.ToInt32(cmbInvoiceNo.SelectedValue);
                 decimal remaining = row.Cells["NetWt"].Tag != null ? Convert.ToDecimal(row.Cells["NetWt"].Tag) : Convert.ToDecimal(row.Cells["RemainingWt"].Value);
 
                 if (grossWt > remaining)

@@ -1326,7 +1326,6 @@ namespace GoldSmith
 
         private bool ValidateFormInputs()
         {
-            var date = dtpDate.Value;
 
             if (cmbAccount.SelectedValue == null || cmbAccount.SelectedIndex == -1)
             {

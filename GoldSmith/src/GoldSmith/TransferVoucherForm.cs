@@ -1082,7 +1082,6 @@ namespace GoldSmith
         }
         private bool ValidateVoucherInput()
         {
-            var date = dtpDate.Value;
 
             decimal totalDebit = 0;
             decimal totalCredit = 0;
