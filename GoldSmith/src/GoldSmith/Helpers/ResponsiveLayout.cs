@@ -60,9 +60,9 @@ namespace GoldSmith.Helpers
                 if (label.Font.SizeInPoints < 13f) continue;
                 if (label.Top > clientSize.Height * 0.35) continue;
 
-                bool tighter = label.Anchor != (AnchorStyles.Top | AnchorStyles.Left);
-                bool roughly = Math.Abs(label.Left + label.Width / 2.0 - clientSize.Width / 2.0) <= clientSize.Width * 0.15;
-                if (tighter || roughly)
+                bool anchoredElsewhere = label.Anchor != (AnchorStyles.Top | AnchorStyles.Left);
+                bool roughlyCentred = Math.Abs(label.Left + label.Width / 2.0 - clientSize.Width / 2.0) <= clientSize.Width * 0.15;
+                if (anchoredElsewhere || roughlyCentred)
                 {
                     label.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                     result.Add(label);
@@ -223,15 +223,15 @@ namespace GoldSmith.Helpers
 
             // Wide controls that can stretch take the free width; everything
             // else is grouped and moved.
-            var pairs = items
+            var stretch = items
                 .Where(i => CanStretchWidth(i.Control) && i.Baseline.Width >= W0 / 2).ToList();
-            var stretchSet = new HashSet<Item>(pairs);
+            var stretchSet = new HashSet<Item>(stretch);
             var others = items.Where(i => !stretchSet.Contains(i)).ToList();
             int othersRight = others.Count > 0 ? others.Max(i => i.Baseline.Right) : 0;
 
-            var groups = BuildGroups(others, W0, host, pairs);
+            var groups = BuildGroups(others, W0, host, stretch);
             foreach (var g in groups)
-                g.P = GroupFraction(g, W0, pairs);
+                g.P = GroupFraction(g, W0, stretch);
 
             int dx;
             if (freeW >= 0)
@@ -244,8 +244,8 @@ namespace GoldSmith.Helpers
                 // give up width and as far as neighbouring groups moving at
                 // different fractions do not run into each other.
                 dx = 0;
-                if (pairs.Count > 0)
-                    dx = -pairs.Min(s => Math.Max(0, s.Baseline.Width - host.Px(320)));
+                if (stretch.Count > 0)
+                    dx = -stretch.Min(s => Math.Max(0, s.Baseline.Width - host.Px(320)));
                 else if (groups.Count > 0)
                     dx = int.MinValue;
 
@@ -271,24 +271,24 @@ namespace GoldSmith.Helpers
             // Vertical: the largest control that can stretch in height takes the
             // free height; without one the layout gets no room beyond its
             // captured footprint.
-            var lowest = items.Where(i => CanStretchHeight(i.Control) && i.Baseline.Height >= host.Px(100))
+            var heightStretch = items.Where(i => CanStretchHeight(i.Control) && i.Baseline.Height >= host.Px(100))
                 .OrderByDescending(i => (long)i.Baseline.Width * i.Baseline.Height).FirstOrDefault();
             int dy;
             if (freeH >= 0)
             {
-                dy = lowest == null ? Math.Max(0, freeH) : freeH;
+                dy = heightStretch == null ? Math.Max(0, freeH) : freeH;
             }
             else
             {
-                dy = lowest == null
+                dy = heightStretch == null
                     ? Math.Max(0, freeH)
-                    : Math.Max(freeH, -Math.Max(0, lowest.Baseline.Height - host.Px(140)));
+                    : Math.Max(freeH, -Math.Max(0, heightStretch.Baseline.Height - host.Px(140)));
             }
 
-            var firstInGroup = new Dictionary<Item, int>();
+            var groupShift = new Dictionary<Item, int>();
             foreach (var g in groups)
                 foreach (var m in g.Members)
-                    firstInGroup[m] = (int)Math.Round(g.P * dx);
+                    groupShift[m] = (int)Math.Round(g.P * dx);
 
             host.SuspendLayout();
             try
@@ -307,17 +307,17 @@ namespace GoldSmith.Helpers
                     }
                     else
                     {
-                        ddx = firstInGroup.TryGetValue(item, out var v) ? v : 0;
+                        ddx = groupShift.TryGetValue(item, out var v) ? v : 0;
                         // A multi-line text box near the right edge takes the rest
                         // of the free width beyond its group's move.
                         if (item.Control is TextBox tb && tb.Multiline && W0 - b.Right <= W0 * 0.25)
                             ddw = Math.Max(-b.Width / 2, dx - ddx);
                     }
 
-                    if (lowest != null && dy != 0)
+                    if (heightStretch != null && dy != 0)
                     {
-                        if (item == lowest) ddh = dy;
-                        else if (b.Top >= lowest.Baseline.Bottom - 2) ddy = dy;
+                        if (item == heightStretch) ddh = dy;
+                        else if (b.Top >= heightStretch.Baseline.Bottom - 2) ddy = dy;
                     }
 
                     var newBounds = new Rectangle(
@@ -339,8 +339,8 @@ namespace GoldSmith.Helpers
                 foreach (var h in c.Headings)
                 {
                     if (h.IsDisposed) continue;
-                    var right = Math.Max(0, (size.Width - h.Width) / 2) + scroll.X;
-                    if (h.Left != right) h.Left = right;
+                    var centredLeft = Math.Max(0, (size.Width - h.Width) / 2) + scroll.X;
+                    if (h.Left != centredLeft) h.Left = centredLeft;
                 }
             }
             finally
@@ -428,7 +428,7 @@ namespace GoldSmith.Helpers
             for (int i = 0; i < n; i++)
             {
                 var ri = items[i].Baseline;
-                int separatorCap = -1;
+                int nearestField = -1;
                 int bestGap = int.MaxValue;
                 for (int j = 0; j < n; j++)
                 {
@@ -442,10 +442,10 @@ namespace GoldSmith.Helpers
                     // A label stays with the nearest field to its right.
                     if (items[i].Control is Label && !(items[j].Control is Label)
                         && rj.Left >= ri.Right - 2 && gap <= maxPair && gap < bestGap)
-                    { separatorCap = j; bestGap = gap; }
+                    { nearestField = j; bestGap = gap; }
                 }
-                if (separatorCap >= 0)
-                    Union(i, separatorCap);
+                if (nearestField >= 0)
+                    Union(i, nearestField);
             }
 
             var clusterItems = items.Select((it, idx) => (Item: it, Root: Find(idx)))
