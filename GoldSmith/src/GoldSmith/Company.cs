@@ -349,30 +349,7 @@ namespace GoldSmith
                 var company = _companyService.GetCompanyById(id);
                 if (company != null)
                 {
-                    _selectedCompanyId = company.Id;
-                    txtregisteredname.Text = company.RegisteredName ?? "";
-                    txtalias.Text = company.Alias ?? "";
-                    txtaddress.Text = company.Address ?? "";
-
-                    // Dates
-                    dtdateIncorporation.Value = company.DateOfIncorporation ?? DateTime.Now;
-                    dtdateIncorporation.Checked = company.DateOfIncorporation.HasValue;
-                    dtFYstartdate.Value = company.FYStartDate ?? DateTime.Now;
-                    dtFYstartdate.Checked = company.FYStartDate.HasValue;
-
-                    // Textboxes
-                    txtPAN.Text = company.PAN ?? "";
-                    txtCIN.Text = company.CIN ?? "";
-                    txtphone.Text = company.Phone ?? "";
-                    txtemail.Text = company.Email ?? "";
-                    txtBankName.Text = company.BankName ?? "";
-                    txtAccountHolderName.Text = company.AccountHolderName ?? "";
-                    txtAccountNo.Text = company.AccountNo ?? "";
-                    txtIFSCCode.Text = company.IFSCCode ?? "";
-                    txtBranch.Text = company.BankBranch ?? "";
-
-                    comboBoxCountry.SelectedValue = company.CountryId;
-                    comboBoxStates.SelectedValue = company.StateId;
+                    ShowCompanyForEdit(company);
                     return;
                 }
             }
@@ -395,6 +372,35 @@ namespace GoldSmith
                 }
             }
         }
+        // Fills the fields with a company to edit, as its Edit button or Enter on its row opens it.
+        private void ShowCompanyForEdit(Company company)
+        {
+            _selectedCompanyId = company.Id;
+            txtregisteredname.Text = company.RegisteredName ?? "";
+            txtalias.Text = company.Alias ?? "";
+            txtaddress.Text = company.Address ?? "";
+
+            // Dates
+            dtdateIncorporation.Value = company.DateOfIncorporation ?? DateTime.Now;
+            dtdateIncorporation.Checked = company.DateOfIncorporation.HasValue;
+            dtFYstartdate.Value = company.FYStartDate ?? DateTime.Now;
+            dtFYstartdate.Checked = company.FYStartDate.HasValue;
+
+            // Textboxes
+            txtPAN.Text = company.PAN ?? "";
+            txtCIN.Text = company.CIN ?? "";
+            txtphone.Text = company.Phone ?? "";
+            txtemail.Text = company.Email ?? "";
+            txtBankName.Text = company.BankName ?? "";
+            txtAccountHolderName.Text = company.AccountHolderName ?? "";
+            txtAccountNo.Text = company.AccountNo ?? "";
+            txtIFSCCode.Text = company.IFSCCode ?? "";
+            txtBranch.Text = company.BankBranch ?? "";
+
+            comboBoxCountry.SelectedValue = company.CountryId;
+            comboBoxStates.SelectedValue = company.StateId;
+        }
+
         private void btnSave_Click(object sender, EventArgs e)
         {
             if (!ValidateCompanyInputs())
@@ -712,26 +718,7 @@ namespace GoldSmith
                 var company = _companyService.GetCompanyById(id);
                 if (company != null)
                 {
-                    _selectedCompanyId = company.Id;
-                    txtregisteredname.Text = company.RegisteredName ?? "";
-                    txtalias.Text = company.Alias ?? "";
-                    txtaddress.Text = company.Address ?? "";
-                    dtdateIncorporation.Value = company.DateOfIncorporation ?? DateTime.Now;
-                    dtdateIncorporation.Checked = company.DateOfIncorporation.HasValue;
-                    dtFYstartdate.Value = company.FYStartDate ?? DateTime.Now;
-                    dtFYstartdate.Checked = company.FYStartDate.HasValue;
-                    txtPAN.Text = company.PAN ?? "";
-                    txtCIN.Text = company.CIN ?? "";
-                    txtphone.Text = company.Phone ?? "";
-                    txtemail.Text = company.Email ?? "";
-                    txtBankName.Text = company.BankName ?? "";
-                    txtAccountHolderName.Text = company.AccountHolderName ?? "";
-                    txtAccountNo.Text = company.AccountNo ?? "";
-                    txtIFSCCode.Text = company.IFSCCode ?? "";
-                    txtBranch.Text = company.BankBranch ?? "";
-
-                    comboBoxCountry.SelectedValue = company.CountryId;
-                    comboBoxStates.SelectedValue = company.StateId;
+                    ShowCompanyForEdit(company);
                 }
 
                 e.Handled = true;
