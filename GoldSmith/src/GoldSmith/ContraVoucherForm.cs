@@ -484,8 +484,7 @@ namespace GoldSmith
                             IsDeleted = false
                         });
                     }
-                    else if ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
-                             (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0))
+                    else if (UtilityHelper.HasAmount(row))
                     {
                         MessageBox.Show("Party Name not found: " + partyName);
                         return;

@@ -841,8 +841,7 @@ namespace GoldSmith
 
                     string partyName = Convert.ToString(row.Cells["PartyName"].Value);
                     var account = accounts.FirstOrDefault(a => a.Name.Equals(partyName, StringComparison.OrdinalIgnoreCase));
-                    if (account == null && ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
-                        (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0)))
+                    if (account == null && UtilityHelper.HasAmount(row))
                     {
                         MessageBox.Show("Party Name not found: " + partyName);
                         return;

@@ -973,8 +973,7 @@ namespace GoldSmith
                         a.Name.Equals(partyName,
                                       StringComparison.OrdinalIgnoreCase));
 
-                    if (account == null && ((decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal ud) && ud > 0) ||
-                        (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal uc) && uc > 0)))
+                    if (account == null && UtilityHelper.HasAmount(row))
                     {
                         MessageBox.Show("Party Name not found: " + partyName);
                         return;

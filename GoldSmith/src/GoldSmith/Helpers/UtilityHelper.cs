@@ -181,6 +181,11 @@ namespace GoldSmith.Helpers
             }
         }
 
+        /// <summary>Whether a voucher line has a debit or credit amount.</summary>
+        public static bool HasAmount(DataGridViewRow row) =>
+            (decimal.TryParse(Convert.ToString(row.Cells["Debit"].Value), out decimal debit) && debit > 0) ||
+            (decimal.TryParse(Convert.ToString(row.Cells["Credit"].Value), out decimal credit) && credit > 0);
+
         public static bool IsValidEmail(string email) =>
             Matches(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
