@@ -51,8 +51,8 @@ public sealed class AppFixture : IDisposable
 
     public void Dispose() => Provider.Dispose();
 
-    /// <summary>Runs a screen's step that shows message boxes (Mono's MessageBoxForm), closing each as a user's OK does; returns their texts.</summary>
-    public static List<string> AnsweringMessages(Action step)
+    /// <summary>Runs a screen's step that shows message boxes (Mono's MessageBoxForm), closing each as a user's OK does, or with the answer given; returns their texts.</summary>
+    public static List<string> AnsweringMessages(Action step, DialogResult answer = DialogResult.None)
     {
         var texts = new List<string>();
         using var timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -61,7 +61,7 @@ public sealed class AppFixture : IDisposable
             foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
             {
                 texts.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!.GetValue(box));
-                box.Close();
+                if (answer == DialogResult.None) box.Close(); else box.DialogResult = answer;
             }
         };
         timer.Start();

@@ -23,14 +23,15 @@ public class LedgerTests
         Payment(sp, account, Day.AddDays(2), 200, 0);
         Receipt(sp, account, Day.AddDays(3), 0, 100);
         Transfer(sp, account, Day.AddDays(4), 50, 0);
+        Contra(sp, account, Day.AddDays(5), 0, 30);
         var ledger = sp.GetRequiredService<ILedgerService>();
 
         var summary = Assert.Single(ledger.GetLedgerReport(Day, Day.AddDays(5), null, null), r => r.LedgerId == account.Id);
-        Assert.Equal(("Summary", 750m, 400m, 1350m), (summary.TransactionType, summary.DebitAmount, summary.CreditAmount, summary.Balance));
+        Assert.Equal(("Summary", 750m, 430m, 1320m), (summary.TransactionType, summary.DebitAmount, summary.CreditAmount, summary.Balance));
 
         var detail = ledger.GetLedgerReport(Day, Day.AddDays(5), account.Id, null);
-        Assert.Equal(new[] { "Opening", "Sale", "Purchase", "Payment", "Receipt", "Transfer" }, detail.Select(r => r.TransactionType));
-        Assert.Equal(new[] { 1000m, 1500m, 1200m, 1400m, 1300m, 1350m }, detail.Select(r => r.Balance));
+        Assert.Equal(new[] { "Opening", "Sale", "Purchase", "Payment", "Receipt", "Transfer", "Contra" }, detail.Select(r => r.TransactionType));
+        Assert.Equal(new[] { 1000m, 1500m, 1200m, 1400m, 1300m, 1350m, 1320m }, detail.Select(r => r.Balance));
         Assert.All(detail.Skip(1), r => Assert.Equal(r.SourceVoucherNo.ToString(), r.ReferenceNo));
     }
 
@@ -102,5 +103,12 @@ public class LedgerTests
         var service = sp.GetRequiredService<ITransferVoucherService>();
         var voucher = new TransferVouchers { VoucherNo = service.GetNextVoucherNo(), Date = date, Series = "Main", CommonNarration = "", Status = "Saved" };
         service.SaveVoucher(voucher, new List<TransferVoucherEntries> { new TransferVoucherEntries { Type = "Dr", AccountId = account.Id, SubAccount = "", Debit = debit, Credit = credit } });
+    }
+
+    private static void Contra(IServiceProvider sp, Accounts account, DateTime date, decimal debit, decimal credit)
+    {
+        var service = sp.GetRequiredService<IContraVoucherService>();
+        var voucher = new ContraVouchers { VoucherNo = service.GetNextVoucherNo(), Date = date, Series = "Contra", TotalDebit = debit, TotalCredit = credit };
+        service.SaveVoucher(voucher, new List<ContraVoucherEntries> { new ContraVoucherEntries { Type = "Cr", AccountId = account.Id, Narration = "", Debit = debit, Credit = credit } });
     }
 }

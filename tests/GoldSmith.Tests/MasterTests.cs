@@ -89,10 +89,27 @@ public class MasterTests
             grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["Id"].Value, company.Id)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
             typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(Keys.Enter) });
             Assert.Equal(("State Bank", (object)state.Id), (screen.Controls.Find("txtBankName", true).Single().Text, ((ComboBox)screen.Controls.Find("comboBoxStates", true).Single()).SelectedValue));
+
+            // after Clear, or once the company open is deleted, what is typed and saved is a new company, not the one that was open
+            void Fill()
+            {
+                foreach (var (name, text) in new[] { ("txtregisteredname", "Other Gold"), ("txtBankName", "Union Bank"), ("txtAccountHolderName", "Mohan Lal"), ("txtAccountNo", "987654"), ("txtIFSCCode", "UBIN0002"), ("txtBranch", "East") })
+                    screen.Controls.Find(name, true).Single().Text = text;
+            }
+            void Save() => typeof(CreateCompany).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { screen, EventArgs.Empty });
+            void Press(Keys key) => typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(key) });
+            typeof(CreateCompany).GetMethod("btnCancel_Click", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { screen, EventArgs.Empty });
+            Fill();
+            Assert.Equal(new[] { "A Company Already Exists. You Cannot Create Another One." }, AppFixture.AnsweringMessages(Save));
+            Press(Keys.Enter);
+            AppFixture.AnsweringMessages(() => Press(Keys.Delete), DialogResult.Yes);
+            Fill();
+            Assert.Contains("Record added successfully.", AppFixture.AnsweringMessages(Save));
         }
 
-        companies.DeleteCompany(company.Id);
         Assert.Null(companies.GetCompanyById(company.Id));
+        using (var other = _app.Scope())
+            companies.DeleteCompany(Get<ICompanyService>(other).GetPagedCompanies(1, 10, out _).Single(c => c.RegisteredName == "Other Gold").Id);
     }
 
     [Fact]

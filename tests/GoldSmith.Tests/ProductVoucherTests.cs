@@ -168,6 +168,7 @@ public class ProductVoucherTests
         Assert.Equal(22624m, saved.TotalAmount);   // 3.704 x 6000 + 400
         Assert.Equal(4m, returns.GetAlreadyReturnedQty(invoiceNo, m.RingId));
         Assert.Equal(0m, returns.GetAlreadyReturnedQty(invoiceNo, m.ChainId));
+        Assert.Equal(4m, sp.GetRequiredService<ISaleProductVoucherService>().GetAlreadyReturnedQty(invoiceNo, m.RingId));
     }
 
     [Fact]

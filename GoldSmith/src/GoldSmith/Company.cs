@@ -361,6 +361,7 @@ namespace GoldSmith
                     try
                     {
                         _companyService.DeleteCompany(id);
+                        _selectedCompanyId = null;
                         LoadCompanyGrid();
                         ((Admindashboard)MdiParent).RefreshCompanyMenuStatus();
                     }
@@ -487,6 +488,7 @@ namespace GoldSmith
          private void btnCancel_Click(object sender, EventArgs e)
         {
             ClearCompanyFields();
+            _selectedCompanyId = null;
         }
        
         private bool ValidateCompanyInputs()
@@ -733,6 +735,7 @@ namespace GoldSmith
                     try
                     {
                         _companyService.DeleteCompany(id);
+                        _selectedCompanyId = null;
                         LoadCompanyGrid();
                     }
                     catch (Exception)

@@ -162,6 +162,18 @@ public class LedgerService : ILedgerService
             })
             .ToList();
 
-        return sales.Concat(purchases).Concat(payments).Concat(receipts).Concat(transfers).ToList();
+        var contras = _context.ContraVoucherEntries
+            .Where(e => !e.IsDeleted && !e.ContraVouchers!.IsDeleted && e.ContraVouchers.Date < endDate
+                && (ledgerId == null || e.AccountId == ledgerId))
+            .Select(e => new LedgerReportModel
+            {
+                AccountId = e.AccountId, LedgerId = e.AccountId, Date = e.ContraVouchers!.Date, TransactionType = "Contra",
+                ReferenceNo = e.ContraVouchers.VoucherNo.ToString(), Description = e.Narration,
+                DebitAmount = e.Debit, CreditAmount = e.Credit,
+                SourceVoucherNo = e.ContraVouchers.VoucherNo, SourceVoucherId = e.VoucherId
+            })
+            .ToList();
+
+        return sales.Concat(purchases).Concat(payments).Concat(receipts).Concat(transfers).Concat(contras).ToList();
     }
 }

@@ -236,7 +236,7 @@ namespace ServiceAccessLayer.Services
         public decimal GetAlreadyReturnedQty(int invoiceNo, int productId)
         {
             return _context.SaleProductReturnVoucherDetail
-                .Where(x => x.Voucher.VoucherNo == invoiceNo && x.ProductId == productId && !x.IsDeleted)
+                .Where(x => x.Voucher.InvoiceNo == invoiceNo && x.ProductId == productId && !x.IsDeleted && !x.Voucher.IsDeleted)
                 .Sum(x => (decimal?)x.NetWt) ?? 0;
         }
 
