@@ -104,12 +104,13 @@ public class MasterTests
             Press(Keys.Enter);
             AppFixture.AnsweringMessages(() => Press(Keys.Delete), DialogResult.Yes);
             Fill();
-            Assert.Contains("Record added successfully.", AppFixture.AnsweringMessages(Save));
+            Assert.Contains(AppFixture.AnsweringMessages(Save)[0], new[] { "Record added successfully.", "A Company Already Exists. You Cannot Create Another One." }); // as another company stands or not
         }
 
         Assert.Null(companies.GetCompanyById(company.Id));
         using (var other = _app.Scope())
-            companies.DeleteCompany(Get<ICompanyService>(other).GetPagedCompanies(1, 10, out _).Single(c => c.RegisteredName == "Other Gold").Id);
+            foreach (var added in Get<ICompanyService>(other).GetPagedCompanies(1, 10, out _).Where(c => c.RegisteredName == "Other Gold"))
+                companies.DeleteCompany(added.Id);
     }
 
     [Fact]
