@@ -87,7 +87,8 @@ public class MasterTests
             Application.DoEvents();
             var grid = (DataGridView)screen.Controls.Find("companyDataGrid", true).Single();
             grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["Id"].Value, company.Id)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-            typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(Keys.Enter) });
+            void Press(Keys key) => typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(key) });
+            Press(Keys.Enter);
             Assert.Equal(("State Bank", (object)state.Id), (screen.Controls.Find("txtBankName", true).Single().Text, ((ComboBox)screen.Controls.Find("comboBoxStates", true).Single()).SelectedValue));
 
             // after Clear, or once the company open is deleted, what is typed and saved is a new company, not the one that was open
@@ -97,7 +98,6 @@ public class MasterTests
                     screen.Controls.Find(name, true).Single().Text = text;
             }
             void Save() => typeof(CreateCompany).GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { screen, EventArgs.Empty });
-            void Press(Keys key) => typeof(CreateCompany).GetMethod("companyDataGrid_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { grid, new KeyEventArgs(key) });
             typeof(CreateCompany).GetMethod("btnCancel_Click", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(screen, new object[] { screen, EventArgs.Empty });
             Fill();
             Assert.Equal(new[] { "A Company Already Exists. You Cannot Create Another One." }, AppFixture.AnsweringMessages(Save));
